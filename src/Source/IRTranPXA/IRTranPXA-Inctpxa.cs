@@ -15,11 +15,6 @@ namespace voucher
 {
 	public partial class voucher : FAForm
 	{
-        private static string SqlText(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         public void RetrieveItemsFromKK()
         {
             if (voucherlib.voucherlib.M_MODE != 'A' && voucherlib.voucherlib.M_MODE != 'E')

@@ -5,7 +5,6 @@ using FA.Global;
 using FA.Form.Control;
 using Npgsql;
 using solib;
-using FA.Systems;
 using C1.Win.C1FlexGrid;
 using voucherlib;
 
@@ -13,19 +12,6 @@ namespace voucher
 {
     public partial class voucher : FAForm
     {
-        public static VoucherDefault df;
-        public static DataSet dsImp;
-        public static DataView dvImp;
-        public static DataView dvImp1;
-        private FATextBox txtMa_Nt;
-        private FANumericTyGia txtTy_Gia;
-        public FATextBox txtma_loainx;
-
-        string tk_no;
-        string tk_co;
-
-        string RowFilter;
-
         #region Doi tra xuat nhap
 
         public void RetrieveItemsFromDXV()

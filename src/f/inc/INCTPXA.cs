@@ -9,8 +9,6 @@ using voucherlib;
 using solib;
 
 using C1.Win.C1List;
-using SMCTLIB;
-using POLIB;
 namespace voucher
 {
     public partial class voucher:FA.Form.Control.FAForm

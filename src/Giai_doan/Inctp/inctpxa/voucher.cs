@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using FA.Form.Control;
 using FA.Global;
-using FA.Listlib;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1List;
 using solib;

@@ -2,13 +2,11 @@ using System;
 using System.Windows.Forms;
 using System.Drawing.Text;
 using FA.Form.Control;
-using System.Data.SqlClient;
 using FA.Data;
 using FA.Global;
 using FA.Business;
 using voucherlib;
 using SmRightsLib;
-using FA.Form.Shared;
 using C1.Win.C1List;
 
 namespace voucher

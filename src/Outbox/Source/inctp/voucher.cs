@@ -1,7 +1,6 @@
 using System;
 using FA;
 using FA.Form;
-using FA.Form.Grid;
 using FA.Global;
 using System.Data;
 using voucherlib;
@@ -14,11 +13,6 @@ namespace voucher
 {
     public partial class voucher : FA.Form.Control.FAForm
     {
-        private static string SqlText(object value)
-        {
-            string text = Convert.ToString(value);
-            return text == null ? string.Empty : text.Replace("'", "''");
-        }
         //Grid
         void GridCt_AfterEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Data;
-using System.Data.SqlClient;
 using C1.Win.C1List;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;

@@ -1,0 +1,15 @@
+# Sourced by test.sh and start.sh: installs what the program needs (Debian packages),
+# starts PostgreSQL (as the postgres user) and Xvfb, and sets the database up.
+set -e
+need=""
+command -v mono >/dev/null || need="$need mono-complete"
+[ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || need="$need libgdiplus"
+command -v Xvfb >/dev/null || need="$need xvfb"
+if [ -n "$need" ]; then
+  apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
+fi
+if [ -z "$DISPLAY" ]; then
+  export DISPLAY=:99
+  pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 1; }
+fi
+bash "$(dirname "${BASH_SOURCE[0]}")/db/setup.sh"

@@ -1,0 +1,115 @@
+using System;
+using System.Configuration;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Windows.Forms;
+using Npgsql;
+
+namespace FA.Global
+{
+    /// <summary>Connections, culture and the value conversions every form uses.</summary>
+    public static class Public
+    {
+        public static NpgsqlConnection cn;
+        public static NpgsqlConnection syscn;
+        public static CultureInfo ci = CultureInfo.InvariantCulture;
+        public static string SysID = "";
+        public static string M_LAN = "V";
+        public static string AppPath = "";
+        public static string Rpts_Path = "";
+
+        public static void CreateConnetion()
+        {
+            cn = new NpgsqlConnection(ConfigurationManager.AppSettings["cn"]);
+            cn.Open();
+            syscn = new NpgsqlConnection(ConfigurationManager.AppSettings["syscn"] ?? ConfigurationManager.AppSettings["cn"]);
+            syscn.Open();
+        }
+
+        public static void CreatePublic()
+        {
+            ci = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            ci.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
+            M_LAN = ConfigurationManager.AppSettings["M_LAN"] ?? "V";
+            AppPath = AppDomain.CurrentDomain.BaseDirectory;
+            if (!AppPath.EndsWith(Path.DirectorySeparatorChar.ToString())) AppPath += Path.DirectorySeparatorChar;
+            Rpts_Path = Path.Combine(AppPath, "Reports") + Path.DirectorySeparatorChar;
+            Options.Load();
+        }
+
+        public static void CloseConnection()
+        {
+            if (cn != null) cn.Close();
+            if (syscn != null) syscn.Close();
+        }
+
+        public static void PrintError(Exception err)
+        {
+            Console.Error.WriteLine(err);
+            MessageBox.Show(err.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        public static string Get_String(object value)
+        {
+            if (value == null || value == DBNull.Value) return "";
+            if (value is DateTime) return ((DateTime)value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+
+        public static int Get_Int(object value)
+        {
+            return (int)System.Math.Round(Get_Decimal(value));
+        }
+
+        public static decimal Get_Decimal(object value)
+        {
+            if (value == null || value == DBNull.Value) return 0;
+            if (value is bool) return (bool)value ? 1 : 0;
+            string s = value as string;
+            if (s != null)
+            {
+                decimal d;
+                return decimal.TryParse(s.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0;
+            }
+            try { return Convert.ToDecimal(value, CultureInfo.InvariantCulture); }
+            catch { return 0; }
+        }
+
+        public static float Get_Single(object value)
+        {
+            return (float)Get_Decimal(value);
+        }
+
+        public static DateTime Get_DateTime(object value)
+        {
+            if (value == null || value == DBNull.Value) return GetEmptyDate();
+            if (value is DateTime) return (DateTime)value;
+            DateTime d;
+            string s = Convert.ToString(value, CultureInfo.InvariantCulture);
+            if (DateTime.TryParseExact(s, new[] { "yyyy-MM-dd", "dd/MM/yyyy", "yyyy-MM-dd HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
+            return DateTime.TryParse(s, ci, DateTimeStyles.None, out d) ? d : GetEmptyDate();
+        }
+
+        public static DateTime GetEmptyDate()
+        {
+            return new DateTime(1900, 1, 1);
+        }
+
+        public static string GetEmptyString()
+        {
+            return "";
+        }
+
+        /// <summary>A date as the SQL text yyyy-MM-dd.</summary>
+        public static string Convert_to_en_US(object value)
+        {
+            return Get_DateTime(value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+        }
+
+        public static bool FileExists(string file)
+        {
+            return File.Exists(file);
+        }
+    }
+}
