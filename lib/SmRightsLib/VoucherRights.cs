@@ -1,0 +1,17 @@
+// The units (ma_dvcs) whose vouchers the logged-in user may see: all units for an administrator, else the rows of userdvcs.
+using FA.Global;
+
+namespace SmRightsLib
+{
+    public static class VoucherRights
+    {
+        /// <summary>The user's units as a comma list, for inlist(ma_dvcs, list).</summary>
+        public static string GetBranchRights()
+        {
+            string sql = Session.Is_Admin
+                ? "SELECT string_agg(trim(ma_dvcs), ',' ORDER BY ma_dvcs) FROM dmdvcs"
+                : "SELECT string_agg(trim(ma_dvcs), ',' ORDER BY ma_dvcs) FROM userdvcs WHERE user_id = " + Session.CurrUserId;
+            return Public.Get_String(Sql.SQLExecuteScalar(Public.syscn, sql));
+        }
+    }
+}
