@@ -46,7 +46,7 @@ namespace Tests
         [Fact]
         public void SaveData_InsertsUpdatesAndDeletesTheTablesOwnColumns()
         {
-            DataTier ph = new Table("ph84");
+            DataTier ph = new Table("ph84") { Where = "1 = 0" };
             DataTable phT = ph.ReadData();
             DataRow h = phT.NewRow();
             h["stt_rec"] = "TST1"; h["ma_dvcs"] = "TST";
@@ -82,6 +82,7 @@ namespace Tests
             ph.SaveData(phT.GetChanges());
             Assert.Equal(1, ph.AffectedRecords);
             Assert.Null(Sql.GetValue(Public.cn, "ct84", "1", "stt_rec = 'TST1'"));
+            Assert.NotNull(Sql.GetValue(Public.cn, "ph84", "1", "stt_rec = 'PXA0000000001'"));
         }
 
         static DataRow Line(DataTable t, int ln, string ma_vt, decimal so_luong)
