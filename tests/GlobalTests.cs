@@ -1,6 +1,8 @@
 using FA.Global;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     public class GlobalTests
