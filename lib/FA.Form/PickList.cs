@@ -26,7 +26,9 @@ namespace FA.Form
             {
                 string col = c.Trim();
                 if (!view.Table.Columns.Contains(col)) continue;
-                grid.Columns.Add(new DataGridViewTextBoxColumn { DataPropertyName = col, HeaderText = col, Name = col, AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells });
+                DataGridViewTextBoxColumn gc = new DataGridViewTextBoxColumn { DataPropertyName = col, HeaderText = col, Name = col, Width = 110 };
+                if (view.Table.Columns[col].DataType == typeof(System.DateTime)) gc.DefaultCellStyle.Format = "dd/MM/yyyy";
+                grid.Columns.Add(gc);
             }
             grid.DataSource = view;
             grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) DialogResult = DialogResult.OK; };

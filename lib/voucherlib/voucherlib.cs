@@ -44,7 +44,8 @@ namespace voucherlib
 
         static bool bound;
         static FATextBox txtMa_Nt;
-        static ComboBox cboStatus, cboAction;
+        static ComboBox cboAction;
+        static System.Collections.Generic.HashSet<System.Windows.Forms.Control> fixedControls;
         static DataTable statuses;
         static StatusBar statusBar;
 
@@ -117,11 +118,24 @@ namespace voucherlib
             RefreshState();
         }
 
-        /// <summary>Binds the form (its SetDBindings hook); from then on position changes call the hooks.</summary>
+        /// <summary>Binds the form (its SetDBindings hook); from then on position changes call the hooks.
+        /// Bound controls read-only or disabled at the first binding stay so in every mode.</summary>
         public static void SetDBindings()
         {
             CallHook("SetDBindings");
             bound = true;
+            if (fixedControls != null) return;
+            fixedControls = new System.Collections.Generic.HashSet<System.Windows.Forms.Control>();
+            FindFixed(frmVoucher);
+        }
+
+        static void FindFixed(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control c in parent.Controls)
+            {
+                if (c.DataBindings.Count > 0 && (!c.Enabled || (c is TextBoxBase && ((TextBoxBase)c).ReadOnly))) fixedControls.Add(c);
+                FindFixed(c);
+            }
         }
 
         static object CallHook(string name)
@@ -179,7 +193,7 @@ namespace voucherlib
         {
             foreach (System.Windows.Forms.Control c in parent.Controls)
             {
-                if (c.DataBindings.Count > 0 && !(c is Label) && c != cboStatus)
+                if (c.DataBindings.Count > 0 && !(c is Label) && (fixedControls == null || !fixedControls.Contains(c)))
                 {
                     if (c is TextBoxBase) ((TextBoxBase)c).ReadOnly = !edit;
                     else c.Enabled = edit;
@@ -242,7 +256,6 @@ namespace voucherlib
         /// <summary>Status choices of the voucher type (display only: the chosen action sets the status).</summary>
         public static void frmVoucher_Init_Status(ComboBox combo)
         {
-            cboStatus = combo;
             combo.Enabled = false;
             combo.DisplayMember = "name";
             combo.ValueMember = "status";
@@ -290,8 +303,9 @@ namespace voucherlib
                 string nt = Public.Get_String(maNt.Value).Trim();
                 if (nt == Ma_Nt) return;
                 LookUpLib l = new LookUpLib(nt, true, true, "dmnt");
-                if (l.drvReturn == null) { maNt.Value = Ma_Nt; return; }
-                drvPh["ma_nt"] = maNt.Value = Ma_Nt = Public.Get_String(l.drvReturn["ma_nt"]).Trim();
+                if (l.drvReturn != null) Ma_Nt = Public.Get_String(l.drvReturn["ma_nt"]).Trim();
+                drvPh["ma_nt"] = maNt.Value = Ma_Nt;
+                if (l.drvReturn == null) return;
                 decimal rate = Ma_Nt == Options.Str("M_MA_NT0").Trim() ? 1 : Public.Get_Decimal(l.drvReturn["ty_gia"]);
                 if (rate != 0) { tyGia.Value = rate; RateChanged(); }
                 CallHook("EDFC");
@@ -329,7 +343,7 @@ namespace voucherlib
             MenuItems = new MenuItem[15];
             ToolBarButtons = new ToolBarButton[15];
             MenuItem top = new MenuItem(Public.M_LAN == "V" ? "&Chứng từ" : "&Voucher");
-            ToolBar bar = new ToolBar { Appearance = ToolBarAppearance.Flat, TextAlign = ToolBarTextAlign.Right, Dock = DockStyle.Top };
+            ToolBar bar = new ToolBar { Appearance = ToolBarAppearance.Flat, TextAlign = ToolBarTextAlign.Right, Dock = DockStyle.Top, Font = new System.Drawing.Font(System.Windows.Forms.Control.DefaultFont.FontFamily, 7.5f) };
             for (int i = 0; i < 15; i++)
             {
                 int k = i;
@@ -403,6 +417,7 @@ namespace voucherlib
             string nt = Options.Str("M_MA_NT0").Trim();
             SetIf(r, "ma_nt", nt);
             SetIf(r, "ty_gia", 1m);
+            SetIf(r, "ma_gd", previousID != "" ? drvPh["ma_gd"] : Sql.SQLExecuteScalar(Public.syscn, "SELECT min(ma_gd) FROM dmmagd WHERE status = '1' AND ma_ct = '" + Ma_Ct.Replace("'", "''") + "'"));
             int action = cboAction == null || cboAction.SelectedIndex < 0 ? Statuses().Rows.Count - 1 : cboAction.SelectedIndex;
             if (action >= 0) SetIf(r, "status", Statuses().Rows[action]["status"]);
             r.EndEdit();
@@ -415,7 +430,7 @@ namespace voucherlib
 
         static void SetIf(DataRowView r, string col, object value)
         {
-            if (r.Row.Table.Columns.Contains(col)) r[col] = value;
+            if (r.Row.Table.Columns.Contains(col)) r[col] = value ?? DBNull.Value;
         }
 
         /// <summary>M_WS_ID + Ma_Ct + a number one above the highest of that prefix in the header table and in memory.</summary>
@@ -437,6 +452,7 @@ namespace voucherlib
 
         static void Save()
         {
+            boVoucher.Exception = null;
             frmVoucher.Validate();
             foreach (Binding b in cmPh.Bindings)
                 if (!(b.Control is Label)) b.WriteValue();
