@@ -1,0 +1,31 @@
+// The defaults of a voucher type for a unit (table voucherdefault; the row with ma_dvcs '' when the unit has none).
+using System.Data;
+using FA.Global;
+
+namespace solib
+{
+    public class VoucherDefault
+    {
+        public int st_recalc;
+        public string ma_nx = "";
+        public string ds_kho13 = "";
+        public int check_seri;
+        public int allow_xuat_am;
+
+        public VoucherDefault(string ma_dvcs, string ma_ct)
+        {
+            DataRow r = Sql.GetRow(Public.cn, "voucherdefault", "ma_ct = '" + Q(ma_ct) + "' AND ma_dvcs IN ('" + Q(ma_dvcs) + "', '') ORDER BY ma_dvcs DESC");
+            if (r == null) return;
+            st_recalc = Public.Get_Int(r["st_recalc"]);
+            ma_nx = Public.Get_String(r["ma_nx"]).Trim();
+            ds_kho13 = Public.Get_String(r["ds_kho13"]).Trim();
+            check_seri = Public.Get_Int(r["check_seri"]);
+            allow_xuat_am = Public.Get_Int(r["allow_xuat_am"]);
+        }
+
+        internal static string Q(string s)
+        {
+            return (s ?? "").Replace("'", "''");
+        }
+    }
+}
