@@ -95,10 +95,11 @@ CREATE TABLE dmbom4 (ma_cau_truc varchar(32) NOT NULL, ma_sp varchar(32) NOT NUL
 -- Accounts needing a job / cost / department on the line.
 CREATE TABLE dmtk0 (tk varchar(16) PRIMARY KEY, vv_yn smallint NOT NULL DEFAULT 0, cp_yn smallint NOT NULL DEFAULT 0, bp_yn smallint NOT NULL DEFAULT 0);
 
+-- Excel versions for the import (Excel.getExcelStrCnn appends " Data Source = <file>").
 CREATE TABLE sysexcelversion (version_id varchar(8) PRIMARY KEY, version_name varchar(64) NOT NULL, extension_name varchar(64) NOT NULL, connectionstring text NOT NULL);
 INSERT INTO sysexcelversion VALUES
-  ('1', 'Excel 97-2003', '*.xls', 'Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0};Extended Properties="Excel 8.0;HDR=Yes;IMEX=1"'),
-  ('2', 'Excel 2007+', '*.xlsx', 'Provider=Microsoft.ACE.OLEDB.12.0;Data Source={0};Extended Properties="Excel 12.0 Xml;HDR=Yes;IMEX=1"');
+  ('1', 'Excel 97-2003', '*.xls', 'Provider=Microsoft.Jet.OLEDB.4.0;Extended Properties="Excel 8.0;HDR=Yes;IMEX=1";'),
+  ('2', 'Excel 2007+', '*.xlsx', 'Provider=Microsoft.ACE.OLEDB.12.0;Extended Properties="Excel 12.0 Xml;HDR=Yes;IMEX=1";');
 
 -- Units whose vouchers may be transferred, and from which workstation database.
 CREATE TABLE vouchertranssource (ma_dvcs varchar(8) NOT NULL, db_ws_id varchar(32) NOT NULL, PRIMARY KEY (ma_dvcs, db_ws_id));
