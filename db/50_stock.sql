@@ -92,9 +92,6 @@ CREATE TABLE dmbom1 (ma_cau_truc varchar(32) NOT NULL, ma_sp varchar(32) NOT NUL
 CREATE TABLE dmbom4 (ma_cau_truc varchar(32) NOT NULL, ma_sp varchar(32) NOT NULL DEFAULT '', ma_vt varchar(32) NOT NULL, so_luong ud_float NOT NULL DEFAULT 0,
   ngay_hl1 date NOT NULL DEFAULT '1900-01-01', ngay_hl2 date NOT NULL DEFAULT '1900-01-01', status char(1) NOT NULL DEFAULT '1');
 
--- Accounts needing a job / cost / department on the line.
-CREATE TABLE dmtk0 (tk varchar(16) PRIMARY KEY, vv_yn smallint NOT NULL DEFAULT 0, cp_yn smallint NOT NULL DEFAULT 0, bp_yn smallint NOT NULL DEFAULT 0);
-
 -- Excel versions for the import (Excel.getExcelStrCnn appends " Data Source = <file>").
 CREATE TABLE sysexcelversion (version_id varchar(8) PRIMARY KEY, version_name varchar(64) NOT NULL, extension_name varchar(64) NOT NULL, connectionstring text NOT NULL);
 INSERT INTO sysexcelversion VALUES
@@ -113,8 +110,8 @@ CREATE FUNCTION postis(p_stt_rec text) RETURNS void LANGUAGE plpgsql AS $$
 BEGIN
   DELETE FROM ct70 WHERE stt_rec = p_stt_rec;
   INSERT INTO ct70 (stt_rec, ma_ct, so_ct, ngay_ct, ma_dvcs, ma_kh, ln, ma_kho, ma_vt, ma_lo, sl_xuat, tien_xuat)
-  SELECT h.stt_rec, h.ma_ct, h.so_ct, h.ngay_ct, h.ma_dvcs, h.ma_kh, d.ln, d.ma_kho, d.ma_vt, coalesce(l.ma_lo, ''),
-    coalesce(l.so_luong, d.so_luong) * coalesce(nullif(d.he_so, 0), 1),
+  SELECT h.stt_rec, h.ma_ct, h.so_ct, h.ngay_ct, h.ma_dvcs, h.ma_kh, d.ln, coalesce(nullif(l.ma_kho, ''), d.ma_kho), d.ma_vt, coalesce(l.ma_lo, ''),
+    CASE WHEN l.ln IS NULL THEN d.so_luong * coalesce(nullif(d.he_so, 0), 1) ELSE l.so_luong * coalesce(nullif(l.he_so, 0), 1) END,
     CASE WHEN l.ln IS NULL THEN d.tien ELSE round(d.tien * l.so_luong / nullif(d.so_luong, 0), 0) END
   FROM ph84 h JOIN ct84 d ON d.stt_rec = h.stt_rec LEFT JOIN ctlo l ON l.stt_rec = d.stt_rec AND l.ln_item = d.ln
   WHERE h.stt_rec = p_stt_rec AND h.status <> '0';
@@ -244,3 +241,15 @@ BEGIN
     WHERE k.stt_rec IN (SELECT stt_rec_kk1 FROM %1$I WHERE stt_rec = $1)$q$, p_ct, 'ph' || substr(p_ct, 3))
     USING p_stt_rec, p_action;
 END $$;
+
+-- Demo: opening stock of the sample items, the sample issues posted, a mid-year stocktake of K01.
+INSERT INTO ct70 (stt_rec, ma_ct, ngay_ct, ma_dvcs, ma_kh, ln, ma_kho, ma_vt, ma_lo, sl_nhap, tien_nhap) VALUES
+  ('TDK2024', 'TDK', '2024-01-01', 'CTY', '', 1, 'K01', 'VAI01', 'L2401', 300, 13500000),
+  ('TDK2024', 'TDK', '2024-01-01', 'CTY', 'KH02', 2, 'K02', 'VAI01', 'L2403', 100, 4500000),
+  ('TDK2024', 'TDK', '2024-01-01', 'CTY', '', 3, 'K01', 'CHI01', '', 200, 2400000),
+  ('TDK2024', 'TDK', '2024-01-01', 'CTY', '', 4, 'K01', 'NUT01', '', 100, 3000000),
+  ('TDK2024', 'TDK', '2024-01-01', 'CTY', '', 5, 'K01', 'MAY01', '', 3, 27000000);
+SELECT postis(stt_rec) FROM ph84;
+INSERT INTO phkk1 (stt_rec, so_ct, ngay_ct, ma_dvcs, ma_ky_kk, dien_giai) VALUES ('KK10000000001', 'KK2406', '2024-06-30', 'CTY', 'KK2406', 'Kiểm kê kho K01');
+INSERT INTO ctkk1 (stt_rec, ln, ma_kho, ma_vt, sl_kk) VALUES ('KK10000000001', 1, 'K01', 'VAI01', 240), ('KK10000000001', 2, 'K01', 'CHI01', 180),
+  ('KK10000000001', 3, 'K01', 'NUT01', 95);

@@ -78,7 +78,7 @@ namespace Tests
             DataTable t = Sql.SQLRetrieve(Public.cn, sql);
             Assert.Equal(new[] { 10m, 7m, -3m, 3m, 3m, 100m }, new[] { "sl_ton", "sl_kk", "sl_cl", "sl_giam", "sl_cd", "gia_net" }.Select(c => Public.Get_Decimal(t.Rows[0][c])));
             Assert.Equal(new[] { 2m, 0m, 0m }, new[] { "sl_cl", "sl_giam", "sl_cd" }.Select(c => Public.Get_Decimal(t.Rows[1][c])));
-            Issue("X1", "2024-01-31", "2", 2, $", '', NULL, '{k}K', 1");
+            Issue("X1", "2024-01-31", "2", 2, $", '', 0, '{k}K', 1");
             t = Sql.SQLRetrieve(Public.cn, sql);
             Assert.Equal(new[] { 10m, 3m, 1m }, new[] { "sl_ton", "sl_giam", "sl_cd" }.Select(c => Public.Get_Decimal(t.Rows[0][c])));
         }
@@ -89,7 +89,7 @@ namespace Tests
             Exec($"INSERT INTO phdxnvl (stt_rec, ngay_ct, status) VALUES ('{k}D', '2024-01-02', '4'); INSERT INTO ctdxnvl (stt_rec, ln, ma_vt, so_luong) VALUES ('{k}D', 1, '{k}', 5)");
             Exec($"INSERT INTO phkk1 (stt_rec, ngay_ct, status) VALUES ('{k}K', '2024-01-02', '2')");
             Issue("X1", "2024-02-01", "2", 3, $", '{k}D', 1, '{k}K', 1");
-            Issue("X2", "2024-02-01", "2", 2, $", '{k}D', 1, '', NULL");
+            Issue("X2", "2024-02-01", "2", 2, $", '{k}D', 1, '', 0");
             string del = "select updatestatus('phdxnvl','ctdxnvl','so_luong','ph84','ct84','so_luong','stt_rec_dxv','ln_dxv','{0}','DEL','3','4','2');"
                 + "select updatestatusKK1('{0}', 'ct84', 'DEL');";
             Func<string, string> status = t => Public.Get_String(Sql.GetValue(Public.cn, t, "status", $"stt_rec LIKE '{k}%'"));
