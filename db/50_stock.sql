@@ -100,6 +100,7 @@ INSERT INTO sysexcelversion VALUES
 
 -- Units whose vouchers may be transferred, and from which workstation database.
 CREATE TABLE vouchertranssource (ma_dvcs varchar(8) NOT NULL, db_ws_id varchar(32) NOT NULL, PRIMARY KEY (ma_dvcs, db_ws_id));
+INSERT INTO vouchertranssource VALUES ('CTY', 'WS01');
 
 -- Column lengths of the issue header (the search pads so_ct to it).
 CREATE VIEW columns AS SELECT column_name::varchar AS column_name, character_maximum_length::integer AS length
