@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
+using FA.Form.Control;
 using FA.Global;
 using Xunit;
 
@@ -34,11 +36,9 @@ namespace Tests
         }
 
         [Fact]
-        public void PrintReport_HandsTheTemplateVariablesCopiesAndPrinterToTheReport()
+        public void PrintReport_HandsTheTemplateVariablesCopiesAndPrinterChosenToTheReport()
         {
             Public.CreateConnetion(); Public.CreatePublic();
-            string file = Path.Combine(Path.GetTempPath(), "INCTPXA3.rpt");
-            File.WriteAllText(file, "");
             DataSet data = new DataSet();
             DataTable ph = data.Tables.Add("ph84");
             ph.Columns.Add("ong_ba"); ph.Columns.Add("so_ct");
@@ -48,14 +48,23 @@ namespace Tests
             ct.Rows.Add("VT01", 2m, 1500m);
             using (Form dialog = new Form())
             {
-                dialog.Controls.Add(new ComboBox { Name = "cboPrinterList", Text = "no such printer" });
+                FACombo templates = new FACombo(), printers = new FACombo { Name = "cboPrinterList" };
+                dialog.Controls.Add(templates); dialog.Controls.Add(printers);
+                reportlib.InitComboReport(templates, "ISTran");
+                Assert.Equal(new[] { "001", "002", "003" }, templates.List.Select(l => l.Value));
+                templates.SelectedIndex = 2;
+                printers.List = new[] { new FAList { Display = "no such printer", Value = "no such printer" } };
+                printers.SelectedIndex = 0;
+                string file = Path.Combine(Path.GetTempPath(), Public.Get_String(reportlib.dtReports.Rows[templates.SelectedIndex]["rep_file"]) + ".rpt");
+                File.WriteAllText(file, "");
+
                 new reportlib(dialog, file, data);
                 reportlib.drReportData = ph.Rows[0];
                 reportlib.SetReportVar("title", "PHIẾU XUẤT KHO");
                 reportlib.SetReportVars("ISTran");
                 Assert.Throws<InvalidOperationException>(() => reportlib.PrintReport(3));
+                Assert.Equal(file, reportlib.Report.FileName);
             }
-            Assert.Equal(file, reportlib.Report.FileName);
             Assert.Same(ct, reportlib.Report.DataSource);
             Assert.Equal(new[] { "ma_vt", "ten_vt", "dvt", "ma_kho", "so_luong" }, reportlib.Report.Fields);
             Assert.Contains(reportlib.Report.Parameters, p => p.Key == "ong_ba" && (string)p.Value == "Trần Văn Bình");

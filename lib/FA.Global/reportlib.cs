@@ -29,6 +29,28 @@ namespace FA.Global
             drReportData = null;
         }
 
+        /// <summary>The templates of the SysID into dtReports and the combo (shown by title, valued by rep_id).</summary>
+        public static void InitComboReport(FA.Form.Control.FACombo combo, string sysId)
+        {
+            dtReports = Sql.SQLRetrieve(Public.syscn, "SELECT rep_id, rep_file, title_v, title_e, fields_ph, fields_ct FROM reports WHERE sysid = '"
+                + sysId.Replace("'", "''") + "' ORDER BY rep_id");
+            FA.Form.Control.FAList[] list = new FA.Form.Control.FAList[dtReports.Rows.Count];
+            for (int i = 0; i < list.Length; i++)
+                list[i] = new FA.Form.Control.FAList { Display = Public.Get_String(dtReports.Rows[i][Public.M_LAN == "V" ? "title_v" : "title_e"]), Value = Public.Get_String(dtReports.Rows[i]["rep_id"]) };
+            combo.List = list;
+            if (list.Length > 0) combo.SelectedIndex = 0;
+        }
+
+        /// <summary>The machine's printers, the default one chosen.</summary>
+        public static void InitComboPrinterList(FA.Form.Control.FACombo combo)
+        {
+            FA.Form.Control.FAList[] list = new FA.Form.Control.FAList[PrinterSettings.InstalledPrinters.Count];
+            for (int i = 0; i < list.Length; i++)
+                list[i] = new FA.Form.Control.FAList { Display = PrinterSettings.InstalledPrinters[i], Value = PrinterSettings.InstalledPrinters[i] };
+            combo.List = list;
+            if (list.Length > 0) combo.SelectedValue = new PrinterSettings().PrinterName;
+        }
+
         public static void SetReportVar(string name, object value)
         {
             Report.SetParameterValue(name, value);
