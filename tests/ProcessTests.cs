@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using FA.Form.Control;
 using FA.Global;
 using Processlib;
 using Xunit;
@@ -86,6 +87,7 @@ INSERT INTO ict VALUES ('I1',1,'S1',1,'001',1,4), ('I1',2,'S1',2,'001',1,5), ('I
         {
             Setup();
             ProcessData.List2Browse = ProcessData.MultiSelect = ProcessData.AutoSelectCt = true;
+            ProcessData.Gridid = "ctqtqc23";
             ProcessData.FormFilter = true;
             ProcessData.dsImp = new DataSet();
             Answer(f => f.DialogResult = DialogResult.Cancel);
@@ -100,9 +102,9 @@ INSERT INTO ict VALUES ('I1',1,'S1',1,'001',1,4), ('I1',2,'S1',2,'001',1,5), ('I
 
             Answer(f =>
             {
-                DataView ph = (DataView)((DataGridView)f.Controls.Find("grdPh", true)[0]).DataSource;
+                DataView ph = ((FAGrid)f.Controls.Find("grdPh", true)[0]).View;
                 ph[0]["tag"] = 1;
-                DataView ct = (DataView)((DataGridView)f.Controls.Find("grdCt", true)[0]).DataSource;
+                DataView ct = ((FAGrid)f.Controls.Find("grdCt", true)[0]).View;
                 ct.Table.Select("stt_rec = 'S1' AND ln = 1")[0]["so_luong"] = 99;
                 ct.Table.Select("stt_rec = 'S1' AND ln = 3")[0]["so_luong"] = 2;
                 f.DialogResult = DialogResult.OK;

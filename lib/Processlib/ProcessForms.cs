@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using FA.Form.Control;
 using FA.Global;
 
 namespace Processlib
@@ -13,26 +14,28 @@ namespace Processlib
         {
             filter = "";
             bool vn = Public.M_LAN == "V";
-            Form frm = new Form { Text = vn ? "Lọc dữ liệu" : "Filter", ClientSize = new Size(330, 150), FormBorderStyle = FormBorderStyle.FixedDialog,
+            FAForm frm = new FAForm { Name = "frmFilter", Text = vn ? "Lọc dữ liệu" : "Filter", ClientSize = new Size(330, 150), FormBorderStyle = FormBorderStyle.FixedDialog,
                 MaximizeBox = false, MinimizeBox = false, StartPosition = FormStartPosition.CenterParent };
-            DateTimePicker d1 = new DateTimePicker { Name = "txtNgay_Ct1", Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy", Location = new Point(120, 12), Width = 120 };
-            DateTimePicker d2 = new DateTimePicker { Name = "txtNgay_Ct2", Format = DateTimePickerFormat.Custom, CustomFormat = "dd/MM/yyyy", Location = new Point(120, 40), Width = 120 };
-            TextBox kh = new TextBox { Name = "txtMa_kh", Location = new Point(120, 68), Width = 120, Text = DfMa_kh, Visible = Ma_Kh_Visible };
-            if (DfDFrom > d1.MinDate) d1.Value = DfDFrom;
-            if (DfDTo > d2.MinDate) d2.Value = DfDTo;
-            Button ok = new Button { Text = vn ? "Nhận" : "OK", DialogResult = DialogResult.OK, Location = new Point(120, 110) };
-            Button cancel = new Button { Text = vn ? "Hủy" : "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(205, 110) };
+            FADateTime d1 = new FADateTime { Name = "txtNgay_Ct1", Location = new Point(120, 12), Width = 100, Value = DfDFrom };
+            FADateTime d2 = new FADateTime { Name = "txtNgay_Ct2", Location = new Point(120, 40), Width = 100, Value = DfDTo };
+            FATextBox kh = new FATextBox { Name = "txtMa_kh", Location = new Point(120, 68), Width = 100, Value = DfMa_kh, Visible = Ma_Kh_Visible };
+            FAButton ok = new FAButton { Text = vn ? "Nhận" : "OK", DialogResult = DialogResult.OK, Location = new Point(120, 110) };
+            FAButton cancel = new FAButton { Text = vn ? "Hủy" : "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(205, 110) };
             frm.Controls.AddRange(new Control[] {
-                new Label { Text = vn ? "Từ ngày" : "Date from", Location = new Point(12, 15), AutoSize = true }, d1,
-                new Label { Text = vn ? "Đến ngày" : "Date to", Location = new Point(12, 43), AutoSize = true }, d2,
-                new Label { Text = vn ? "Mã khách" : "Customer", Location = new Point(12, 71), AutoSize = true, Visible = Ma_Kh_Visible }, kh, ok, cancel });
+                new FALabel { Text = vn ? "Từ ngày" : "Date from", Location = new Point(12, 15), AutoSize = true }, d1,
+                new FALabel { Text = vn ? "Đến ngày" : "Date to", Location = new Point(12, 43), AutoSize = true }, d2,
+                new FALabel { Text = vn ? "Mã khách" : "Customer", Location = new Point(12, 71), AutoSize = true, Visible = Ma_Kh_Visible }, kh, ok, cancel });
             frm.AcceptButton = ok;
             frm.CancelButton = cancel;
             if (frm.ShowDialog() != DialogResult.OK)
                 return false;
-            filter = " AND ngay_ct >= '" + Public.Convert_to_en_US(d1.Value.Date) + "' AND ngay_ct <= '" + Public.Convert_to_en_US(d2.Value.Date) + "'";
-            if (Ma_Kh_Visible && kh.Text.Trim() != "")
-                filter += " AND ma_kh LIKE '%" + kh.Text.Trim().Replace("'", "''") + "%'";
+            if (Public.Get_DateTime(d1.Value) != Public.GetEmptyDate())
+                filter += " AND ngay_ct >= '" + Public.Convert_to_en_US(d1.Value) + "'";
+            if (Public.Get_DateTime(d2.Value) != Public.GetEmptyDate())
+                filter += " AND ngay_ct <= '" + Public.Convert_to_en_US(d2.Value) + "'";
+            string ma_kh = Public.Get_String(kh.Value).Trim();
+            if (Ma_Kh_Visible && ma_kh != "")
+                filter += " AND ma_kh LIKE '%" + ma_kh.Replace("'", "''") + "%'";
             return true;
         }
 
@@ -60,36 +63,47 @@ namespace Processlib
             };
 
             bool vn = Public.M_LAN == "V";
-            Form frm = new Form { Name = "frmProcessData", Text = vn ? "Chọn chứng từ" : "Choose vouchers", Size = new Size(900, 600), StartPosition = FormStartPosition.CenterParent };
-            DataGridView grdPh = NewGrid("grdPh", ph, "tag");
-            DataGridView grdCt = NewGrid("grdCt", ct, "tag", "so_luong");
+            FAForm frm = new FAForm { Name = "frmProcessData", Text = vn ? "Chọn chứng từ" : "Choose vouchers", Size = new Size(900, 600), StartPosition = FormStartPosition.CenterParent };
+            FAGrid grdPh = NewGrid("grdPh", ph);
+            FAGrid grdCt = NewGrid("grdCt", ct);
             grdPh.Dock = DockStyle.Top;
             grdPh.Height = 250;
             grdCt.Dock = DockStyle.Fill;
             grdCt.Visible = List2Browse;
             grdPh.CurrentCellChanged += (s, e) =>
             {
-                DataRowView h = grdPh.CurrentRow == null ? null : grdPh.CurrentRow.DataBoundItem as DataRowView;
+                DataRowView h = grdPh.Rows[grdPh.Row].DataSource as DataRowView;
                 ct.RowFilter = "stt_rec = '" + (h == null ? "" : Public.Get_String(h["stt_rec"]).Replace("'", "''")) + "'";
             };
             Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 40 };
-            Button ok = new Button { Text = vn ? "Nhận" : "OK", DialogResult = DialogResult.OK, Location = new Point(10, 8) };
-            Button cancel = new Button { Text = vn ? "Hủy" : "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(95, 8) };
+            FAButton ok = new FAButton { Text = vn ? "Nhận" : "OK", DialogResult = DialogResult.OK, Location = new Point(10, 8) };
+            FAButton cancel = new FAButton { Text = vn ? "Hủy" : "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(95, 8) };
             bottom.Controls.AddRange(new Control[] { ok, cancel });
             frm.Controls.AddRange(new Control[] { grdCt, grdPh, bottom });
             frm.CancelButton = cancel;
             bool chosen = frm.ShowDialog() == DialogResult.OK;
+            grdPh.EndEdit();
+            grdCt.EndEdit();
+            foreach (DataView v in new[] { ph, ct })
+                foreach (DataRowView r in v) r.EndEdit();
             ct.RowFilter = "";
             return chosen;
         }
 
-        static DataGridView NewGrid(string name, DataView dv, params string[] editable)
+        // Laid out by Gridid (one layout for both lists: each shows the fields it has); a double click tags or untags the row.
+        static FAGrid NewGrid(string name, DataView dv)
         {
-            DataGridView g = new DataGridView { Name = name, DataSource = dv, AllowUserToAddRows = false, AllowUserToDeleteRows = false };
-            g.DataBindingComplete += (s, e) =>
+            FAGrid g = new FAGrid { Name = name, AllowAddNew = false, AllowDelete = false };
+            g.SetDataBinding(dv, null);
+            g.SetGridDefine(Gridid);
+            for (int i = 1; i < g.Cols.Count; i++)
+                if (!dv.Table.Columns.Contains(g.Cols[i].Name)) g.Cols[i].Visible = false;
+            g.DoubleClick += (s, e) =>
             {
-                foreach (DataGridViewColumn c in g.Columns)
-                    c.ReadOnly = Array.IndexOf(editable, c.DataPropertyName) < 0;
+                DataRowView r = g.Rows[g.Row].DataSource as DataRowView;
+                if (r == null) return;
+                r["tag"] = Public.Get_Int(r["tag"]) == 0 ? 1 : 0;
+                r.EndEdit();
             };
             return g;
         }
