@@ -101,6 +101,15 @@ namespace MgBatch
                 if (r.Table.Columns.Contains(c)) r[c] = item[c];
         }
 
+        /// <summary>A row added in the window: the current line's keys, "" and 0 where the table's columns would be empty.</summary>
+        internal static void NewRow(DataRow r, DataRow item)
+        {
+            foreach (DataColumn c in r.Table.Columns)
+                if (c.DataType == typeof(string)) r[c] = "";
+                else if (c.DataType != typeof(DateTime) && c.DataType != typeof(bool)) r[c] = 0;
+            CopyLine(r, item);
+        }
+
         /// <summary>t_opened = 1 while the line's lots (their quantities) or serials (their count) differ from its quantity; ok_yn on each lot with a code and a quantity.</summary>
         internal static void Recount(DataTable item, DataTable rows, bool serial)
         {

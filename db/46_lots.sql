@@ -1,0 +1,20 @@
+-- Grid layouts of the lot and serial windows (MgBatch/MgSerial.frmDetail2): lines above, their lots / serials below.
+INSERT INTO grid_define (grid_id, ord, field, caption_v, caption_e, width, format, visible, editable, required) VALUES
+('ItemLo', 1, 'ma_vt', 'Mã vật tư', 'Item code', 90, '', 1, 0, 0),
+('ItemLo', 2, 'ten_vt', 'Tên vật tư', 'Item name', 220, '', 1, 0, 0),
+('ItemLo', 3, 'dvt', 'Đvt', 'Unit', 50, '', 1, 0, 0),
+('ItemLo', 4, 'ma_kho', 'Mã kho', 'Warehouse', 70, '', 1, 0, 0),
+('ItemLo', 5, 'so_luong', 'Số lượng', 'Quantity', 90, 'SL', 1, 0, 0),
+('ItemLo', 6, 't_opened', 'Chưa đủ lô', 'Lots missing', 80, '', 1, 0, 0),
+('ItemLoCt', 1, 'ma_lo', 'Mã lô', 'Lot', 90, '', 1, 1, 1),
+('ItemLoCt', 2, 'ton13', 'Tồn lô', 'Lot on hand', 90, 'SL', 1, 0, 0),
+('ItemLoCt', 3, 'so_luong', 'Số lượng', 'Quantity', 90, 'SL', 1, 1, 1),
+('ItemLoCt', 4, 'ngay_sx', 'Ngày sản xuất', 'Produced', 90, 'dd/MM/yyyy', 1, 1, 0),
+('ItemLoCt', 5, 'ngay_hhsd', 'Hạn sử dụng', 'Expires', 90, 'dd/MM/yyyy', 1, 1, 0),
+('ItemSeri', 1, 'ma_vt', 'Mã vật tư', 'Item code', 90, '', 1, 0, 0),
+('ItemSeri', 2, 'ten_vt', 'Tên vật tư', 'Item name', 220, '', 1, 0, 0),
+('ItemSeri', 3, 'dvt', 'Đvt', 'Unit', 50, '', 1, 0, 0),
+('ItemSeri', 4, 'ma_kho', 'Mã kho', 'Warehouse', 70, '', 1, 0, 0),
+('ItemSeri', 5, 'so_luong', 'Số lượng', 'Quantity', 90, 'SL', 1, 0, 0),
+('ItemSeri', 6, 't_opened', 'Chưa đủ số serial', 'Serials missing', 100, '', 1, 0, 0),
+('ItemSeriCt', 1, 'so_seri_vt', 'Số serial', 'Serial number', 200, '', 1, 1, 1);

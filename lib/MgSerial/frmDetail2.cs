@@ -1,0 +1,8 @@
+// MgSerial.frmDetail2: the lot window's layout and statics, for the serial numbers of the lines.
+namespace MgSerial
+{
+    public class frmDetail2 : MgBatch.frmDetail2
+    {
+        protected override bool Serial { get { return true; } }
+    }
+}
