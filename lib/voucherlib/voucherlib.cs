@@ -77,6 +77,7 @@ namespace voucherlib
             ListDataViews[0].Sort = PhSort;
             if (first)
             {
+                fixedControls = null;
                 ListGridDetails = new FAGrid[n - 1];
                 for (int i = 1; i < n; i++) ListGridDetails[i - 1] = new FAGrid();
             }
