@@ -26,7 +26,7 @@ INSERT INTO sct VALUES ('S1',1,'V1','c',10,1,'a'), ('S1',2,'V2','c',5,1,'b'), ('
   ('S2',1,'V1','c',6,1,'e'), ('S3',1,'V1','c',9,1,'f');
 INSERT INTO iph VALUES ('I1','2'), ('I2','0'), ('CUR','2');
 INSERT INTO ict VALUES ('I1',1,'S1',1,'001',1,4), ('I1',2,'S1',2,'001',1,5), ('I1',3,'S1',1,'001',2,3), ('I2',1,'S2',1,'002',1,6), ('CUR',1,'S1',3,'001',1,7);");
-            ProcessData.CurVoucherID = "CUR";
+            voucherlib.voucherlib.curVoucherID = "CUR";
         }
 
         static DataSet Read(string phFilter, string linesSql)

@@ -13,7 +13,6 @@ namespace Processlib
         public static DataSet dsImp;
         public static DataView dvImp, dvImp1;
         // stt_rec of the voucher being edited: its own lines don't count as taken (the voucher engine sets it)
-        public static string CurVoucherID = "";
 
         public static void GetDataFromPrevious(int type, string Table0, string Table1, string Filter, string ctFilter0, string Sum1,
             string Table2, string Table3, string FilterPrevious, string ct_Filter, string sum2, string stt_rec_pre, string ln_pre, string so_ct_pre,
@@ -55,7 +54,7 @@ namespace Processlib
                     + "FROM " + ct + " a JOIN (SELECT stt_rec, so_ct, ngay_ct FROM " + ph + " WHERE (" + filterPh + ")) h ON a.stt_rec = h.stt_rec WHERE (" + filterCt + ")";
                 string taken = "SELECT b." + sttPre + ", b." + lnPre + ", NULL, NULL, NULL, NULL, NULL, 0, " + sum2 + " FROM " + table3 + " b "
                     + "WHERE EXISTS (SELECT 1 FROM " + table2 + " WHERE stt_rec = b.stt_rec AND (" + filterPrevious + ")) AND (" + ctFilter + ") "
-                    + "AND b.stt_rec <> '" + CurVoucherID.Replace("'", "''") + "'";
+                    + "AND b.stt_rec <> '" + (voucherlib.voucherlib.curVoucherID ?? "").Replace("'", "''") + "'";
                 lines = "SELECT a.*" + (string.IsNullOrEmpty(fieldsKeycols) ? "" : ", " + fieldsKeycols) + " FROM ("
                     + "SELECT 0 AS tag, a.stt_rec, a.ln, MAX(a.so_ct) AS so_ct, MAX(a.ngay_ct) AS ngay_ct, MAX(a.ma_vt) AS ma_vt, MAX(v.ten_vt) AS ten_vt, "
                     + "MAX(a.dvt) AS dvt, MAX(v.tk_vt) AS tk_vt, MAX(v.ma_vv) AS ma_vv, MAX(a.ma_kho) AS ma_kho, "
