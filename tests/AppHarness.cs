@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>Runs the program the way a user starts it: MainApp.Main(args), the login answered as admin,
+    /// then the job's steps inside the voucher window's message loop; the window is closed after them.</summary>
+    static class App
+    {
+        static readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
+        public static readonly List<string> Unexpected = new List<string>();
+
+        public static void Run(Action<voucher.voucher> job, params string[] args)
+        {
+            if (args.Length == 0) args = new[] { "PXA" };
+            voucher.MainApp.IsInitComponent = false;
+            voucherlib.voucherlib.frmVoucher = null;
+            answers.Clear();
+            Unexpected.Clear();
+            Exception error = null;
+            bool ran = false, busy = false;
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                if (busy) { AnswerDialogs(); return; }
+                Form login = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "LoginForm");
+                if (login != null)
+                {
+                    login.Controls["txtUser"].Text = "admin";
+                    login.Controls["txtPassword"].Text = "admin";
+                    login.BeginInvoke((Action)((Button)login.Controls["cmdOk"]).PerformClick);
+                    return;
+                }
+                voucher.voucher frm = voucherlib.voucherlib.frmVoucher as voucher.voucher;
+                if (ran || frm == null || !frm.Visible) { AnswerDialogs(); return; }
+                ran = busy = true;
+                try { job(frm); }
+                catch (Exception e) { error = e; }
+                finally { busy = false; frm.Close(); }
+            };
+            t.Start();
+            typeof(voucher.MainApp).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+            t.Stop();
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+            Assert.True(ran, "the voucher window did not open: " + string.Join(" | ", Unexpected));
+        }
+
+        /// <summary>The next dialog that opens is handed to answer (which may fill it) and closed with result.</summary>
+        public static void Answer(DialogResult result, Action<Form> answer = null)
+        {
+            answers.Enqueue(f => { if (answer != null) answer(f); f.DialogResult = result; return true; });
+        }
+
+        /// <summary>Closes the open dialogs (anything but the voucher window) with the queued answers;
+        /// a dialog nobody expected is recorded in Unexpected and cancelled.</summary>
+        public static void AnswerDialogs()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (f == voucherlib.voucherlib.frmVoucher || !f.Visible || !f.Modal) continue;
+                if (answers.Count > 0) answers.Dequeue()(f);
+                else
+                {
+                    Unexpected.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            }
+        }
+
+        /// <summary>Runs action while a timer answers the dialogs it opens.</summary>
+        public static void WithDialogs(Action action)
+        {
+            Timer t = new Timer { Interval = 100 };
+            t.Tick += delegate { AnswerDialogs(); };
+            t.Start();
+            try { action(); } finally { t.Stop(); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Data;
+using FA.Global;
+using Xunit;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>One short test per job of the voucher window, through MainApp.Main.</summary>
+    public class JobTests
+    {
+        [Fact]
+        public void Job01_StartShowsTheNewestVoucherOfTheUnit_OrTheOneGiven()
+        {
+            App.Run(frm =>
+            {
+                Assert.Equal("PXA0000000003", vl.curVoucherID);
+                Assert.Equal("KH01", Public.Get_String(frm.txtMa_Kh.Value));
+                Assert.Single(vl.ListDataViews[1]);
+                Assert.Equal(Message.Str("000"), frm.Text);
+            });
+            App.Run(frm =>
+            {
+                Assert.Equal("PXA0000000001", vl.curVoucherID);
+                Assert.Equal(2, vl.ListDataViews[1].Count);
+            }, "PXA", "PXA0000000001");
+        }
+    }
+}
