@@ -46,6 +46,7 @@ namespace Tests
             t.Start();
             typeof(voucher.MainApp).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
             t.Stop();
+            FA.Global.Public.CreateConnetion();
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             Assert.True(ran, "the voucher window did not open: " + string.Join(" | ", Unexpected));
         }
