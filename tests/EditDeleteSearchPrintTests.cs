@@ -1,0 +1,128 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using FA.Form.Control;
+using FA.Global;
+using Xunit;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 4, 5, 7 and 8 (edit, delete, search, print) through MainApp.Main, and the rules they rest on.</summary>
+    public class EditDeleteSearchPrintTests
+    {
+        const string Id = "PXA0000000003", Copy = "PXA0000000099";
+
+        static object Scalar(string sql) { return Sql.SQLExecuteScalar(Public.cn, sql); }
+        static void Exec(string sql) { Sql.SQLExecuteNonQuery(Public.cn, sql); }
+        static void Connect() { Public.CreateConnetion(); Public.CreatePublic(); }
+        static T Field<T>(Control form, string name) where T : Control { return (T)form.Controls.Find(name, true).Single(); }
+
+        // A posted copy of voucher 1 whose lines take from material request DXVT1 and stocktake KK10000000001.
+        static void AddCopy()
+        {
+            Exec("INSERT INTO phdxnvl (stt_rec, so_ct, ngay_ct, ma_dvcs, status) VALUES ('DXVT1', 'DXVT1', '2024-05-01', 'CTY', '3');"
+                + "INSERT INTO ctdxnvl (stt_rec, ln, ma_vt, so_luong) VALUES ('DXVT1', 1, 'VAI01', 100);"
+                + "CREATE TEMP TABLE h AS SELECT * FROM ph84 WHERE stt_rec = 'PXA0000000001'; CREATE TEMP TABLE d AS SELECT * FROM ct84 WHERE stt_rec = 'PXA0000000001';"
+                + "UPDATE h SET stt_rec = '" + Copy + "', so_ct = '99', ngay_ct = '2024-07-01'; UPDATE d SET stt_rec = '" + Copy + "', stt_rec_dxv = 'DXVT1', ln_dxv = 1, stt_rec_kk1 = 'KK10000000001', ln_kk1 = ln;"
+                + "INSERT INTO ph84 SELECT * FROM h; INSERT INTO ct84 SELECT * FROM d; DROP TABLE h, d; SELECT postis('" + Copy + "');"
+                + "UPDATE phkk1 SET status = '2' WHERE stt_rec = 'KK10000000001';");
+        }
+
+        static void Drop(string id)
+        {
+            Exec("DELETE FROM ct70 WHERE stt_rec = '" + id + "'; DELETE FROM ctlo WHERE stt_rec = '" + id + "'; DELETE FROM ctserial WHERE stt_rec = '" + id
+                + "'; DELETE FROM ctvitri WHERE stt_rec = '" + id + "'; DELETE FROM ct84 WHERE stt_rec = '" + id + "'; DELETE FROM ph84 WHERE stt_rec = '" + id + "';"
+                + "DELETE FROM ctdxnvl WHERE stt_rec = 'DXVT1'; DELETE FROM phdxnvl WHERE stt_rec = 'DXVT1'; UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001';");
+        }
+
+        [Fact]
+        public void Job04_EditAVoucherAndSaveIt()
+        {
+            Connect();
+            string before = Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'"));
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(2);
+                    Assert.Equal('E', vl.M_MODE);
+                    Field<FATextBox>(frm, "txtDien_Giai").Value = "Sửa diễn giải";
+                    vl.vlib.DoAction(4);
+                    Assert.Equal('U', vl.M_MODE);
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("Sửa diễn giải", Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'")));
+            }
+            finally { Exec("UPDATE ph84 SET dien_giai = '" + before.Replace("'", "''") + "' WHERE stt_rec = '" + Id + "'"); }
+        }
+
+        [Fact]
+        public void Job05_DeleteAVoucher_TheSourceDocumentsStatusesFollow()
+        {
+            Connect();
+            AddCopy();
+            try
+            {
+                App.Run(frm =>
+                {
+                    App.Answer(DialogResult.Yes);
+                    App.WithDialogs(() => vl.vlib.DoAction(3));
+                    Assert.Empty(App.Unexpected);
+                    Assert.NotEqual(Copy, vl.curVoucherID);
+                }, "PXA", Copy);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM ph84 WHERE stt_rec = '" + Copy + "'")) + Convert.ToInt64(Scalar("SELECT count(*) FROM ct84 WHERE stt_rec = '" + Copy + "'")));
+                Assert.Equal("2", Public.Get_String(Scalar("SELECT status FROM phdxnvl WHERE stt_rec = 'DXVT1'")));
+                Assert.Equal("1", Public.Get_String(Scalar("SELECT status FROM phkk1 WHERE stt_rec = 'KK10000000001'")));
+            }
+            finally { Drop(Copy); }
+        }
+
+        [Fact]
+        public void Job07_SearchByHeaderAndLineFields()
+        {
+            Connect();
+            vl.frmSearch = null;
+            App.Run(frm =>
+            {
+                App.Answer(DialogResult.OK, f =>
+                {
+                    Field<FADateTime>(f, "txtNgay_Ct1").Value = new DateTime(2024, 1, 1);
+                    Field<FADateTime>(f, "txtNgay_ct2").Value = new DateTime(2024, 12, 31);
+                    Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01";
+                    Field<Button>(f, "cmdOk").PerformClick();
+                });
+                App.WithDialogs(() => vl.vlib.DoAction(7));
+                Assert.Empty(App.Unexpected);
+                Assert.Equal(1, vl.ListDataViews[0].Count);
+                Assert.Equal("PXA0000000001", vl.curVoucherID);
+            });
+        }
+
+        [Fact]
+        public void Job08_PrintAVoucher_PreviewAndPrinter()
+        {
+            Connect();
+            App.Run(frm =>
+            {
+                App.Answer(DialogResult.Yes, f => Field<FACombo>(f, "cboMau_Bao_Cao").SelectedIndex = 1);
+                App.Answer(DialogResult.OK);
+                App.WithDialogs(() => vl.vlib.DoAction(6));
+                Assert.Empty(App.Unexpected);
+                Assert.EndsWith("INCTPXA2.rpt", reportlib.Report.FileName);
+                Assert.Contains(reportlib.Report.Parameters, p => p.Key == "t_Number" && ((string)p.Value).Contains("3"));
+
+                App.Answer(DialogResult.OK, f =>
+                {
+                    Field<FANumeric>(f, "txtSo_Lien").Value = 2;
+                    FACombo printers = Field<FACombo>(f, "cboPrinterList");
+                    printers.List = new[] { new FAList { Display = "P1", Value = "P1" } };
+                    printers.SelectedIndex = 0;
+                });
+                Assert.Throws<InvalidOperationException>(() => App.WithDialogs(() => vl.vlib.DoAction(6)));
+                Assert.Equal("P1", reportlib.Report.PrintOptions.PrinterName);
+                Assert.Equal(2, reportlib.Report.PrintDocument.PrinterSettings.Copies);
+            });
+        }
+    }
+}
