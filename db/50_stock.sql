@@ -118,6 +118,14 @@ BEGIN
   WHERE h.stt_rec = p_stt_rec AND h.status <> '0';
 END $$;
 
+-- A deleted issue leaves the ledger with it (Delete posts after the voucher is gone).
+CREATE FUNCTION ph84_unpost() RETURNS trigger LANGUAGE plpgsql AS $$
+BEGIN
+  DELETE FROM ct70 WHERE stt_rec = OLD.stt_rec;
+  RETURN OLD;
+END $$;
+CREATE TRIGGER ph84_unpost AFTER DELETE ON ph84 FOR EACH ROW EXECUTE FUNCTION ph84_unpost();
+
 -- Movements and balances between two dates ('yyyy-MM-dd') of the ledger rows that p_where keeps, per
 -- the key columns p_keys names (the others come back empty).
 CREATE FUNCTION stock_balance(p_ngay1 text, p_ngay2 text, p_where text, p_keys text)

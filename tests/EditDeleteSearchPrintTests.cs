@@ -71,7 +71,8 @@ namespace Tests
                     Assert.Empty(App.Unexpected);
                     Assert.NotEqual(Copy, vl.curVoucherID);
                 }, "PXA", Copy);
-                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT count(*) FROM ph84 WHERE stt_rec = '" + Copy + "'")) + Convert.ToInt64(Scalar("SELECT count(*) FROM ct84 WHERE stt_rec = '" + Copy + "'")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT (SELECT count(*) FROM ph84 WHERE stt_rec = '" + Copy + "') + (SELECT count(*) FROM ct84 WHERE stt_rec = '" + Copy
+                    + "') + (SELECT count(*) FROM ct70 WHERE stt_rec = '" + Copy + "')")));
                 Assert.Equal("2", Public.Get_String(Scalar("SELECT status FROM phdxnvl WHERE stt_rec = 'DXVT1'")));
                 Assert.Equal("1", Public.Get_String(Scalar("SELECT status FROM phkk1 WHERE stt_rec = 'KK10000000001'")));
             }
