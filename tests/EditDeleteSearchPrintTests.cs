@@ -125,5 +125,44 @@ namespace Tests
                 Assert.Equal(2, reportlib.Report.PrintDocument.PrinterSettings.Copies);
             });
         }
+        [Fact]
+        public void EditAndDelete_AreRefusedWhileALaterDocumentUsesTheVoucher()
+        {
+            Connect();
+            string[] links = {
+                "INSERT INTO phqc (stt_rec) VALUES ('T1'); INSERT INTO ctqc (stt_rec, ln, stt_rec_pxa) VALUES ('T1', 1, '" + Id + "')",
+                "INSERT INTO phdxnvl (stt_rec, ngay_ct) VALUES ('T1', '2024-06-01'); INSERT INTO ctdxnvl (stt_rec, ln, ma_vt, stt_rec_pxa) VALUES ('T1', 1, 'MAY01', '" + Id + "')",
+                "INSERT INTO phnl (stt_rec) VALUES ('T1'); INSERT INTO ctnl1 (stt_rec, ln, stt_rec_pxa) VALUES ('T1', 1, '" + Id + "')",
+                "INSERT INTO ph74 (stt_rec, ngay_ct) VALUES ('T1', '2024-06-05'); INSERT INTO ct74 (stt_rec, ln, so_ct, ma_vt, stt_rec_pxa, ln_pxa) VALUES ('T1', 1, 'PN1', 'MAY01', '" + Id + "', 1)",
+                "INSERT INTO phtksx (stt_rec, stt_rec_pxa) VALUES ('T1', '" + Id + "')",
+                "UPDATE ph84 SET stt_rec_tk1 = 'T1' WHERE stt_rec = '" + Id + "'" };
+            string undo = "UPDATE ph84 SET stt_rec_tk1 = '' WHERE stt_rec = '" + Id + "';" + string.Concat(new[] { "phqc", "ctqc", "phdxnvl", "ctdxnvl", "phnl", "ctnl1", "ph74", "ct74", "phtksx" }
+                .Select(t => "DELETE FROM " + t + " WHERE stt_rec = 'T1';"));
+            try
+            {
+                App.Run(frm =>
+                {
+                    for (int i = 0; i < links.Length; i++)
+                    {
+                        Exec(links[i]);
+                        vl.vlib.DoAction(13);
+                        int asked = 0;
+                        App.Answer(DialogResult.OK, f => asked++);
+                        App.WithDialogs(() => vl.vlib.DoAction(2));
+                        Assert.True(asked == 1 && vl.M_MODE == 'U', "edit with link " + i);
+                        if (i < 4)
+                        {
+                            App.Answer(DialogResult.Yes, f => asked++);
+                            App.WithDialogs(() => vl.vlib.DoAction(3));
+                            Assert.True(asked == 2 && Id == vl.curVoucherID, "delete with link " + i);
+                        }
+                        Exec(undo);
+                    }
+                    Assert.Empty(App.Unexpected);
+                }, "PXA", Id);
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM ph84 WHERE stt_rec = '" + Id + "'")));
+            }
+            finally { Exec(undo); }
+        }
     }
 }
