@@ -57,19 +57,17 @@ namespace Tests
             answers.Enqueue(f => { if (answer != null) answer(f); f.DialogResult = result; return true; });
         }
 
-        /// <summary>Closes the open dialogs (anything but the voucher window) with the queued answers;
+        /// <summary>Closes the innermost open dialog (anything but the voucher window) with the next queued answer;
         /// a dialog nobody expected is recorded in Unexpected and cancelled.</summary>
         public static void AnswerDialogs()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x != voucherlib.voucherlib.frmVoucher && x.Visible && x.Modal);
+            if (f == null) return;
+            if (answers.Count > 0) answers.Dequeue()(f);
+            else
             {
-                if (f == voucherlib.voucherlib.frmVoucher || !f.Visible || !f.Modal) continue;
-                if (answers.Count > 0) answers.Dequeue()(f);
-                else
-                {
-                    Unexpected.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
-                    f.DialogResult = DialogResult.Cancel;
-                }
+                Unexpected.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
+                f.DialogResult = DialogResult.Cancel;
             }
         }
 

@@ -83,17 +83,9 @@ namespace Tests
         public void Job07_SearchByHeaderAndLineFields()
         {
             Connect();
-            vl.frmSearch = null;
             App.Run(frm =>
             {
-                App.Answer(DialogResult.OK, f =>
-                {
-                    Field<FADateTime>(f, "txtNgay_Ct1").Value = new DateTime(2024, 1, 1);
-                    Field<FADateTime>(f, "txtNgay_ct2").Value = new DateTime(2024, 12, 31);
-                    Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01";
-                    Field<Button>(f, "cmdOk").PerformClick();
-                });
-                App.WithDialogs(() => vl.vlib.DoAction(7));
+                Search(f => Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01");
                 Assert.Empty(App.Unexpected);
                 Assert.Equal(1, vl.ListDataViews[0].Count);
                 Assert.Equal("PXA0000000001", vl.curVoucherID);
@@ -163,6 +155,38 @@ namespace Tests
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT count(*) FROM ph84 WHERE stt_rec = '" + Id + "'")));
             }
             finally { Exec(undo); }
+        }
+        // Fills a fresh search dialog of 2024 and presses OK; more answers follow for the dialogs the search opens.
+        static void Search(Action<Form> fill, params DialogResult[] then)
+        {
+            vl.frmSearch = null;
+            App.Answer(DialogResult.OK, f =>
+            {
+                Field<FADateTime>(f, "txtNgay_Ct1").Value = new DateTime(2024, 1, 1);
+                Field<FADateTime>(f, "txtNgay_ct2").Value = new DateTime(2024, 12, 31);
+                fill(f);
+                App.WithDialogs(Field<Button>(f, "cmdOk").PerformClick);
+            });
+            foreach (DialogResult r in then) App.Answer(r);
+            App.WithDialogs(() => vl.vlib.DoAction(7));
+        }
+
+        [Fact]
+        public void Search_KeepsTheVouchersMatchingEveryHeaderAndLineFilter()
+        {
+            Connect();
+            App.Run(frm =>
+            {
+                Search(f => Field<FACombo>(f, "txtStatus").SelectedValue = "0");
+                Assert.Equal(new[] { Id }, vl.ListDataViews[0].Cast<System.Data.DataRowView>().Select(r => (string)r["stt_rec"]));
+                Search(f => { Field<FATextBox>(f, "txtSo_Ct1").Value = "2"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; });
+                Assert.Equal(new[] { "PXA0000000002" }, vl.ListDataViews[0].Cast<System.Data.DataRowView>().Select(r => (string)r["stt_rec"]));
+                Search(f => { Field<FATextBox>(f, "txtMa_Kh").Value = "NV01"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; }, DialogResult.OK);
+                Assert.Equal("PXA0000000002", vl.curVoucherID);
+                Search(f => Field<FATextBox>(f, "txtMa_Kho").Value = "K01", DialogResult.OK);
+                Assert.Equal(2, vl.ListDataViews[0].Count);
+                Assert.Empty(App.Unexpected);
+            });
         }
     }
 }
