@@ -35,8 +35,10 @@ CREATE TABLE dmkho (ma_kho varchar(16) PRIMARY KEY, ten_kho varchar(128) NOT NUL
 INSERT INTO dmkho (ma_kho, ten_kho, ten_kho2, gia_cong_ncc_yn) VALUES ('K01', 'Kho nguyên liệu', 'Materials store', 0),
  ('K02', 'Kho gia công ngoài', 'Subcontractor store', 1);
 
-CREATE TABLE dmbp (ma_bp varchar(16) PRIMARY KEY, ten_bp varchar(128) NOT NULL DEFAULT '', ten_bp2 varchar(128) NOT NULL DEFAULT '');
-INSERT INTO dmbp VALUES ('SX', 'Phân xưởng sản xuất', 'Production workshop'), ('KT', 'Phòng kỹ thuật', 'Engineering');
+-- bp_me_yn: a workshop (a department that heads others)
+CREATE TABLE dmbp (ma_bp varchar(16) PRIMARY KEY, ten_bp varchar(128) NOT NULL DEFAULT '', ten_bp2 varchar(128) NOT NULL DEFAULT '',
+  bp_me_yn smallint NOT NULL DEFAULT 0);
+INSERT INTO dmbp VALUES ('SX', 'Phân xưởng sản xuất', 'Production workshop', 1), ('KT', 'Phòng kỹ thuật', 'Engineering', 0);
 
 CREATE TABLE dmvv (ma_vv varchar(16) PRIMARY KEY, ten_vv varchar(128) NOT NULL DEFAULT '', ten_vv2 varchar(128) NOT NULL DEFAULT '',
   status char(1) NOT NULL DEFAULT '1');
@@ -58,7 +60,9 @@ CREATE TABLE dmvt (ma_vt varchar(16) PRIMARY KEY, ten_vt varchar(128) NOT NULL D
   ma_version varchar(16) NOT NULL DEFAULT '', ma_kho varchar(16) NOT NULL DEFAULT '', ma_vv varchar(16) NOT NULL DEFAULT '',
   ma_cd_gt varchar(16) NOT NULL DEFAULT '', ma_cp_yn smallint NOT NULL DEFAULT 0, gia_mua numeric(19,4) NOT NULL DEFAULT 0,
   nh_vt1 varchar(16) NOT NULL DEFAULT '', nh_vt2 varchar(16) NOT NULL DEFAULT '', nh_vt3 varchar(16) NOT NULL DEFAULT '',
-  status char(1) NOT NULL DEFAULT '1');
+  tk_gv varchar(16) NOT NULL DEFAULT '', tk_gvnb varchar(16) NOT NULL DEFAULT '', tk_dt varchar(16) NOT NULL DEFAULT '',
+  tk_dtnb varchar(16) NOT NULL DEFAULT '', tk_tl varchar(16) NOT NULL DEFAULT '', tk_spdd varchar(16) NOT NULL DEFAULT '',
+  tk_ck varchar(16) NOT NULL DEFAULT '', qc_yn smallint NOT NULL DEFAULT 0, status char(1) NOT NULL DEFAULT '1');
 INSERT INTO dmvt (ma_vt, ten_vt, ten_vt2, dvt, tk_vt, lo_yn, seri_yn, weight, ma_version, ma_kho, ma_vv, gia_mua, nh_vt1, nh_vt2) VALUES
  ('VAI01', 'Vải cotton trắng khổ 1m6', 'White cotton fabric 1.6m', 'm', '1521', 1, 0, 0.2, 'V1', 'K01', 'VV01', 45000, 'NL', 'VAI'),
  ('CHI01', 'Chỉ may polyester', 'Polyester thread', 'cuon', '1521', 0, 0, 0.05, '', 'K01', 'VV01', 12000, 'PL', 'CHI'),

@@ -22,9 +22,10 @@ CREATE TABLE ph71 (stt_rec varchar(16) PRIMARY KEY, ma_ct varchar(3) NOT NULL DE
 CREATE TABLE ct71 (stt_rec varchar(16) NOT NULL, ln integer NOT NULL, ma_vt varchar(32) NOT NULL, dvt varchar(16) NOT NULL DEFAULT '',
   so_luong ud_float NOT NULL DEFAULT 0, gia_nt ud_float NOT NULL DEFAULT 0, ck_nt ud_float NOT NULL DEFAULT 0, PRIMARY KEY (stt_rec, ln));
 
--- Production orders (PD1): header, material lines (ln_item = product line), product lines.
+-- Production orders (PD1): header (ma_vt: the product), material lines (ln_item = product line), product lines.
 CREATE TABLE ph87 (stt_rec varchar(16) PRIMARY KEY, ma_ct varchar(3) NOT NULL DEFAULT 'PD1', so_ct varchar(12) NOT NULL DEFAULT '',
   ngay_ct date NOT NULL, ma_dvcs varchar(8) NOT NULL DEFAULT '', ma_kh varchar(32) NOT NULL DEFAULT '', ma_gd integer NOT NULL DEFAULT 1,
+  ma_vt varchar(32) NOT NULL DEFAULT '',
   ma_phan_xuong varchar(32) NOT NULL DEFAULT '', ma_nx varchar(16) NOT NULL DEFAULT '', dien_giai varchar(256) NOT NULL DEFAULT '',
   status char(1) NOT NULL DEFAULT '3');
 CREATE TABLE ct87 (stt_rec varchar(16) NOT NULL, ln integer NOT NULL, ln_item integer NOT NULL, so_ct varchar(12) NOT NULL DEFAULT '',

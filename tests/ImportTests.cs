@@ -1,0 +1,100 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FA.Global;
+using Xunit;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 13–16: lines taken from material requests, production orders and cutting orders (menu "Chức năng").</summary>
+    public class ImportTests
+    {
+        // A new voucher for ma_kh, of transaction code ma_gd and issue type XSX, typed the way a user types them.
+        static void NewVoucher(voucher.voucher frm, int ma_gd, string ma_kh = "NV01")
+        {
+            vl.vlib.DoAction(0);
+            Type(frm.txtMa_Kh, ma_kh);
+            Type(frm.txtMa_Gd, ma_gd);
+            Type(frm.txtma_loainx, "XSX");
+        }
+
+        static void Type(Control c, object value)
+        {
+            c.GetType().GetProperty("Value").SetValue(c, value);
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        // The filter dialog: the dates of June 2024.
+        static void June(Form f)
+        {
+            f.Controls.Find("txtNgay_Ct1", true)[0].GetType().GetProperty("Value").SetValue(f.Controls.Find("txtNgay_Ct1", true)[0], new DateTime(2024, 6, 1));
+            f.Controls.Find("txtNgay_Ct2", true)[0].GetType().GetProperty("Value").SetValue(f.Controls.Find("txtNgay_Ct2", true)[0], new DateTime(2024, 6, 30));
+        }
+
+        // The two-list window: tags the header numbered so_ct (its lines follow).
+        static void Pick(Form f, string so_ct)
+        {
+            DataView dv = (DataView)((DataGridView)f.Controls.Find("grdPh", true)[0]).DataSource;
+            foreach (DataRowView r in dv)
+                if (Public.Get_String(r["so_ct"]).Trim() == so_ct) { r["tag"] = 1; r.EndEdit(); }
+        }
+
+        // The lots window Save opens for a line of VAI01 (it keeps lots): one lot for the whole quantity.
+        static Action<Form> Lot(string ma_lo, decimal so_luong)
+        {
+            return f =>
+            {
+                DataRow r = MgBatch.frmDetail2.dvCt.Table.NewRow();
+                r["ma_lo"] = ma_lo;
+                r["so_luong"] = so_luong;
+                MgBatch.frmDetail2.dvCt.Table.Rows.Add(r);
+            };
+        }
+
+        static string Lines()
+        {
+            return string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["ma_vt"] + ":" + Public.Get_Decimal(r["so_luong"]).ToString("0")));
+        }
+
+        static string Saved(string stt_rec, string columns)
+        {
+            DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT " + columns + " FROM ct84 WHERE stt_rec = '" + stt_rec + "' ORDER BY ln");
+            return string.Join(" | ", t.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(x => x is decimal ? ((decimal)x).ToString("0.##") : x.ToString()))));
+        }
+
+        static void Remove(string stt_rec)
+        {
+            if (stt_rec == null) return;
+            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ctlo WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctserial WHERE stt_rec = '" + stt_rec
+                + "'; DELETE FROM ctvitri WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ct70 WHERE stt_rec = '" + stt_rec
+                + "'; DELETE FROM ct84 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ph84 WHERE stt_rec = '" + stt_rec + "'");
+        }
+
+        [Fact]
+        public void Job13_MaterialRequestLinesOfTheKindTheCodeNames()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 2);
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "DXV01"));
+                    App.WithDialogs(frm.RetrieveItemsFromDXV);
+                    Assert.Equal("VAI01:30 CHI01:10", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2401", 30));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("VAI01,m,K01,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,621,1521,DXV0000000001,2,DXV01,,0,,",
+                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, stt_rec_dxv, ln_dxv, so_ct_dxv, stt_rec_pd1, ln_pd1, so_ct_pd1, po_khsx"));
+            }
+            finally { Remove(id); }
+        }
+    }
+}
