@@ -90,9 +90,103 @@ namespace Tests
                     App.Answer(DialogResult.OK, Lot("L2401", 30));
                     App.WithDialogs(() => vl.vlib.DoAction(4));
                     Assert.Empty(App.Unexpected);
+
+                    NewVoucher(frm, 2);
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "DXV02"));
+                    App.WithDialogs(frm.RetrieveItemsFromDXVNG);
+                    Assert.Equal("NUT01:5", Lines());
+                    vl.vlib.DoAction(5);
+
+                    NewVoucher(frm, 10, "KH01");
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "DXV03"));
+                    App.WithDialogs(frm.RetrieveItemsFromDXVVAY);
+                    Assert.Equal("CHI01:8", Lines());
+                    Assert.Equal("USD 25000", vl.drvPh["ma_nt"] + " " + Public.Get_Decimal(vl.drvPh["ty_gia"]).ToString("0"));
+                    vl.vlib.DoAction(5);
+                    Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("VAI01,m,K01,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,621,1521,DXV0000000001,2,DXV01,,0,,",
                     Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, stt_rec_dxv, ln_dxv, so_ct_dxv, stt_rec_pd1, ln_pd1, so_ct_pd1, po_khsx"));
+            }
+            finally { Remove(id); }
+        }
+    
+        [Fact]
+        public void Job14_SubcontractOrderLinesGoToTheSubcontractorsStore()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 6, "KH02");
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "LSX02"));
+                    App.WithDialogs(frm.RetrieveItemsFromPD1GC);
+                    Assert.Equal("VAI01:40", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2403", 40));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("VAI01,m,K02,40,621,1521,MAY,PD10000000002,1,1,LSX02",
+                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd12, ln_pd12, ln_pd12_item, so_ct_pd12"));
+            }
+            finally { Remove(id); }
+        }
+
+        [Fact]
+        public void Job15_ProductionOrderLinesOfTheChosenProduct()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 2);
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.WithDialogs(frm.RetrieveItemsFromPD1);
+                    Application.DoEvents();
+                    FA.Form.frmList list = FA.Form.frmList.FormList;
+                    list.grdLookUp.Select(1, 1);
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list.grdLookUp, new object[] { new KeyEventArgs(Keys.Space) });
+                    list.Menu.MenuItems[0].MenuItems[0].PerformClick();
+                    list.Close();
+                    Assert.Equal("CHI01:40 VAI01:150", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2401", 150));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("CHI01,K01,40,621,1521,MAY,PD10000000001,2,1,LSX01,100,PO-2406 | VAI01,K01,150,621,1521,CAT,PD10000000001,1,1,LSX01,100,PO-2406",
+                    Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd1, ln_pd1, ln_pd1_2, so_ct_pd1, so_luong_pd1, po_khsx"));
+            }
+            finally { Remove(id); }
+        }
+
+        [Fact]
+        public void Job16_CuttingOrderLinesWithTheirKind()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 12, "KH02");
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "LHK01"));
+                    App.WithDialogs(frm.RetrieveItemsFromLHK);
+                    Assert.Equal("VAI01:40", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2401", 40));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("KH02 | VAI01,K01,40,621,1521,HK14,LHK0000000001,1,LHK01",
+                    Public.Get_String(Sql.GetValue(Public.cn, "ph84", "ma_kh", "stt_rec = '" + id + "'")) + " | "
+                    + Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_kieu, stt_rec_lhk, ln_lhk, so_ct_lhk"));
             }
             finally { Remove(id); }
         }

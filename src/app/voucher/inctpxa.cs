@@ -156,7 +156,7 @@ namespace voucher
             Processlib.ProcessData.GetDataFromPrevious(1, "phdxnvl", "ctdxnvl", Filter1 + " AND status IN ('2','3') AND ma_dvcs = '" + ma_dvcs.Replace("'", "''") + "' ",
                 " app_yn_i = 1 AND CASE WHEN a.stt_rec_pd1 <> '' THEN EXISTS(SELECT 1 FROM ph87 WHERE a.stt_rec_pd1 = stt_rec AND status <> '6' AND status <> '7') AND EXISTS (SELECT 1 FROM ct87sp WHERE a.stt_rec_pd1 = ct87sp.stt_rec AND a.ln_pd12 = ct87sp.ln AND ct87sp.close_yn = 0) ELSE 1=1 END ", "so_luong",
                 "ph84", "ct84", "status <> '0' AND ma_gd = 10", "1=1", "so_luong", "stt_rec_dxv", "ln_dxv", "so_ct_dxv", "b.ten_kh as ten_nv, c.ten_bp as ten_bp", "LEFT JOIN dmkh b ON a.ma_nv = b.ma_kh LEFT JOIN dmbp c ON a.ma_bp = c.ma_bp",
-                "b.stt_rec_pd1 as stt_rec_pd1, b.ln_pd1 as ln_pd1, b.so_ct_pd1 as so_ct_pd1, b.so_luong_pd1 as so_luong_pd1, b.ma_vv as ma_vv_ct, b.ma_thao_tac as ma_thao_tac, b.stt_rec_pnd as stt_rec_pnd, b.so_ct_pnd as so_ct_pnd, b.ln_pnd as ln_pnd, c.ma_kho as ma_kho_vt, c.ma_version as ma_version_vt", "LEFT JOIN ctdxnvl b ON a.stt_rec = b.stt_rec AND a.ln = b.ln LEFT JOIN dmvt c ON a.ma_vt = c.ma_vt");
+                "b.stt_rec_pd1 as stt_rec_pd1, b.ln_pd1 as ln_pd1, b.so_ct_pd1 as so_ct_pd1, b.so_luong_pd1 as so_luong_pd1, b.ma_vv as ma_vv_ct, b.ma_thao_tac as ma_thao_tac, b.stt_rec_pnd as stt_rec_pnd, b.so_ct_pnd as so_ct_pnd, b.ln_pnd as ln_pnd, c.ma_kho as ma_kho_vt, c.ma_version as ma_version_vt, b.po_khsx, b.dau_tuan", "LEFT JOIN ctdxnvl b ON a.stt_rec = b.stt_rec AND a.ln = b.ln LEFT JOIN dmvt c ON a.ma_vt = c.ma_vt");
             if (Processlib.ProcessData.dsImp != null)
             {
                 dvImp = Processlib.ProcessData.dvImp;
