@@ -361,7 +361,7 @@ namespace voucher
                                 + " AND EXISTS (SELECT 1 FROM ct87sp WHERE a.stt_rec = ct87sp.stt_rec AND a.ln_item = ct87sp.ln AND ct87sp.close_yn = 0)"
                                 + "\t\t"
                                 + "UNION ALL "
-                                + "SELECT \tstt_rec_pd12, ln_pd12 AS ln,null::ud_smallint ln_item, trim(so_ct_pd12) AS so_ct, NULL AS ngay_ct, ma_vt, dvt, 0::SMALLINT AS loai_vt_xuat, he_so, '' as ma_kho, "
+                                + "SELECT \tstt_rec_pd12, ln_pd12 AS ln,ln_pd12_item::ud_smallint ln_item, trim(so_ct_pd12) AS so_ct, NULL AS ngay_ct, ma_vt, dvt, 0::SMALLINT AS loai_vt_xuat, he_so, '' as ma_kho, "
                                 + "\t\t0::ud_float as sl_nhap_qt, so_luong AS sl_xuat_qt, 0::ud_float AS sl_con_lai, 0::ud_float as so_luong,"
                                 + "''::varchar as ma_thue, 0::ud_float as thue_suat, ''::varchar as ma_ck, 0::ud_float as pt_ck, 0::ud_float AS ck_nt, 0::ud_float AS ck, 0::ud_float AS gia_nt, 0::ud_float AS gia,"
                                 + "''::varchar as ma_thue_nk, 0::ud_float as thue_suat_nk, ''::varchar as tk_thue_nk "
