@@ -200,5 +200,25 @@ namespace Tests
             }
             finally { Remove(id); }
         }
+    
+        [Fact]
+        public void ImportsRefuseOtherTransactionCodes_WithTheirOwnMessage()
+        {
+            App.Run(frm =>
+            {
+                NewVoucher(frm, 1);
+                string said = "";
+                foreach (Action import in new Action[] { frm.RetrieveItemsFromDXV, frm.RetrieveItemsFromDXVNG, frm.RetrieveItemsFromDXVVAY, frm.RetrieveItemsFromPD1GC, frm.RetrieveItemsFromLHK })
+                {
+                    App.Answer(DialogResult.OK, f => said += Public.Get_String(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Trim() + "|");
+                    App.WithDialogs(import);
+                }
+                Assert.Equal("Mã giao dịch:1, không có chức năng này!|Mã giao dịch:1, không có chức năng này!|Mã giao dịch:1, không có chức năng này!|"
+                    + "Chức năng này chỉ thực hiện đối với mã giao dịch 6!|Chức năng này chỉ thực hiện đối với mã giao dịch 12 !|", said);
+                Assert.Equal("", Lines());
+                vl.vlib.DoAction(5);
+                Assert.Empty(App.Unexpected);
+            });
+        }
     }
 }
