@@ -108,6 +108,7 @@ namespace MgBatch
                 if (c.DataType == typeof(string)) r[c] = "";
                 else if (c.DataType != typeof(DateTime) && c.DataType != typeof(bool)) r[c] = 0;
             CopyLine(r, item);
+            if (r.Table.Columns.Contains("ln")) r["ln"] = Public.Get_Int(r.Table.Compute("MAX(ln)", "")) + 1;
         }
 
         /// <summary>t_opened = 1 while the line's lots (their quantities) or serials (their count) differ from its quantity; ok_yn on each lot with a code and a quantity.</summary>
