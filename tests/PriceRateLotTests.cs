@@ -1,0 +1,184 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FA.Global;
+using Xunit;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 9-12: price list (Ctrl+P), exchange rate, serials (Ctrl+F1) and lots (Ctrl+F2) of the lines.</summary>
+    public class PriceRateLotTests
+    {
+        static DataRowView Line(int ln)
+        {
+            return vl.ListDataViews[1].Cast<DataRowView>().First(r => Public.Get_Int(r["ln"]) == ln);
+        }
+
+        static DataRow[] Rows(string table)
+        {
+            return vl.dsVoucher.Tables[table].Select("stt_rec = '" + vl.curVoucherID + "'", "ln");
+        }
+
+        static T Field<T>(voucher.voucher frm, string name)
+        {
+            return (T)typeof(voucher.voucher).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(frm);
+        }
+
+        static void ReplacePrice(voucher.voucher frm, string list)
+        {
+            Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = list;
+            App.Answer(DialogResult.Yes);
+            App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
+        }
+
+        static void Purchases(bool add)
+        {
+            Public.CreateConnetion();
+            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct71 WHERE stt_rec LIKE 'H11%'; DELETE FROM ph71 WHERE stt_rec LIKE 'H11%'"
+                + (add ? "; INSERT INTO ph71 (stt_rec, ngay_ct, ma_dvcs, status) VALUES ('H11P1', '2024-01-05', 'CTY', '2'), ('H11P2', '2024-03-01', 'CTY', '2');"
+                + " INSERT INTO ct71 (stt_rec, ln, ma_vt, so_luong, gia_nt, ck_nt) VALUES ('H11P1', 1, 'VAI01', 10, 40000, 0), ('H11P2', 1, 'VAI01', 10, 42000, 1000)" : ""));
+        }
+
+        [Fact]
+        public void Job09_CtrlPOnThePriceListReplacesTheLinePrices()
+        {
+            Purchases(true);
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(2);
+                    Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
+                    App.Answer(DialogResult.No);
+                    App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
+                    Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+
+                    ReplacePrice(frm, "02");
+                    Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Assert.Equal(240000m, Public.Get_Decimal(Line(2)["tien"]));
+                    Assert.Equal(2340000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                    Assert.Empty(App.Unexpected);
+                    vl.vlib.DoAction(5);
+                }, "PXA", "PXA0000000001");
+            }
+            finally { Purchases(false); }
+        }
+
+        [Fact]
+        public void PriceListChoices_ItemPriceLastPriceOrLastNetPrice_ConvertedAtTheRate()
+        {
+            Purchases(true);
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(2);
+                    ReplacePrice(frm, "03");
+                    Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
+                    Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
+                    ReplacePrice(frm, "01");
+                    Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Line(1)["gia_nt"] = 1.23456m;
+                    ReplacePrice(frm, "00");
+                    Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Assert.Empty(App.Unexpected);
+                    vl.vlib.DoAction(5);
+                }, "PXA", "PXA0000000002");
+            }
+            finally { Purchases(false); }
+        }
+
+        static void SetRate(voucher.voucher frm, decimal rate)
+        {
+            vl.txtTy_Gia.Value = rate;
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vl.txtTy_Gia, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void Job10_ARateChangeRecomputesTheLineAmountsAndTotal()
+        {
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                SetRate(frm, 24000m);
+                Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+                Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
+                vl.vlib.DoAction(5);
+                Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+            }, "PXA", "PXA0000000002");
+        }
+
+        [Fact]
+        public void RateChange_RoundsPricesToM_ROUND_GIA_AndAmountsToM_ROUND_TIEN()
+        {
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                SetRate(frm, 24123.4567m);
+                Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
+                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
+                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
+                vl.vlib.DoAction(5);
+            }, "PXA", "PXA0000000002");
+        }
+
+        [Fact]
+        public void Job11_CtrlF1OnTheLinesEditsTheirSerials()
+        {
+            App.Run(frm =>
+            {
+                ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
+                vl.vlib.DoAction(2);
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataView seri = MgSerial.frmDetail2.dvCt;
+                    seri[0]["so_seri_vt"] = "SN-H11";
+                });
+                App.WithDialogs(menu.MenuItems[0].PerformClick);
+                DataRow[] rows = Rows("Ctserial");
+                Assert.Single(rows);
+                Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
+                Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
+                Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(5);
+                Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
+            });
+        }
+
+        [Fact]
+        public void Job12_CtrlF2OnTheLinesEditsTheirLots()
+        {
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataView lots = MgBatch.frmDetail2.dvCt;
+                    lots[0]["so_luong"] = 30m;
+                    foreach (string lo in new[] { "L2402", "L2403" })
+                    {
+                        DataRowView r = lots.AddNew();
+                        r["ma_lo"] = lo;
+                        r["so_luong"] = 10m;
+                        r.EndEdit();
+                    }
+                    Assert.Equal(0, MgBatch.frmDetail2.dv[0]["t_opened"]);
+                });
+                App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
+                DataRow[] rows = Rows("Ctlo");
+                Assert.Equal(new[] { "L2401", "L2402", "L2403" }, rows.Select(r => r["ma_lo"]));
+                Assert.Equal(new[] { 30m, 10m, 10m }, rows.Select(r => Public.Get_Decimal(r["so_luong"])));
+                Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
+                Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
+                Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(5);
+                Assert.Single(Rows("Ctlo"));
+            }, "PXA", "PXA0000000001");
+        }
+    }
+}
