@@ -458,6 +458,7 @@ namespace voucherlib
             foreach (Binding b in cmPh.Bindings)
                 if (!(b.Control is Label)) b.WriteValue();
             cmPh.EndCurrentEdit();
+            EndRowEdits();
             if (!CallBoolHook("Save"))
             {
                 if (boVoucher.Exception != null) Msg.Alert(boVoucher.Exception.Message);
@@ -471,6 +472,14 @@ namespace voucherlib
             }
             M_MODE = 'U';
             GoTo(curVoucherID);
+        }
+
+        /// <summary>Mono's DataRowView leaves a row in edit when the form sets a value on it (.NET commits at once): end those edits so they are saved.</summary>
+        static void EndRowEdits()
+        {
+            foreach (DataTable t in dsVoucher.Tables)
+                foreach (DataRow r in t.Rows)
+                    if (r.RowState != DataRowState.Deleted && r.HasVersion(DataRowVersion.Proposed)) r.EndEdit();
         }
 
         static void Cancel()
