@@ -39,7 +39,29 @@ namespace Tests
             Public.CreateConnetion();
             Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct71 WHERE stt_rec LIKE 'H11%'; DELETE FROM ph71 WHERE stt_rec LIKE 'H11%'"
                 + (add ? "; INSERT INTO ph71 (stt_rec, ngay_ct, ma_dvcs, status) VALUES ('H11P1', '2024-01-05', 'CTY', '2'), ('H11P2', '2024-03-01', 'CTY', '2');"
-                + " INSERT INTO ct71 (stt_rec, ln, ma_vt, so_luong, gia_nt, ck_nt) VALUES ('H11P1', 1, 'VAI01', 10, 40000, 0), ('H11P2', 1, 'VAI01', 10, 42000, 1000)" : ""));
+                + " INSERT INTO ct71 (stt_rec, ln, ma_vt, so_luong, gia_nt, ck_nt) VALUES ('H11P1', 1, 'VAI01', 10, 40000, 0), ('H11P2', 1, 'VAI01', 10, 42000, 1000), ('H11P2', 2, 'CHI01', 5, 13000, 0)" : ""));
+        }
+
+        static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
+
+        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were.</summary>
+        static void Keeping(string sttRec, Action job)
+        {
+            Public.CreateConnetion();
+            foreach (string t in Tables)
+                Sql.SQLExecuteNonQuery(Public.cn, "DROP TABLE IF EXISTS h11_" + t + "; CREATE TABLE h11_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+            try { job(); }
+            finally
+            {
+                Public.CreateConnetion();
+                foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+                foreach (string t in Tables) Sql.SQLExecuteNonQuery(Public.cn, "INSERT INTO " + t + " SELECT * FROM h11_" + t + "; DROP TABLE h11_" + t);
+            }
+        }
+
+        static string Db(string sql)
+        {
+            return string.Join("|", Sql.SQLRetrieve(Public.cn, sql).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => Public.Get_Decimal(v).ToString("0.####")))));
         }
 
         [Fact]
@@ -48,7 +70,7 @@ namespace Tests
             Purchases(true);
             try
             {
-                App.Run(frm =>
+                Keeping("PXA0000000001", () => App.Run(frm =>
                 {
                     vl.vlib.DoAction(2);
                     Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
@@ -58,11 +80,12 @@ namespace Tests
 
                     ReplacePrice(frm, "02");
                     Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                    Assert.Equal(240000m, Public.Get_Decimal(Line(2)["tien"]));
-                    Assert.Equal(2340000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                    Assert.Equal(260000m, Public.Get_Decimal(Line(2)["tien"]));
+                    Assert.Equal(2360000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Equal("42000 2100000|13000 260000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                     Assert.Empty(App.Unexpected);
-                    vl.vlib.DoAction(5);
-                }, "PXA", "PXA0000000001");
+                }, "PXA", "PXA0000000001"));
             }
             finally { Purchases(false); }
         }
@@ -100,7 +123,7 @@ namespace Tests
         [Fact]
         public void Job10_ARateChangeRecomputesTheLineAmountsAndTotal()
         {
-            App.Run(frm =>
+            Keeping("PXA0000000002", () => App.Run(frm =>
             {
                 vl.vlib.DoAction(2);
                 SetRate(frm, 24000m);
@@ -110,7 +133,15 @@ namespace Tests
                 Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
                 vl.vlib.DoAction(5);
                 Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-            }, "PXA", "PXA0000000002");
+                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+                vl.vlib.DoAction(2);
+                SetRate(frm, 24000m);
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal('U', vl.M_MODE);
+                Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Empty(App.Unexpected);
+            }, "PXA", "PXA0000000002"));
         }
 
         [Fact]
@@ -153,7 +184,7 @@ namespace Tests
         [Fact]
         public void Job12_CtrlF2OnTheLinesEditsTheirLots()
         {
-            App.Run(frm =>
+            Keeping("PXA0000000001", () => App.Run(frm =>
             {
                 vl.vlib.DoAction(2);
                 App.Answer(DialogResult.OK, f =>
@@ -176,9 +207,12 @@ namespace Tests
                 Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
                 Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
                 Assert.Empty(App.Unexpected);
-                vl.vlib.DoAction(5);
-                Assert.Single(Rows("Ctlo"));
-            }, "PXA", "PXA0000000001");
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal('U', vl.M_MODE);
+                Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
+                Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
+                Assert.Empty(App.Unexpected);
+            }, "PXA", "PXA0000000001"));
         }
     }
 }
