@@ -34,14 +34,6 @@ namespace Tests
             App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
         }
 
-        static void Purchases(bool add)
-        {
-            Public.CreateConnetion();
-            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct71 WHERE stt_rec LIKE 'H11%'; DELETE FROM ph71 WHERE stt_rec LIKE 'H11%'"
-                + (add ? "; INSERT INTO ph71 (stt_rec, ngay_ct, ma_dvcs, status) VALUES ('H11P1', '2024-01-05', 'CTY', '2'), ('H11P2', '2024-03-01', 'CTY', '2');"
-                + " INSERT INTO ct71 (stt_rec, ln, ma_vt, so_luong, gia_nt, ck_nt) VALUES ('H11P1', 1, 'VAI01', 10, 40000, 0), ('H11P2', 1, 'VAI01', 10, 42000, 1000), ('H11P2', 2, 'CHI01', 5, 13000, 0)" : ""));
-        }
-
         static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
 
         /// <summary>Runs a job that saves the voucher, then puts its rows back as they were.</summary>
@@ -67,54 +59,44 @@ namespace Tests
         [Fact]
         public void Job09_CtrlPOnThePriceListReplacesTheLinePrices()
         {
-            Purchases(true);
-            try
+            Keeping("PXA0000000001", () => App.Run(frm =>
             {
-                Keeping("PXA0000000001", () => App.Run(frm =>
-                {
-                    vl.vlib.DoAction(2);
-                    Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
-                    App.Answer(DialogResult.No);
-                    App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
-                    Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+                vl.vlib.DoAction(2);
+                Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
+                App.Answer(DialogResult.No);
+                App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
+                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
 
-                    ReplacePrice(frm, "02");
-                    Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                    Assert.Equal(260000m, Public.Get_Decimal(Line(2)["tien"]));
-                    Assert.Equal(2360000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
-                    Assert.Equal("42000 2100000|13000 260000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
-                    Assert.Empty(App.Unexpected);
-                }, "PXA", "PXA0000000001"));
-            }
-            finally { Purchases(false); }
+                ReplacePrice(frm, "02");
+                Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(260000m, Public.Get_Decimal(Line(2)["tien"]));
+                Assert.Equal(2360000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal("42000 2100000|13000 260000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
+                Assert.Empty(App.Unexpected);
+            }, "PXA", "PXA0000000001"));
         }
 
         [Fact]
         public void PriceListChoices_ItemPriceLastPriceOrLastNetPrice_ConvertedAtTheRate()
         {
-            Purchases(true);
-            try
+            App.Run(frm =>
             {
-                App.Run(frm =>
-                {
-                    vl.vlib.DoAction(2);
-                    ReplacePrice(frm, "03");
-                    Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
-                    Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
-                    ReplacePrice(frm, "01");
-                    Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                    Line(1)["gia_nt"] = 1.23456m;
-                    ReplacePrice(frm, "00");
-                    Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                    Assert.Empty(App.Unexpected);
-                    vl.vlib.DoAction(5);
-                }, "PXA", "PXA0000000002");
-            }
-            finally { Purchases(false); }
+                vl.vlib.DoAction(2);
+                ReplacePrice(frm, "03");
+                Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
+                Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
+                ReplacePrice(frm, "01");
+                Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Line(1)["gia_nt"] = 1.23456m;
+                ReplacePrice(frm, "00");
+                Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(5);
+            }, "PXA", "PXA0000000002");
         }
 
-        static void SetRate(voucher.voucher frm, decimal rate)
+        static void SetRate(decimal rate)
         {
             vl.txtTy_Gia.Value = rate;
             typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vl.txtTy_Gia, new object[] { EventArgs.Empty });
@@ -125,22 +107,22 @@ namespace Tests
         {
             Keeping("PXA0000000002", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
-                SetRate(frm, 24000m);
-                Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-                Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
-                vl.vlib.DoAction(5);
-                Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
-                vl.vlib.DoAction(2);
-                SetRate(frm, 24000m);
-                App.WithDialogs(() => vl.vlib.DoAction(4));
-                Assert.Equal('U', vl.M_MODE);
-                Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
-                Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
-                Assert.Empty(App.Unexpected);
+            vl.vlib.DoAction(2);
+            SetRate(24000m);
+            Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+            Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+            Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+            Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
+            vl.vlib.DoAction(5);
+            Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+            Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+            vl.vlib.DoAction(2);
+            SetRate(24000m);
+            App.WithDialogs(() => vl.vlib.DoAction(4));
+            Assert.Equal('U', vl.M_MODE);
+            Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+            Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+            Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000002"));
         }
 
@@ -149,12 +131,12 @@ namespace Tests
         {
             App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
-                SetRate(frm, 24123.4567m);
-                Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
-                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
-                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
-                vl.vlib.DoAction(5);
+            vl.vlib.DoAction(2);
+            SetRate(24123.4567m);
+            Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
+            Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
+            Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
+            vl.vlib.DoAction(5);
             }, "PXA", "PXA0000000002");
         }
 
@@ -163,21 +145,21 @@ namespace Tests
         {
             App.Run(frm =>
             {
-                ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
-                vl.vlib.DoAction(2);
-                App.Answer(DialogResult.OK, f =>
-                {
-                    DataView seri = MgSerial.frmDetail2.dvCt;
-                    seri[0]["so_seri_vt"] = "SN-H11";
-                });
-                App.WithDialogs(menu.MenuItems[0].PerformClick);
-                DataRow[] rows = Rows("Ctserial");
-                Assert.Single(rows);
-                Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
-                Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
-                Assert.Empty(App.Unexpected);
-                vl.vlib.DoAction(5);
-                Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
+            ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
+            vl.vlib.DoAction(2);
+            App.Answer(DialogResult.OK, f =>
+            {
+                DataView seri = MgSerial.frmDetail2.dvCt;
+                seri[0]["so_seri_vt"] = "SN-H11";
+            });
+            App.WithDialogs(menu.MenuItems[0].PerformClick);
+            DataRow[] rows = Rows("Ctserial");
+            Assert.Single(rows);
+            Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
+            Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
+            Assert.Empty(App.Unexpected);
+            vl.vlib.DoAction(5);
+            Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
             });
         }
 
@@ -186,32 +168,32 @@ namespace Tests
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
-                App.Answer(DialogResult.OK, f =>
+            vl.vlib.DoAction(2);
+            App.Answer(DialogResult.OK, f =>
+            {
+                DataView lots = MgBatch.frmDetail2.dvCt;
+                lots[0]["so_luong"] = 30m;
+                foreach (string lo in new[] { "L2402", "L2403" })
                 {
-                    DataView lots = MgBatch.frmDetail2.dvCt;
-                    lots[0]["so_luong"] = 30m;
-                    foreach (string lo in new[] { "L2402", "L2403" })
-                    {
-                        DataRowView r = lots.AddNew();
-                        r["ma_lo"] = lo;
-                        r["so_luong"] = 10m;
-                        r.EndEdit();
-                    }
-                    Assert.Equal(0, MgBatch.frmDetail2.dv[0]["t_opened"]);
-                });
-                App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
-                DataRow[] rows = Rows("Ctlo");
-                Assert.Equal(new[] { "L2401", "L2402", "L2403" }, rows.Select(r => r["ma_lo"]));
-                Assert.Equal(new[] { 30m, 10m, 10m }, rows.Select(r => Public.Get_Decimal(r["so_luong"])));
-                Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
-                Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
-                Assert.Empty(App.Unexpected);
-                App.WithDialogs(() => vl.vlib.DoAction(4));
-                Assert.Equal('U', vl.M_MODE);
-                Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
-                Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
-                Assert.Empty(App.Unexpected);
+                    DataRowView r = lots.AddNew();
+                    r["ma_lo"] = lo;
+                    r["so_luong"] = 10m;
+                    r.EndEdit();
+                }
+                Assert.Equal(0, MgBatch.frmDetail2.dv[0]["t_opened"]);
+            });
+            App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
+            DataRow[] rows = Rows("Ctlo");
+            Assert.Equal(new[] { "L2401", "L2402", "L2403" }, rows.Select(r => r["ma_lo"]));
+            Assert.Equal(new[] { 30m, 10m, 10m }, rows.Select(r => Public.Get_Decimal(r["so_luong"])));
+            Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
+            Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
+            Assert.Empty(App.Unexpected);
+            App.WithDialogs(() => vl.vlib.DoAction(4));
+            Assert.Equal('U', vl.M_MODE);
+            Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
+            Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
+            Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000001"));
         }
     }
