@@ -41,7 +41,7 @@ namespace Tests
         {
             Public.CreateConnetion();
             foreach (string t in Tables)
-                Sql.SQLExecuteNonQuery(Public.cn, "DROP TABLE IF EXISTS h11_" + t + "; CREATE TABLE h11_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+            Sql.SQLExecuteNonQuery(Public.cn, "DROP TABLE IF EXISTS h11_" + t + "; CREATE TABLE h11_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
             try { job(); }
             finally
             {
@@ -107,22 +107,22 @@ namespace Tests
         {
             Keeping("PXA0000000002", () => App.Run(frm =>
             {
-            vl.vlib.DoAction(2);
-            SetRate(24000m);
-            Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-            Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-            Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-            Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
-            vl.vlib.DoAction(5);
-            Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-            Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
-            vl.vlib.DoAction(2);
-            SetRate(24000m);
-            App.WithDialogs(() => vl.vlib.DoAction(4));
-            Assert.Equal('U', vl.M_MODE);
-            Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
-            Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
-            Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(2);
+                SetRate(24000m);
+                Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+                Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
+                vl.vlib.DoAction(5);
+                Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+                vl.vlib.DoAction(2);
+                SetRate(24000m);
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal('U', vl.M_MODE);
+                Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000002"));
         }
 
@@ -131,12 +131,12 @@ namespace Tests
         {
             App.Run(frm =>
             {
-            vl.vlib.DoAction(2);
-            SetRate(24123.4567m);
-            Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
-            Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
-            Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
-            vl.vlib.DoAction(5);
+                vl.vlib.DoAction(2);
+                SetRate(24123.4567m);
+                Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
+                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
+                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
+                vl.vlib.DoAction(5);
             }, "PXA", "PXA0000000002");
         }
 
@@ -145,21 +145,21 @@ namespace Tests
         {
             App.Run(frm =>
             {
-            ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
-            vl.vlib.DoAction(2);
-            App.Answer(DialogResult.OK, f =>
-            {
-                DataView seri = MgSerial.frmDetail2.dvCt;
-                seri[0]["so_seri_vt"] = "SN-H11";
-            });
-            App.WithDialogs(menu.MenuItems[0].PerformClick);
-            DataRow[] rows = Rows("Ctserial");
-            Assert.Single(rows);
-            Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
-            Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
-            Assert.Empty(App.Unexpected);
-            vl.vlib.DoAction(5);
-            Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
+                ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
+                vl.vlib.DoAction(2);
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataView seri = MgSerial.frmDetail2.dvCt;
+                    seri[0]["so_seri_vt"] = "SN-H11";
+                });
+                App.WithDialogs(menu.MenuItems[0].PerformClick);
+                DataRow[] rows = Rows("Ctserial");
+                Assert.Single(rows);
+                Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
+                Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
+                Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(5);
+                Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
             });
         }
 
@@ -168,33 +168,34 @@ namespace Tests
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
-            vl.vlib.DoAction(2);
-            App.Answer(DialogResult.OK, f =>
-            {
-                DataView lots = MgBatch.frmDetail2.dvCt;
-                lots[0]["so_luong"] = 30m;
-                foreach (string lo in new[] { "L2402", "L2403" })
+                vl.vlib.DoAction(2);
+                App.Answer(DialogResult.OK, f =>
                 {
-                    DataRowView r = lots.AddNew();
-                    r["ma_lo"] = lo;
-                    r["so_luong"] = 10m;
-                    r.EndEdit();
-                }
-                Assert.Equal(0, MgBatch.frmDetail2.dv[0]["t_opened"]);
-            });
-            App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
-            DataRow[] rows = Rows("Ctlo");
-            Assert.Equal(new[] { "L2401", "L2402", "L2403" }, rows.Select(r => r["ma_lo"]));
-            Assert.Equal(new[] { 30m, 10m, 10m }, rows.Select(r => Public.Get_Decimal(r["so_luong"])));
-            Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
-            Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
-            Assert.Empty(App.Unexpected);
-            App.WithDialogs(() => vl.vlib.DoAction(4));
-            Assert.Equal('U', vl.M_MODE);
-            Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
-            Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
-            Assert.Empty(App.Unexpected);
+                    DataView lots = MgBatch.frmDetail2.dvCt;
+                    lots[0]["so_luong"] = 30m;
+                    foreach (string lo in new[] { "L2402", "L2403" })
+                    {
+                        DataRowView r = lots.AddNew();
+                        r["ma_lo"] = lo;
+                        r["so_luong"] = 10m;
+                        r.EndEdit();
+                    }
+                    Assert.Equal(0, MgBatch.frmDetail2.dv[0]["t_opened"]);
+                });
+                App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
+                DataRow[] rows = Rows("Ctlo");
+                Assert.Equal(new[] { "L2401", "L2402", "L2403" }, rows.Select(r => r["ma_lo"]));
+                Assert.Equal(new[] { 30m, 10m, 10m }, rows.Select(r => Public.Get_Decimal(r["so_luong"])));
+                Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
+                Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
+                Assert.Empty(App.Unexpected);
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal('U', vl.M_MODE);
+                Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
+                Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
+                Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000001"));
         }
     }
 }
+
