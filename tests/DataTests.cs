@@ -101,10 +101,11 @@ namespace Tests
             DataView dv = new DataView(phT);
             DataRowView drv = dv.AddNew();
             FA.Business.DmCt dmct = new FA.Business.DmCt("PXA");
+            int next = Public.Get_Int(Sql.GetValue(Public.syscn, "dmct", "so_ct", "ma_ct = 'PXA'")) + 1;
             try
             {
                 FA.Business.DmCt.CheckSaveVoucher(drv, dmct);
-                Assert.Equal("           4", drv["so_ct"]);
+                Assert.Equal(next.ToString().PadLeft(12), drv["so_ct"]);
                 Assert.Equal(1, drv["user_id0"]);
                 Assert.Equal(DateTime.Today, drv["date2"]);
                 drv.EndEdit();
