@@ -87,5 +87,53 @@ namespace Tests
                 Sql.SQLExecuteNonQuery(Public.cn, "UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001'");
             }
         }
+
+        /// <summary>Answers the receipts' filter dialog (the whole of 2024) and ticks the first header of the list window.</summary>
+        static void PickFirstReceipt()
+        {
+            App.Answer(DialogResult.OK, f =>
+            {
+                ((FA.Form.Control.FADateTime)f.Controls["txtNgay_Ct1"]).Value = new DateTime(2024, 1, 1);
+                ((FA.Form.Control.FADateTime)f.Controls["txtNgay_Ct2"]).Value = new DateTime(2024, 12, 31);
+            });
+            App.Answer(DialogResult.OK, f =>
+            {
+                FA.Form.Control.FAGrid g = (FA.Form.Control.FAGrid)f.Controls["grdPh"];
+                g[1, g.Cols["tag"].Index] = 1;
+            });
+        }
+
+        [Fact]
+        public void Job18_LinesFromReceipts_Code10AndSubcontractCode9()
+        {
+            string id = null, msg = null, lines9 = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(0);
+                    id = vl.curVoucherID;
+                    Enter(frm.txtMa_Gd, 9);
+                    App.Answer(DialogResult.OK, f => msg = Text(f));
+                    App.WithDialogs(frm.RetrieveItemsFromPND);
+                    PickFirstReceipt();
+                    App.WithDialogs(frm.RetrieveItemsFromPNDNG);
+                    lines9 = string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["so_ct_pnd"] + "/" + r["ln_pnd"] + ":" + r["ma_vt"] + "=" + Public.Get_Decimal(r["so_luong"]).ToString("0")));
+                    Enter(frm.txtMa_Gd, 10);
+                    PickFirstReceipt();
+                    App.WithDialogs(frm.RetrieveItemsFromPND);
+                    Enter(frm.txtma_loainx, "XKH");
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("Mã giao dịch:9, không có chức năng này! \n Bạn phải chọn giao dịch 10", msg);
+                Assert.Equal("PN2406/1:NUT01=10", lines9);
+                Assert.Equal("KH01", Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_kh FROM ph84 WHERE stt_rec = '" + id + "'")).Trim());
+                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, stt_rec_pnd, so_ct_pnd, ln_pnd, ma_kho, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "' ORDER BY ln");
+                Assert.Equal("NUT01 20 PND0000000001 PN2405 1 K01 1521 811|CHI01 30 PND0000000001 PN2405 2 K01 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
+                    r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
+            }
+            finally { if (id != null) Cleanup(id); }
+        }
     }
 }
