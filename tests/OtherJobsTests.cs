@@ -1,6 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -134,6 +137,50 @@ namespace Tests
                     r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
             }
             finally { if (id != null) Cleanup(id); }
+        }
+
+        /// <summary>Waits for the program of that name the test process started, gives its arguments and ends it.</summary>
+        static string Started(string exe)
+        {
+            int me = Process.GetCurrentProcess().Id;
+            for (int i = 0; i < 100; i++, Thread.Sleep(100))
+                foreach (string d in Directory.GetDirectories("/proc"))
+                {
+                    try
+                    {
+                        string[] cmd = File.ReadAllText(d + "/cmdline").Split('\0');
+                        int at = Array.FindIndex(cmd, c => c.EndsWith("/" + exe));
+                        if (at < 0 || File.ReadAllText(d + "/stat").Split(')')[1].Trim().Split(' ')[1] != me.ToString()) continue;
+                        Process.GetProcessById(int.Parse(Path.GetFileName(d))).Kill();
+                        return string.Join(" ", cmd.Skip(at + 1).Where(c => c != ""));
+                    }
+                    catch (IOException) { }
+                }
+            return null;
+        }
+
+        [Fact]
+        public void Job20_21_TheSuitesProgramsStartWithTheVouchersArguments()
+        {
+            string[] got = new string[4];
+            App.Run(frm =>
+            {
+                Public.AppPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../bin")) + "/";
+                vl.ListGridDetails[0].Select(1, 1);
+                frm.ItemAvailabilityByPeriod();
+                got[0] = Started("insd5.exe");
+                frm.ItemAvailabilityByWarehouse();
+                got[1] = Started("insd6.exe");
+                frm.ItemPhysicalAvailabilityByWarehouse();
+                got[2] = Started("insd7.exe");
+                Thread t = new Thread(() => got[3] = Started("smvouchertrans.exe"));
+                t.Start();
+                frm.VoucherTransfer();
+                t.Join();
+            });
+            DataRow h = Sql.GetRow(Public.cn, "ph84", "stt_rec = 'PXA0000000003'");
+            Assert.Equal(new[] { "MAY01 K01 2024-06-03", "MAY01 2024-06-03", "MAY01 cai 1.0000 2024-06-03",
+                "PXA0000000003 " + Public.Convert_to_en_US(h["date2"]) + " " + Public.Get_String(h["time2"]).Trim() }, got);
         }
     }
 }
