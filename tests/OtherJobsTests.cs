@@ -182,5 +182,43 @@ namespace Tests
             Assert.Equal(new[] { "MAY01 K01 2024-06-03", "MAY01 2024-06-03", "MAY01 cai 1.0000 2024-06-03",
                 "PXA0000000003 " + Public.Convert_to_en_US(h["date2"]) + " " + Public.Get_String(h["time2"]).Trim() }, got);
         }
+
+        static T Find<T>(Control c, Func<T, bool> ok) where T : Control
+        {
+            foreach (Control x in c.Controls)
+            {
+                T r = x as T != null && ok((T)x) ? (T)x : Find(x, ok);
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void Job22_ExportWritesTheGridAsAnExcelFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "h13_export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    App.Answer(DialogResult.OK, f =>
+                    {
+                        Find<ComboBox>(f, c => c.Text == "*.xls").Text = file;
+                        Find<Button>(f, b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    });
+                    App.Answer(DialogResult.OK, f => done = Text(f));
+                    App.WithDialogs(() => FA.Business.Excel.Export(vl.ListGridDetails[0]));
+                });
+                Assert.Equal("Export completed", done);
+                using (FileStream fs = File.OpenRead(file))
+                {
+                    NPOI.SS.UserModel.ISheet sh = new NPOI.HSSF.UserModel.HSSFWorkbook(fs).GetSheetAt(0);
+                    Assert.Equal("Mã vật tư", sh.GetRow(0).GetCell(0).StringCellValue);
+                    Assert.Equal("MAY01", sh.GetRow(1).GetCell(0).StringCellValue);
+                    Assert.Equal(1, sh.LastRowNum);
+                }
+            }
+            finally { File.Delete(file); }
+        }
     }
 }
