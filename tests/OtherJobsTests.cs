@@ -220,5 +220,46 @@ namespace Tests
             }
             finally { File.Delete(file); }
         }
+
+        [Fact]
+        public void Job19_ExcelDialogListsTheVersionsAndOpensTheFileDialogOfTheChosenOne()
+        {
+            string versions = null, filter = null;
+            int step = 0;
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(0);
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+                t.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                    if (f == null) return;
+                    if (step == 0 && f is voucher.frmOpenExcel)
+                    {
+                        ComboBox v = Find<ComboBox>(f, c => c.Name == "cboVersion_name");
+                        versions = string.Join(",", v.Items.Cast<DataRowView>().Select(r => r["version_name"]));
+                        v.SelectedValue = "2";
+                        f.BeginInvoke((Action)Find<Button>(f, b => b.Name == "cmdOpen").PerformClick);
+                        step = 1;
+                    }
+                    else if (step == 1 && !(f is voucher.frmOpenExcel))
+                    {
+                        filter = Find<ComboBox>(f, c => c.Text.StartsWith("Excel")).Text;
+                        f.DialogResult = DialogResult.Cancel;
+                        step = 2;
+                    }
+                    else if (step == 2 && f is voucher.frmOpenExcel) f.DialogResult = DialogResult.Cancel;
+                };
+                t.Start();
+                try { frm.RetrieveItemsFromExcel(); } finally { t.Stop(); }
+                Assert.Equal(0, vl.ListDataViews[1].Count);
+                vl.vlib.DoAction(5);
+            });
+            Assert.Equal("Excel 97-2003,Excel 2007+", versions);
+            Assert.Equal("Excel 2007+", filter);
+            Assert.Equal("2", FA.Business.Excel.Version_id);
+            Assert.StartsWith("Provider=Microsoft.ACE.OLEDB.12.0;", FA.Business.Excel.getExcelStrCnn("/tmp/a.xlsx"));
+            Assert.EndsWith(" Data Source = /tmp/a.xlsx", FA.Business.Excel.getExcelStrCnn("/tmp/a.xlsx"));
+        }
     }
 }
