@@ -285,7 +285,7 @@ namespace voucher
 					newRow["so_luong1"] = sl_nhap * Heso_dvt;
 					
                     newRow["tk_vt"] = dvImp1[j]["tk_vt"];
-					newRow["ma_nx"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_nx FROM ct74 WHERE stt_rec = '" + SqlText(curStt_rec) + "' and ln = " + curLn));
+					newRow["ma_nx"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_nx FROM ct74 WHERE stt_rec = '" + SqlText(curStt_rec) + "' and ln = " + Public.Get_Int(dvImp1[j]["ln"])));
 
                     newRow["ma_vv"] = dvImp1[j]["ma_vv"];
 					newRow["ten_vv"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvv", "ten_vv", "ma_vv = '" + SqlText(Public.Get_String(dvImp1[j]["ma_vv"])) + "'"));
@@ -418,7 +418,7 @@ namespace voucher
 					newRow["so_luong1"] = sl_nhap * Heso_dvt;
 
                     newRow["tk_vt"] = dvImp1[j]["tk_vt"];
-					newRow["ma_nx"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_nx FROM ct74 WHERE stt_rec = '" + SqlText(curStt_rec) + "' and ln = " + curLn));
+					newRow["ma_nx"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_nx FROM ct74 WHERE stt_rec = '" + SqlText(curStt_rec) + "' and ln = " + Public.Get_Int(dvImp1[j]["ln"])));
 
 					DataRow rTK = Sql.GetRow(Public.cn, "dmloainx", "ma_loainx = '" + SqlText(sma_loainx) + "'");
 					if (rTK != null)
