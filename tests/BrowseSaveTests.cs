@@ -17,6 +17,39 @@ namespace Tests
             return (T)frm.Controls.Find(name, true)[0];
         }
 
+        /// <summary>Types value into a header field and leaves it (its Validated handlers run).</summary>
+        static void Enter(Control c, object value)
+        {
+            c.GetType().GetProperty("Value").SetValue(c, value);
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Types value into a cell of the lines grid (BeforeEdit and AfterEdit run).</summary>
+        static void Cell(FAGrid g, int row, string col, object value)
+        {
+            g.Select(row, g.Cols[col].Index);
+            Assert.True(g.BeginEdit(true));
+            g.EditingControl.Text = Convert.ToString(value);
+            g.EndEdit();
+        }
+
+        /// <summary>A new line of the current voucher (the engine numbers it), as the grid's new row adds it
+        /// (WinForms' own new row is off meanwhile: under Mono it adds rows of its own).</summary>
+        static int NewLine()
+        {
+            vl.ListGridDetails[0].AllowAddNew = false;
+            vl.ListDataTables[1].Rows.Add(vl.ListDataTables[1].NewRow());
+            return vl.ListDataViews[1].Count;
+        }
+
+        static void Drop(string sttRec, object soCt)
+        {
+            string id = sttRec.Replace("'", "''");
+            foreach (string t in new[] { "ct70", "ctvitri", "ctserial", "ctlo", "ct84", "ph84" })
+                Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + id + "'");
+            Sql.SQLExecuteNonQuery(Public.syscn, "UPDATE dmct SET so_ct = " + Public.Get_Int(soCt) + " WHERE ma_ct = 'PXA'");
+        }
+
         [Fact]
         public void Job02_BrowseMovesHeaderAndLines_FindFiltersLines_CheckShowsLinkColumns()
         {
@@ -55,6 +88,58 @@ namespace Tests
                 Assert.False(g.Cols["so_ct_pd1"].Visible || g.Cols["so_ct_dxv"].Visible);
                 Assert.Empty(App.Unexpected);
             });
+        }
+    
+        [Fact]
+        public void Job03_NewVoucherWithLookupsAndLine_IsNumberedSavedAndPosted()
+        {
+            Public.CreateConnetion();
+            Public.CreatePublic();
+            string id = "";
+            object soCt = Sql.SQLExecuteScalar(Public.syscn, "SELECT so_ct FROM dmct WHERE ma_ct = 'PXA'");
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(0);
+                    id = vl.curVoucherID;
+                    Assert.Equal('A', vl.M_MODE);
+                    Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
+                    Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
+                    Enter(frm.txtMa_Kh, "KH01");
+                    Assert.Equal("Nguyễn Văn Bình", Public.Get_String(vl.drvPh["ong_ba"]));
+                    Enter(frm.txtMa_Gd, 5);
+                    Assert.Equal("Xuất dùng nội bộ", Public.Get_String(vl.drvPh["ten_gd"]));
+                    Enter(frm.txtma_loainx, "XKH");
+                    Assert.Equal("Xuất khác", Public.Get_String(vl.drvPh["ten_loainx"]));
+                    Enter(Ctl<FATextBox>(frm, "txtMa_Nt"), "USD");
+                    Assert.Equal(25000m, vl.Ty_Gia);
+                    Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
+                    Assert.Equal("1", Public.Get_String(Ctl<FACombo>(frm, "txtStatus").SelectedValue));
+
+                    FAGrid g = vl.ListGridDetails[0];
+                    int row = NewLine();
+                    Cell(g, row, "ma_vt", "CHI01");
+                    Cell(g, row, "so_luong", 10);
+                    Cell(g, row, "gia_nt", 2);
+                    DataRowView line = vl.ListDataViews[1][row - 1];
+                    Assert.Equal("cuon", Public.Get_String(line["dvt"]).Trim());
+                    Assert.Equal("811", Public.Get_String(line["ma_nx"]).Trim());
+                    Assert.Equal(50000m, Public.Get_Decimal(line["gia"]));
+                    Assert.Equal(500000m, Public.Get_Decimal(line["tien"]));
+                    Assert.Equal(20m, Public.Get_Decimal(Ctl<FANumericTienNt>(frm, "txtT_Tien_Nt").Value));
+
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                    Assert.Equal('U', vl.M_MODE);
+                });
+                DataRow ph = Sql.GetRow(Public.cn, "ph84", "stt_rec = '" + id + "'");
+                Assert.Equal(Public.Get_Int(soCt) + 1, Public.Get_Int(ph["so_ct"]));
+                Assert.Equal("1", Public.Get_String(ph["status"]));
+                Assert.Equal(500000m, Public.Get_Decimal(ph["t_tien"]));
+                Assert.Equal(10m, Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(sl_xuat) FROM ct70 WHERE ma_vt = 'CHI01' AND stt_rec = '" + id + "'")));
+            }
+            finally { Drop(id, soCt); }
         }
     }
 }

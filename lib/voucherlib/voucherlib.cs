@@ -44,7 +44,7 @@ namespace voucherlib
 
         static bool bound;
         static FATextBox txtMa_Nt;
-        static ComboBox cboAction;
+        static ComboBox cboAction, cboStatus;
         static System.Collections.Generic.HashSet<System.Windows.Forms.Control> fixedControls;
         static DataTable statuses;
         static StatusBar statusBar;
@@ -257,6 +257,7 @@ namespace voucherlib
         /// <summary>Status choices of the voucher type (display only: the chosen action sets the status).</summary>
         public static void frmVoucher_Init_Status(ComboBox combo)
         {
+            cboStatus = combo;
             combo.Enabled = false;
             combo.DisplayMember = "name";
             combo.ValueMember = "status";
@@ -274,6 +275,7 @@ namespace voucherlib
             {
                 if (drvPh == null || combo.SelectedIndex < 0 || (M_MODE != 'A' && M_MODE != 'E')) return;
                 drvPh["status"] = statuses.Rows[combo.SelectedIndex]["status"];
+                if (cboStatus != null) cboStatus.SelectedValue = drvPh["status"];
             };
         }
 
