@@ -141,5 +141,34 @@ namespace Tests
             }
             finally { Drop(id, soCt); }
         }
+    
+        [Fact]
+        public void Job06_CancelDropsTheUnsavedEditOrNewVoucher()
+        {
+            App.Run(frm =>
+            {
+                FAGrid g = vl.ListGridDetails[0];
+                vl.vlib.DoAction(2);
+                Assert.Equal('E', vl.M_MODE);
+                Enter(frm.txtMa_Kh, "KH02");
+                Cell(g, 1, "so_luong", 5);
+                Assert.Equal(5m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
+                vl.vlib.DoAction(5);
+                Assert.Equal('U', vl.M_MODE);
+                Assert.False(vl.dsVoucher.HasChanges());
+                Assert.Equal("KH01", Public.Get_String(frm.txtMa_Kh.Value).Trim());
+                Assert.Equal(1m, Public.Get_Decimal(g[1, g.Cols["so_luong"].Index]));
+                Assert.Equal(1m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
+
+                vl.vlib.DoAction(0);
+                Enter(frm.txtMa_Kh, "KH02");
+                Cell(g, NewLine(), "ma_vt", "NUT01");
+                vl.vlib.DoAction(5);
+                Assert.Equal("PXA0000000003", vl.curVoucherID);
+                Assert.Equal(3, vl.ListDataViews[0].Count);
+                Assert.False(vl.dsVoucher.HasChanges());
+                Assert.Empty(App.Unexpected);
+            });
+        }
     }
 }

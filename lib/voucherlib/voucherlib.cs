@@ -480,6 +480,7 @@ namespace voucherlib
             string id = M_MODE == 'A' ? previousID : curVoucherID;
             cmPh.CancelCurrentEdit();
             dsVoucher.RejectChanges();
+            cmPh.Refresh();
             M_MODE = 'U';
             GoTo(id);
         }
