@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using FA.Form.Control;
 using FA.Global;
 using Xunit;
+using Message = FA.Global.Message;
 using vl = voucherlib.voucherlib;
 
 namespace Tests
@@ -169,6 +170,52 @@ namespace Tests
                 Assert.False(vl.dsVoucher.HasChanges());
                 Assert.Empty(App.Unexpected);
             });
+        }
+    
+        /// <summary>Saves; the one message Save shows is answered and returned ("" when none).</summary>
+        static string TrySave()
+        {
+            string text = "";
+            App.Answer(DialogResult.OK, f => text = Public.Get_String(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)));
+            App.WithDialogs(() => vl.vlib.DoAction(4));
+            return text;
+        }
+
+        [Fact]
+        public void SaveRefuses_EmptyRequiredColumn_ZeroQuantity_AccountWithoutItsJob_IssueAboveStock()
+        {
+            Public.CreateConnetion();
+            Public.CreatePublic();
+            Sql.SQLExecuteNonQuery(Public.cn, "UPDATE voucherdefault SET allow_xuat_am = 1 WHERE ma_ct = 'PXA'");
+            string id = "";
+            try
+            {
+                App.Run(frm =>
+                {
+                    FAGrid g = vl.ListGridDetails[0];
+                    vl.vlib.DoAction(0);
+                    id = vl.curVoucherID;
+                    Enter(frm.txtMa_Kh, "KH01");
+                    Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
+                    int row = NewLine();
+                    Cell(g, row, "ma_vt", "CHI01");
+                    Assert.Equal(string.Format(SysMessage.Str("E01"), 1, g.Cols["ma_nx"].Caption), TrySave());
+                    Enter(frm.txtma_loainx, "XSX");
+                    Assert.Contains("= 0", TrySave());
+                    Cell(g, row, "so_luong", 1000);
+                    Assert.Equal(string.Format(Message.Str("M01"), "621", "Vụ việc"), TrySave());
+                    Cell(g, row, "ma_vv", "VV01");
+                    Assert.StartsWith(string.Format(Message.Str("985"), "CHI01", "").Trim(), TrySave());
+                    Assert.Equal('A', vl.M_MODE);
+                    Assert.Empty(App.Unexpected);
+                    vl.vlib.DoAction(5);
+                });
+                Assert.Equal(0, Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, "SELECT count(*) FROM ct84 WHERE stt_rec = '" + id + "'")));
+            }
+            finally
+            {
+                Sql.SQLExecuteNonQuery(Public.cn, "UPDATE voucherdefault SET allow_xuat_am = 0 WHERE ma_ct = 'PXA'");
+            }
         }
     }
 }
