@@ -29,6 +29,7 @@ namespace Tests
         static void Cell(FAGrid g, int row, string col, object value)
         {
             g.Select(row, g.Cols[col].Index);
+            Assert.Equal(g.Cols[col].Index, g.Col);
             Assert.True(g.BeginEdit(true));
             g.EditingControl.Text = Convert.ToString(value);
             g.EndEdit();
@@ -216,6 +217,48 @@ namespace Tests
             {
                 Sql.SQLExecuteNonQuery(Public.cn, "UPDATE voucherdefault SET allow_xuat_am = 0 WHERE ma_ct = 'PXA'");
             }
+        }
+    
+        [Fact]
+        public void GridRules_PriceListQuantityPriceAmountFollowEachOther_TotalsFollowLines()
+        {
+            App.Run(frm =>
+            {
+                FAGrid g = vl.ListGridDetails[0];
+                vl.vlib.DoAction(0);
+                Enter(frm.txtMa_Kh, "KH01");
+                Enter(frm.txtma_loainx, "XKH");
+                Ctl<FACombo>(frm, "txbMa_bang_gia").SelectedValue = "01";
+                int row = NewLine();
+                DataRowView r = vl.ListDataViews[1][row - 1];
+                Func<string, decimal> v = c => Public.Get_Decimal(r[c]);
+                Cell(g, row, "ma_vt", "NUT01");
+                Assert.Equal(30000m, v("gia_nt"));
+                Cell(g, row, "so_luong", 3);
+                Assert.Equal(new[] { 90000m, 90000m }, new[] { v("tien_nt"), v("tien") });
+                Cell(g, row, "gia_nt", 20000);
+                Assert.Equal(new[] { 20000m, 60000m, 60000m }, new[] { v("gia"), v("tien_nt"), v("tien") });
+                Cell(g, row, "tien_nt", 61000);
+                Assert.Equal(61000m, v("tien"));
+
+                Cell(g, row, "ma_vv", "VV01");
+                g.Select(row, g.Cols["ma_cd_gt"].Index);
+                Assert.False(g.BeginEdit(true));
+
+                int row2 = NewLine();
+                Cell(g, row2, "ma_vt", "NUT01");
+                Cell(g, row2, "so_luong", 2);
+                Assert.Equal(5m, Public.Get_Decimal(vl.drvPh["t_so_luong"]));
+                Assert.Equal(121000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                DataGridView grid = g;
+                grid.ClearSelection();
+                grid.Rows[row2 - 1].Selected = true;
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new KeyEventArgs(Keys.Delete) });
+                Assert.Equal(1, vl.ListDataViews[1].Count);
+                Assert.Equal(3m, Public.Get_Decimal(vl.drvPh["t_so_luong"]));
+                vl.vlib.DoAction(5);
+                Assert.Empty(App.Unexpected);
+            });
         }
     }
 }
