@@ -1,0 +1,200 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FA.Global;
+using Xunit;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 9-12: price list (Ctrl+P), exchange rate, serials (Ctrl+F1) and lots (Ctrl+F2) of the lines.</summary>
+    public class PriceRateLotTests
+    {
+        static DataRowView Line(int ln)
+        {
+            return vl.ListDataViews[1].Cast<DataRowView>().First(r => Public.Get_Int(r["ln"]) == ln);
+        }
+
+        static DataRow[] Rows(string table)
+        {
+            return vl.dsVoucher.Tables[table].Select("stt_rec = '" + vl.curVoucherID + "'", "ln");
+        }
+
+        static T Field<T>(voucher.voucher frm, string name)
+        {
+            return (T)typeof(voucher.voucher).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(frm);
+        }
+
+        static void ReplacePrice(voucher.voucher frm, string list)
+        {
+            Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = list;
+            App.Answer(DialogResult.Yes);
+            App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
+        }
+
+        static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
+
+        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were.</summary>
+        static void Keeping(string sttRec, Action job)
+        {
+            Public.CreateConnetion();
+            foreach (string t in Tables)
+            Sql.SQLExecuteNonQuery(Public.cn, "DROP TABLE IF EXISTS h11_" + t + "; CREATE TABLE h11_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+            try { job(); }
+            finally
+            {
+                Public.CreateConnetion();
+                foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+                foreach (string t in Tables) Sql.SQLExecuteNonQuery(Public.cn, "INSERT INTO " + t + " SELECT * FROM h11_" + t + "; DROP TABLE h11_" + t);
+            }
+        }
+
+        static string Db(string sql)
+        {
+            return string.Join("|", Sql.SQLRetrieve(Public.cn, sql).Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray.Select(v => Public.Get_Decimal(v).ToString("0.####")))));
+        }
+
+        [Fact]
+        public void Job09_CtrlPOnThePriceListReplacesTheLinePrices()
+        {
+            Keeping("PXA0000000001", () => App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
+                App.Answer(DialogResult.No);
+                App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
+                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+
+                ReplacePrice(frm, "02");
+                Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(260000m, Public.Get_Decimal(Line(2)["tien"]));
+                Assert.Equal(2360000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal("42000 2100000|13000 260000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
+                Assert.Empty(App.Unexpected);
+            }, "PXA", "PXA0000000001"));
+        }
+
+        [Fact]
+        public void PriceListChoices_ItemPriceLastPriceOrLastNetPrice_ConvertedAtTheRate()
+        {
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                ReplacePrice(frm, "03");
+                Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
+                Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
+                ReplacePrice(frm, "01");
+                Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Line(1)["gia_nt"] = 1.23456m;
+                ReplacePrice(frm, "00");
+                Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(5);
+            }, "PXA", "PXA0000000002");
+        }
+
+        static void SetRate(decimal rate)
+        {
+            vl.txtTy_Gia.Value = rate;
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vl.txtTy_Gia, new object[] { EventArgs.Empty });
+        }
+
+        [Fact]
+        public void Job10_ARateChangeRecomputesTheLineAmountsAndTotal()
+        {
+            Keeping("PXA0000000002", () => App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                SetRate(24000m);
+                Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+                Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
+                vl.vlib.DoAction(5);
+                Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
+                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
+                vl.vlib.DoAction(2);
+                SetRate(24000m);
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal('U', vl.M_MODE);
+                Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Empty(App.Unexpected);
+            }, "PXA", "PXA0000000002"));
+        }
+
+        [Fact]
+        public void RateChange_RoundsPricesToM_ROUND_GIA_AndAmountsToM_ROUND_TIEN()
+        {
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                SetRate(24123.4567m);
+                Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
+                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
+                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
+                vl.vlib.DoAction(5);
+            }, "PXA", "PXA0000000002");
+        }
+
+        [Fact]
+        public void Job11_CtrlF1OnTheLinesEditsTheirSerials()
+        {
+            App.Run(frm =>
+            {
+                ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
+                vl.vlib.DoAction(2);
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataView seri = MgSerial.frmDetail2.dvCt;
+                    seri[0]["so_seri_vt"] = "SN-H11";
+                });
+                App.WithDialogs(menu.MenuItems[0].PerformClick);
+                DataRow[] rows = Rows("Ctserial");
+                Assert.Single(rows);
+                Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
+                Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
+                Assert.Empty(App.Unexpected);
+                vl.vlib.DoAction(5);
+                Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
+            });
+        }
+
+        [Fact]
+        public void Job12_CtrlF2OnTheLinesEditsTheirLots()
+        {
+            Keeping("PXA0000000001", () => App.Run(frm =>
+            {
+                vl.vlib.DoAction(2);
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataView lots = MgBatch.frmDetail2.dvCt;
+                    lots[0]["so_luong"] = 30m;
+                    foreach (string lo in new[] { "L2402", "L2403" })
+                    {
+                        DataRowView r = lots.AddNew();
+                        r["ma_lo"] = lo;
+                        r["so_luong"] = 10m;
+                        r.EndEdit();
+                    }
+                    Assert.Equal(0, MgBatch.frmDetail2.dv[0]["t_opened"]);
+                });
+                App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
+                DataRow[] rows = Rows("Ctlo");
+                Assert.Equal(new[] { "L2401", "L2402", "L2403" }, rows.Select(r => r["ma_lo"]));
+                Assert.Equal(new[] { 30m, 10m, 10m }, rows.Select(r => Public.Get_Decimal(r["so_luong"])));
+                Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
+                Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
+                Assert.Empty(App.Unexpected);
+                App.WithDialogs(() => vl.vlib.DoAction(4));
+                Assert.Equal('U', vl.M_MODE);
+                Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
+                Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
+                Assert.Empty(App.Unexpected);
+            }, "PXA", "PXA0000000001"));
+        }
+    }
+}
