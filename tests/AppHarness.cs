@@ -20,6 +20,7 @@ namespace Tests
             if (args.Length == 0) args = new[] { "PXA" };
             voucher.MainApp.IsInitComponent = false;
             voucherlib.voucherlib.frmVoucher = null;
+            voucherlib.voucherlib.M_MODE = 'U';
             answers.Clear();
             Unexpected.Clear();
             Exception error = null;

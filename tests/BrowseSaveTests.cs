@@ -35,13 +35,12 @@ namespace Tests
             g.EndEdit();
         }
 
-        /// <summary>A new line of the current voucher (the engine numbers it), as the grid's new row adds it
-        /// (WinForms' own new row is off meanwhile: under Mono it adds rows of its own).</summary>
+        /// <summary>Enters the grid's blank bottom row: a new line of the current voucher; its grid row.</summary>
         static int NewLine()
         {
-            vl.ListGridDetails[0].AllowAddNew = false;
-            vl.ListDataTables[1].Rows.Add(vl.ListDataTables[1].NewRow());
-            return vl.ListDataViews[1].Count;
+            DataGridView d = vl.ListGridDetails[0];
+            d.CurrentCell = d[d.Columns["ma_vt"].Index, d.NewRowIndex];
+            return vl.ListGridDetails[0].Row;
         }
 
         static void Drop(string sttRec, object soCt)
@@ -104,8 +103,8 @@ namespace Tests
                 App.Run(frm =>
                 {
                     vl.vlib.DoAction(0);
-                    id = vl.curVoucherID;
                     Assert.Equal('A', vl.M_MODE);
+                    id = vl.curVoucherID;
                     Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
                     Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
                     Enter(frm.txtMa_Kh, "KH01");
@@ -195,6 +194,7 @@ namespace Tests
                 {
                     FAGrid g = vl.ListGridDetails[0];
                     vl.vlib.DoAction(0);
+                    Assert.Equal('A', vl.M_MODE);
                     id = vl.curVoucherID;
                     Enter(frm.txtMa_Kh, "KH01");
                     Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
@@ -251,6 +251,7 @@ namespace Tests
                 Assert.Equal(5m, Public.Get_Decimal(vl.drvPh["t_so_luong"]));
                 Assert.Equal(121000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
                 DataGridView grid = g;
+                g.Select(row, g.Cols["ma_vt"].Index);
                 grid.ClearSelection();
                 grid.Rows[row2 - 1].Selected = true;
                 typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new KeyEventArgs(Keys.Delete) });
