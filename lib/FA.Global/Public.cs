@@ -21,6 +21,7 @@ namespace FA.Global
 
         public static void CreateConnetion()
         {
+            CloseConnection();
             cn = new NpgsqlConnection(ConfigurationManager.AppSettings["cn"]);
             cn.Open();
             syscn = new NpgsqlConnection(ConfigurationManager.AppSettings["syscn"] ?? ConfigurationManager.AppSettings["cn"]);

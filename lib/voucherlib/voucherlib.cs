@@ -73,6 +73,7 @@ namespace voucherlib
                 }
                 ListDataViews[i] = new DataView(t);
                 if (i > 0) t.TableNewRow += Detail_TableNewRow;
+                else t.ColumnChanged += Ph_ColumnChanged;
             }
             ListDataViews[0].Sort = PhSort;
             if (first)
@@ -451,6 +452,14 @@ namespace voucherlib
                 if (id.StartsWith(prefix) && long.TryParse(id.Substring(prefix.Length), out n) && n > max) max = n;
             }
             return prefix + (max + 1).ToString("D" + System.Math.Max(1, 13 - prefix.Length));
+        }
+
+        /// <summary>A header value the form sets in code shows in its bound field (Mono's bindings don't follow a row in edit).</summary>
+        static void Ph_ColumnChanged(object sender, DataColumnChangeEventArgs e)
+        {
+            if (cmPh == null || drvPh == null || e.Row != drvPh.Row) return;
+            foreach (Binding b in cmPh.Bindings)
+                if (string.Equals(b.BindingMemberInfo.BindingField, e.Column.ColumnName, StringComparison.OrdinalIgnoreCase)) b.ReadValue();
         }
 
         static void Save()
