@@ -44,7 +44,7 @@ namespace voucherlib
 
         static bool bound;
         static FATextBox txtMa_Nt;
-        static ComboBox cboAction;
+        static ComboBox cboAction, cboStatus;
         static System.Collections.Generic.HashSet<System.Windows.Forms.Control> fixedControls;
         static DataTable statuses;
         static StatusBar statusBar;
@@ -73,6 +73,7 @@ namespace voucherlib
                 }
                 ListDataViews[i] = new DataView(t);
                 if (i > 0) t.TableNewRow += Detail_TableNewRow;
+                else t.ColumnChanged += Ph_ColumnChanged;
             }
             ListDataViews[0].Sort = PhSort;
             if (first)
@@ -257,6 +258,7 @@ namespace voucherlib
         /// <summary>Status choices of the voucher type (display only: the chosen action sets the status).</summary>
         public static void frmVoucher_Init_Status(ComboBox combo)
         {
+            cboStatus = combo;
             combo.Enabled = false;
             combo.DisplayMember = "name";
             combo.ValueMember = "status";
@@ -274,6 +276,7 @@ namespace voucherlib
             {
                 if (drvPh == null || combo.SelectedIndex < 0 || (M_MODE != 'A' && M_MODE != 'E')) return;
                 drvPh["status"] = statuses.Rows[combo.SelectedIndex]["status"];
+                if (cboStatus != null) cboStatus.SelectedValue = drvPh["status"];
             };
         }
 
@@ -451,6 +454,14 @@ namespace voucherlib
             return prefix + (max + 1).ToString("D" + System.Math.Max(1, 13 - prefix.Length));
         }
 
+        /// <summary>A header value the form sets in code shows in its bound field (Mono's bindings don't follow a row in edit).</summary>
+        static void Ph_ColumnChanged(object sender, DataColumnChangeEventArgs e)
+        {
+            if (cmPh == null || drvPh == null || e.Row != drvPh.Row) return;
+            foreach (Binding b in cmPh.Bindings)
+                if (string.Equals(b.BindingMemberInfo.BindingField, e.Column.ColumnName, StringComparison.OrdinalIgnoreCase)) b.ReadValue();
+        }
+
         static void Save()
         {
             boVoucher.Exception = null;
@@ -458,6 +469,7 @@ namespace voucherlib
             foreach (Binding b in cmPh.Bindings)
                 if (!(b.Control is Label)) b.WriteValue();
             cmPh.EndCurrentEdit();
+            EndRowEdits();
             if (!CallBoolHook("Save"))
             {
                 if (boVoucher.Exception != null) Msg.Alert(boVoucher.Exception.Message);
@@ -473,11 +485,20 @@ namespace voucherlib
             GoTo(curVoucherID);
         }
 
+        /// <summary>Mono's DataRowView leaves a row in edit when the form sets a value on it (.NET commits at once): end those edits so they are saved.</summary>
+        static void EndRowEdits()
+        {
+            foreach (DataTable t in dsVoucher.Tables)
+                foreach (DataRow r in t.Rows)
+                    if (r.RowState != DataRowState.Deleted && r.HasVersion(DataRowVersion.Proposed)) r.EndEdit();
+        }
+
         static void Cancel()
         {
             string id = M_MODE == 'A' ? previousID : curVoucherID;
             cmPh.CancelCurrentEdit();
             dsVoucher.RejectChanges();
+            cmPh.Refresh();
             M_MODE = 'U';
             GoTo(id);
         }

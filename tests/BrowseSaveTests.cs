@@ -1,0 +1,265 @@
+using System;
+using System.Data;
+using System.Reflection;
+using System.Windows.Forms;
+using FA.Form.Control;
+using FA.Global;
+using Xunit;
+using Message = FA.Global.Message;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 2 (browse), 3 (new voucher and save) and 6 (cancel) through MainApp.Main, and the rules they rest on.</summary>
+    public class BrowseSaveTests
+    {
+        static T Ctl<T>(Form frm, string name) where T : Control
+        {
+            return (T)frm.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Types value into a header field and leaves it (its Validated handlers run).</summary>
+        static void Enter(Control c, object value)
+        {
+            c.GetType().GetProperty("Value").SetValue(c, value);
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        /// <summary>Types value into a cell of the lines grid (BeforeEdit and AfterEdit run).</summary>
+        static void Cell(FAGrid g, int row, string col, object value)
+        {
+            g.Select(row, g.Cols[col].Index);
+            Assert.Equal(g.Cols[col].Index, g.Col);
+            Assert.True(g.BeginEdit(true));
+            g.EditingControl.Text = Convert.ToString(value);
+            g.EndEdit();
+        }
+
+        /// <summary>Enters the grid's blank bottom row: a new line of the current voucher; its grid row.</summary>
+        static int NewLine()
+        {
+            DataGridView d = vl.ListGridDetails[0];
+            d.CurrentCell = d[d.Columns["ma_vt"].Index, d.NewRowIndex];
+            return vl.ListGridDetails[0].Row;
+        }
+
+        static void Drop(string sttRec, object soCt)
+        {
+            string id = sttRec.Replace("'", "''");
+            foreach (string t in new[] { "ct70", "ctvitri", "ctserial", "ctlo", "ct84", "ph84" })
+                Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + id + "'");
+            Sql.SQLExecuteNonQuery(Public.syscn, "UPDATE dmct SET so_ct = " + Public.Get_Int(soCt) + " WHERE ma_ct = 'PXA'");
+        }
+
+        [Fact]
+        public void Job02_BrowseMovesHeaderAndLines_FindFiltersLines_CheckShowsLinkColumns()
+        {
+            App.Run(frm =>
+            {
+                FAGrid g = vl.ListGridDetails[0];
+                vl.vlib.DoAction(9);
+                Assert.Equal("PXA0000000001", vl.curVoucherID);
+                Assert.Equal("NV01", Public.Get_String(frm.txtMa_Kh.Value).Trim());
+                Assert.Equal(3, g.Rows.Count);
+                vl.vlib.DoAction(11);
+                Assert.Equal("KH02", Public.Get_String(frm.txtMa_Kh.Value).Trim());
+                Assert.Equal("USD", Public.Get_String(Ctl<FATextBox>(frm, "txtMa_Nt").Value).Trim());
+                vl.vlib.DoAction(12);
+                vl.vlib.DoAction(10);
+                Assert.Equal("PXA0000000002", vl.curVoucherID);
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataGridView list = (DataGridView)f.Controls[0];
+                    list.CurrentCell = list.Rows[0].Cells[0];
+                });
+                App.WithDialogs(() => vl.vlib.DoAction(8));
+                Assert.Equal("PXA0000000001", vl.curVoucherID);
+                Assert.Equal("VAI01", Public.Get_String(g[1, g.Cols["ma_vt"].Index]));
+
+                Ctl<FATextBox>(frm, "txbFind").Text = "chỉ";
+                Assert.Equal(2, g.Rows.Count);
+                Assert.Equal("CHI01", Public.Get_String(g[1, g.Cols["ma_vt"].Index]));
+                Ctl<FATextBox>(frm, "txbFind").Text = "";
+                Assert.Equal(3, g.Rows.Count);
+
+                FACheckBox hide = Ctl<FACheckBox>(frm, "txbHide_col_yn");
+                hide.Checked = true;
+                Assert.True(g.Cols["so_ct_pd1"].Visible && g.Cols["so_ct_dxv"].Visible);
+                hide.Checked = false;
+                Assert.False(g.Cols["so_ct_pd1"].Visible || g.Cols["so_ct_dxv"].Visible);
+                Assert.Empty(App.Unexpected);
+            });
+        }
+    
+        [Fact]
+        public void Job03_NewVoucherWithLookupsAndLine_IsNumberedSavedAndPosted()
+        {
+            Public.CreateConnetion();
+            Public.CreatePublic();
+            string id = "";
+            object soCt = Sql.SQLExecuteScalar(Public.syscn, "SELECT so_ct FROM dmct WHERE ma_ct = 'PXA'");
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(0);
+                    Assert.Equal('A', vl.M_MODE);
+                    id = vl.curVoucherID;
+                    Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
+                    Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
+                    Enter(frm.txtMa_Kh, "KH01");
+                    Assert.Equal("Nguyễn Văn Bình", Public.Get_String(vl.drvPh["ong_ba"]));
+                    Enter(frm.txtMa_Gd, 5);
+                    Assert.Equal("Xuất dùng nội bộ", Public.Get_String(vl.drvPh["ten_gd"]));
+                    Enter(frm.txtma_loainx, "XKH");
+                    Assert.Equal("Xuất khác", Public.Get_String(vl.drvPh["ten_loainx"]));
+                    Enter(Ctl<FATextBox>(frm, "txtMa_Nt"), "USD");
+                    Assert.Equal(25000m, vl.Ty_Gia);
+                    Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
+                    Assert.Equal("1", Public.Get_String(Ctl<FACombo>(frm, "txtStatus").SelectedValue));
+
+                    FAGrid g = vl.ListGridDetails[0];
+                    int row = NewLine();
+                    Cell(g, row, "ma_vt", "CHI01");
+                    Cell(g, row, "so_luong", 10);
+                    Cell(g, row, "gia_nt", 2);
+                    DataRowView line = vl.ListDataViews[1][row - 1];
+                    Assert.Equal("cuon", Public.Get_String(line["dvt"]).Trim());
+                    Assert.Equal("811", Public.Get_String(line["ma_nx"]).Trim());
+                    Assert.Equal(50000m, Public.Get_Decimal(line["gia"]));
+                    Assert.Equal(500000m, Public.Get_Decimal(line["tien"]));
+                    Assert.Equal(20m, Public.Get_Decimal(Ctl<FANumericTienNt>(frm, "txtT_Tien_Nt").Value));
+
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                    Assert.Equal('U', vl.M_MODE);
+                });
+                DataRow ph = Sql.GetRow(Public.cn, "ph84", "stt_rec = '" + id + "'");
+                Assert.Equal(Public.Get_Int(soCt) + 1, Public.Get_Int(ph["so_ct"]));
+                Assert.Equal("1", Public.Get_String(ph["status"]));
+                Assert.Equal(500000m, Public.Get_Decimal(ph["t_tien"]));
+                Assert.Equal(10m, Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(sl_xuat) FROM ct70 WHERE ma_vt = 'CHI01' AND stt_rec = '" + id + "'")));
+            }
+            finally { Drop(id, soCt); }
+        }
+    
+        [Fact]
+        public void Job06_CancelDropsTheUnsavedEditOrNewVoucher()
+        {
+            App.Run(frm =>
+            {
+                FAGrid g = vl.ListGridDetails[0];
+                vl.vlib.DoAction(2);
+                Assert.Equal('E', vl.M_MODE);
+                Enter(frm.txtMa_Kh, "KH02");
+                Cell(g, 1, "so_luong", 5);
+                Assert.Equal(5m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
+                vl.vlib.DoAction(5);
+                Assert.Equal('U', vl.M_MODE);
+                Assert.False(vl.dsVoucher.HasChanges());
+                Assert.Equal("KH01", Public.Get_String(frm.txtMa_Kh.Value).Trim());
+                Assert.Equal(1m, Public.Get_Decimal(g[1, g.Cols["so_luong"].Index]));
+                Assert.Equal(1m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
+
+                vl.vlib.DoAction(0);
+                Enter(frm.txtMa_Kh, "KH02");
+                Cell(g, NewLine(), "ma_vt", "NUT01");
+                vl.vlib.DoAction(5);
+                Assert.Equal("PXA0000000003", vl.curVoucherID);
+                Assert.Equal(3, vl.ListDataViews[0].Count);
+                Assert.False(vl.dsVoucher.HasChanges());
+                Assert.Empty(App.Unexpected);
+            });
+        }
+    
+        /// <summary>Saves; the one message Save shows is answered and returned ("" when none).</summary>
+        static string TrySave()
+        {
+            string text = "";
+            App.Answer(DialogResult.OK, f => text = Public.Get_String(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)));
+            App.WithDialogs(() => vl.vlib.DoAction(4));
+            return text;
+        }
+
+        [Fact]
+        public void SaveRefuses_EmptyRequiredColumn_ZeroQuantity_AccountWithoutItsJob_IssueAboveStock()
+        {
+            Public.CreateConnetion();
+            Public.CreatePublic();
+            Sql.SQLExecuteNonQuery(Public.cn, "UPDATE voucherdefault SET allow_xuat_am = 1 WHERE ma_ct = 'PXA'");
+            string id = "";
+            try
+            {
+                App.Run(frm =>
+                {
+                    FAGrid g = vl.ListGridDetails[0];
+                    vl.vlib.DoAction(0);
+                    Assert.Equal('A', vl.M_MODE);
+                    id = vl.curVoucherID;
+                    Enter(frm.txtMa_Kh, "KH01");
+                    Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
+                    int row = NewLine();
+                    Cell(g, row, "ma_vt", "CHI01");
+                    Assert.Equal(string.Format(SysMessage.Str("E01"), 1, g.Cols["ma_nx"].Caption), TrySave());
+                    Enter(frm.txtma_loainx, "XSX");
+                    Assert.Contains("= 0", TrySave());
+                    Cell(g, row, "so_luong", 1000);
+                    Assert.Equal(string.Format(Message.Str("M01"), "621", "Vụ việc"), TrySave());
+                    Cell(g, row, "ma_vv", "VV01");
+                    Assert.StartsWith(string.Format(Message.Str("985"), "CHI01", "").Trim(), TrySave());
+                    Assert.Equal('A', vl.M_MODE);
+                    Assert.Empty(App.Unexpected);
+                    vl.vlib.DoAction(5);
+                });
+                Assert.Equal(0, Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, "SELECT count(*) FROM ct84 WHERE stt_rec = '" + id + "'")));
+            }
+            finally
+            {
+                Sql.SQLExecuteNonQuery(Public.cn, "UPDATE voucherdefault SET allow_xuat_am = 0 WHERE ma_ct = 'PXA'");
+            }
+        }
+    
+        [Fact]
+        public void GridRules_PriceListQuantityPriceAmountFollowEachOther_TotalsFollowLines()
+        {
+            App.Run(frm =>
+            {
+                FAGrid g = vl.ListGridDetails[0];
+                vl.vlib.DoAction(0);
+                Enter(frm.txtMa_Kh, "KH01");
+                Enter(frm.txtma_loainx, "XKH");
+                Ctl<FACombo>(frm, "txbMa_bang_gia").SelectedValue = "01";
+                int row = NewLine();
+                DataRowView r = vl.ListDataViews[1][row - 1];
+                Func<string, decimal> v = c => Public.Get_Decimal(r[c]);
+                Cell(g, row, "ma_vt", "NUT01");
+                Assert.Equal(30000m, v("gia_nt"));
+                Cell(g, row, "so_luong", 3);
+                Assert.Equal(new[] { 90000m, 90000m }, new[] { v("tien_nt"), v("tien") });
+                Cell(g, row, "gia_nt", 20000);
+                Assert.Equal(new[] { 20000m, 60000m, 60000m }, new[] { v("gia"), v("tien_nt"), v("tien") });
+                Cell(g, row, "tien_nt", 61000);
+                Assert.Equal(61000m, v("tien"));
+
+                Cell(g, row, "ma_vv", "VV01");
+                g.Select(row, g.Cols["ma_cd_gt"].Index);
+                Assert.False(g.BeginEdit(true));
+
+                int row2 = NewLine();
+                Cell(g, row2, "ma_vt", "NUT01");
+                Cell(g, row2, "so_luong", 2);
+                Assert.Equal(5m, Public.Get_Decimal(vl.drvPh["t_so_luong"]));
+                Assert.Equal(121000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                DataGridView grid = g;
+                g.Select(row, g.Cols["ma_vt"].Index);
+                grid.ClearSelection();
+                grid.Rows[row2 - 1].Selected = true;
+                typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new KeyEventArgs(Keys.Delete) });
+                Assert.Equal(1, vl.ListDataViews[1].Count);
+                Assert.Equal(3m, Public.Get_Decimal(vl.drvPh["t_so_luong"]));
+                vl.vlib.DoAction(5);
+                Assert.Empty(App.Unexpected);
+            });
+        }
+    }
+}

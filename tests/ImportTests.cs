@@ -1,0 +1,224 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FA.Global;
+using Xunit;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 13–16: lines taken from material requests, production orders and cutting orders (menu "Chức năng").</summary>
+    public class ImportTests
+    {
+        // A new voucher for ma_kh, of transaction code ma_gd and issue type XSX, typed the way a user types them.
+        static void NewVoucher(voucher.voucher frm, int ma_gd, string ma_kh = "NV01")
+        {
+            vl.vlib.DoAction(0);
+            Type(frm.txtMa_Kh, ma_kh);
+            Type(frm.txtMa_Gd, ma_gd);
+            Type(frm.txtma_loainx, "XSX");
+        }
+
+        static void Type(Control c, object value)
+        {
+            c.GetType().GetProperty("Value").SetValue(c, value);
+            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+        }
+
+        // The filter dialog: the dates of June 2024.
+        static void June(Form f)
+        {
+            f.Controls.Find("txtNgay_Ct1", true)[0].GetType().GetProperty("Value").SetValue(f.Controls.Find("txtNgay_Ct1", true)[0], new DateTime(2024, 6, 1));
+            f.Controls.Find("txtNgay_Ct2", true)[0].GetType().GetProperty("Value").SetValue(f.Controls.Find("txtNgay_Ct2", true)[0], new DateTime(2024, 6, 30));
+        }
+
+        // The two-list window: tags the header numbered so_ct (its lines follow).
+        static void Pick(Form f, string so_ct)
+        {
+            DataView dv = (DataView)((DataGridView)f.Controls.Find("grdPh", true)[0]).DataSource;
+            foreach (DataRowView r in dv)
+                if (Public.Get_String(r["so_ct"]).Trim() == so_ct) { r["tag"] = 1; r.EndEdit(); }
+        }
+
+        // The lots window Save opens for a line of VAI01 (it keeps lots): one lot for the whole quantity.
+        static Action<Form> Lot(string ma_lo, decimal so_luong)
+        {
+            return f =>
+            {
+                DataRow r = MgBatch.frmDetail2.dvCt.Table.NewRow();
+                r["ma_lo"] = ma_lo;
+                r["so_luong"] = so_luong;
+                MgBatch.frmDetail2.dvCt.Table.Rows.Add(r);
+            };
+        }
+
+        static string Lines()
+        {
+            return string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["ma_vt"] + ":" + Public.Get_Decimal(r["so_luong"]).ToString("0")));
+        }
+
+        static string Saved(string stt_rec, string columns)
+        {
+            DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT " + columns + " FROM ct84 WHERE stt_rec = '" + stt_rec + "' ORDER BY ln");
+            return string.Join(" | ", t.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(x => x is decimal ? ((decimal)x).ToString("0.##") : x.ToString()))));
+        }
+
+        static void Remove(string stt_rec)
+        {
+            if (stt_rec == null) return;
+            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ctlo WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctserial WHERE stt_rec = '" + stt_rec
+                + "'; DELETE FROM ctvitri WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ct70 WHERE stt_rec = '" + stt_rec
+                + "'; DELETE FROM ct84 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ph84 WHERE stt_rec = '" + stt_rec + "'");
+        }
+
+        [Fact]
+        public void Job13_MaterialRequestLinesOfTheKindTheCodeNames()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 2);
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "DXV01"));
+                    App.WithDialogs(frm.RetrieveItemsFromDXV);
+                    Assert.Equal("VAI01:30 CHI01:10", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2401", 30));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+
+                    NewVoucher(frm, 2);
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "DXV02"));
+                    App.WithDialogs(frm.RetrieveItemsFromDXVNG);
+                    Assert.Equal("NUT01:5", Lines());
+                    vl.vlib.DoAction(5);
+
+                    NewVoucher(frm, 10, "KH01");
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "DXV03"));
+                    App.WithDialogs(frm.RetrieveItemsFromDXVVAY);
+                    Assert.Equal("CHI01:8", Lines());
+                    Assert.Equal("USD 25000", vl.drvPh["ma_nt"] + " " + Public.Get_Decimal(vl.drvPh["ty_gia"]).ToString("0"));
+                    vl.vlib.DoAction(5);
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("VAI01,m,K01,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,621,1521,DXV0000000001,2,DXV01,,0,,",
+                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, stt_rec_dxv, ln_dxv, so_ct_dxv, stt_rec_pd1, ln_pd1, so_ct_pd1, po_khsx"));
+            }
+            finally { Remove(id); }
+        }
+    
+        [Fact]
+        public void Job14_SubcontractOrderLinesGoToTheSubcontractorsStore()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 6, "KH02");
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "LSX02"));
+                    App.WithDialogs(frm.RetrieveItemsFromPD1GC);
+                    Assert.Equal("VAI01:40", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2403", 40));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("VAI01,m,K02,40,621,1521,MAY,PD10000000002,1,1,LSX02",
+                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd12, ln_pd12, ln_pd12_item, so_ct_pd12"));
+            }
+            finally { Remove(id); }
+        }
+
+        [Fact]
+        public void Job15_ProductionOrderLinesOfTheChosenProduct()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 2);
+                    id = vl.curVoucherID;
+                    // the older route lists the open orders with their product; its import reads the newer list's fields (see report), so cancelled here
+                    Processlib.ProcessData.FormFilter = true;
+                    string orders = "";
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.Cancel, f => orders = string.Join(" ", ((DataView)((DataGridView)f.Controls.Find("grdPh", true)[0]).DataSource)
+                        .Cast<DataRowView>().Select(r => r["so_ct"] + ":" + r["ten_vt"])));
+                    App.WithDialogs(frm.RetrieveItemsFromPD1_Old);
+                    Assert.Equal("LSX01:Áo sơ mi nam LSX02:Áo sơ mi nam", orders);
+                    Assert.Null(Processlib.ProcessData.dsImp);
+
+                    App.Answer(DialogResult.OK, June);
+                    App.WithDialogs(frm.RetrieveItemsFromPD1);
+                    Application.DoEvents();
+                    FA.Form.frmList list = FA.Form.frmList.FormList;
+                    list.grdLookUp.Select(1, 1);
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list.grdLookUp, new object[] { new KeyEventArgs(Keys.Space) });
+                    list.Menu.MenuItems[0].MenuItems[0].PerformClick();
+                    list.Close();
+                    Assert.Equal("CHI01:40 VAI01:150", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2401", 150));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("CHI01,K01,40,621,1521,MAY,PD10000000001,2,1,LSX01,100,PO-2406 | VAI01,K01,150,621,1521,CAT,PD10000000001,1,1,LSX01,100,PO-2406",
+                    Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd1, ln_pd1, ln_pd1_2, so_ct_pd1, so_luong_pd1, po_khsx"));
+            }
+            finally { Remove(id); }
+        }
+
+        [Fact]
+        public void Job16_CuttingOrderLinesWithTheirKind()
+        {
+            string id = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    NewVoucher(frm, 12, "KH02");
+                    id = vl.curVoucherID;
+                    App.Answer(DialogResult.OK, June);
+                    App.Answer(DialogResult.OK, f => Pick(f, "LHK01"));
+                    App.WithDialogs(frm.RetrieveItemsFromLHK);
+                    Assert.Equal("VAI01:40", Lines());
+                    App.Answer(DialogResult.OK, Lot("L2401", 40));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("KH02 | VAI01,K01,40,621,1521,HK14,LHK0000000001,1,LHK01",
+                    Public.Get_String(Sql.GetValue(Public.cn, "ph84", "ma_kh", "stt_rec = '" + id + "'")) + " | "
+                    + Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_kieu, stt_rec_lhk, ln_lhk, so_ct_lhk"));
+            }
+            finally { Remove(id); }
+        }
+    
+        [Fact]
+        public void ImportsRefuseOtherTransactionCodes_WithTheirOwnMessage()
+        {
+            App.Run(frm =>
+            {
+                NewVoucher(frm, 1);
+                string said = "";
+                foreach (Action import in new Action[] { frm.RetrieveItemsFromDXV, frm.RetrieveItemsFromDXVNG, frm.RetrieveItemsFromDXVVAY, frm.RetrieveItemsFromPD1GC, frm.RetrieveItemsFromLHK })
+                {
+                    App.Answer(DialogResult.OK, f => said += Public.Get_String(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)).Trim() + "|");
+                    App.WithDialogs(import);
+                }
+                Assert.Equal("Mã giao dịch:1, không có chức năng này!|Mã giao dịch:1, không có chức năng này!|Mã giao dịch:1, không có chức năng này!|"
+                    + "Chức năng này chỉ thực hiện đối với mã giao dịch 6!|Chức năng này chỉ thực hiện đối với mã giao dịch 12 !|", said);
+                Assert.Equal("", Lines());
+                vl.vlib.DoAction(5);
+                Assert.Empty(App.Unexpected);
+            });
+        }
+    }
+}

@@ -1,0 +1,265 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FA.Global;
+using Xunit;
+using Message = FA.Global.Message;
+using vl = voucherlib.voucherlib;
+
+namespace Tests
+{
+    /// <summary>Jobs 17-22 through MainApp.Main: stocktake and receipt imports, Excel, the suite's programs.</summary>
+    public class OtherJobsTests
+    {
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>Types a value into a field and leaves it (Validating pushes it to the header, Validated runs the form's handler).</summary>
+        static void Enter(Control box, object value)
+        {
+            box.GetType().GetProperty("Value").SetValue(box, value);
+            Raise(box, "OnValidating", new CancelEventArgs());
+            Raise(box, "OnValidated", EventArgs.Empty);
+        }
+
+        static string Text(Form f)
+        {
+            FieldInfo m = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return m != null ? (string)m.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text));
+        }
+
+        static void Cleanup(string stt_rec)
+        {
+            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct70 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctlo WHERE stt_rec = '" + stt_rec
+                + "'; DELETE FROM ctserial WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctvitri WHERE stt_rec = '" + stt_rec
+                + "'; DELETE FROM ct84 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ph84 WHERE stt_rec = '" + stt_rec + "'");
+        }
+
+        [Fact]
+        public void Job17_LinesFromAStocktake()
+        {
+            string id = null, msg = null, items = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(0);
+                    id = vl.curVoucherID;
+                    Enter(frm.txtMa_Gd, 1);
+                    App.Answer(DialogResult.OK, f => msg = Text(f));
+                    App.WithDialogs(frm.RetrieveItemsFromKK);
+                    Enter(frm.txtMa_Gd, 3);
+                    App.Answer(DialogResult.OK, f =>
+                    {
+                        ((voucher.frmFilterKK)f).txtMa_ky_kk.Value = "KK2406";
+                        ((voucher.frmFilterKK)f).txtMa_kho.Value = "K01";
+                        ((Button)f.Controls["btnOk"]).PerformClick();
+                    });
+                    App.Answer(DialogResult.OK, f =>
+                    {
+                        FA.Form.Control.FAGrid g = f.Controls.OfType<FA.Form.Control.FAGrid>().Single();
+                        items = string.Join(" ", Enumerable.Range(1, g.Rows.Count - 1).Select(r => g[r, g.Cols["ma_vt"].Index] + "=" + Public.Get_Decimal(g[r, g.Cols["sl_cd"].Index]).ToString("0")));
+                        g[1, g.Cols["tag"].Index] = 1;
+                    });
+                    App.WithDialogs(frm.RetrieveItemsFromKK);
+                    Enter(frm.txtMa_Kh, "KH01");
+                    Enter(frm.txtma_loainx, "XKH");
+                    Assert.Empty(App.Unexpected);
+                    App.Answer(DialogResult.OK, f => System.IO.File.AppendAllText("/tmp/h13_dbg.txt", "save msg " + f.GetType().FullName + " " + string.Join(";", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.Name + "=" + x.GetValue(f))) + "\n"));
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal(Message.Str("958"), msg);
+                // the shortages not yet issued (CHI01 counted as booked is left out); the ticked line is saved with its link, price and accounts
+                Assert.Equal("NUT01=5 VAI01=10", items);
+                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, gia, tien, so_ct_kk1, ln_kk1, ma_td2, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "'");
+                Assert.Equal("NUT01 5 30000 150000 KK2406 3 KK2406 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
+                    r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
+            }
+            finally
+            {
+                if (id != null) Cleanup(id);
+                Sql.SQLExecuteNonQuery(Public.cn, "UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001'");
+            }
+        }
+
+        /// <summary>Answers the receipts' filter dialog (the whole of 2024) and ticks the first header of the list window.</summary>
+        static void PickFirstReceipt()
+        {
+            App.Answer(DialogResult.OK, f =>
+            {
+                ((FA.Form.Control.FADateTime)f.Controls["txtNgay_Ct1"]).Value = new DateTime(2024, 1, 1);
+                ((FA.Form.Control.FADateTime)f.Controls["txtNgay_Ct2"]).Value = new DateTime(2024, 12, 31);
+            });
+            App.Answer(DialogResult.OK, f =>
+            {
+                FA.Form.Control.FAGrid g = (FA.Form.Control.FAGrid)f.Controls["grdPh"];
+                g[1, g.Cols["tag"].Index] = 1;
+            });
+        }
+
+        [Fact]
+        public void Job18_LinesFromReceipts_Code10AndSubcontractCode9()
+        {
+            string id = null, msg = null, lines9 = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    vl.vlib.DoAction(0);
+                    id = vl.curVoucherID;
+                    Enter(frm.txtMa_Gd, 9);
+                    App.Answer(DialogResult.OK, f => msg = Text(f));
+                    App.WithDialogs(frm.RetrieveItemsFromPND);
+                    PickFirstReceipt();
+                    App.WithDialogs(frm.RetrieveItemsFromPNDNG);
+                    lines9 = string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["so_ct_pnd"] + "/" + r["ln_pnd"] + ":" + r["ma_vt"] + "=" + Public.Get_Decimal(r["so_luong"]).ToString("0")));
+                    Enter(frm.txtMa_Gd, 10);
+                    PickFirstReceipt();
+                    App.WithDialogs(frm.RetrieveItemsFromPND);
+                    Enter(frm.txtma_loainx, "XKH");
+                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    Assert.Empty(App.Unexpected);
+                });
+                Assert.Equal("Mã giao dịch:9, không có chức năng này! \n Bạn phải chọn giao dịch 10", msg);
+                Assert.Equal("PN2406/1:NUT01=10", lines9);
+                Assert.Equal("KH01", Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_kh FROM ph84 WHERE stt_rec = '" + id + "'")).Trim());
+                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, stt_rec_pnd, so_ct_pnd, ln_pnd, ma_kho, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "' ORDER BY ln");
+                Assert.Equal("NUT01 20 PND0000000001 PN2405 1 K01 1521 811|CHI01 30 PND0000000001 PN2405 2 K01 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
+                    r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
+            }
+            finally { if (id != null) Cleanup(id); }
+        }
+
+        /// <summary>Waits for the program of that name the test process started, gives its arguments and ends it.</summary>
+        static string Started(string exe)
+        {
+            int me = Process.GetCurrentProcess().Id;
+            for (int i = 0; i < 100; i++, Thread.Sleep(100))
+                foreach (string d in Directory.GetDirectories("/proc"))
+                {
+                    try
+                    {
+                        string[] cmd = File.ReadAllText(d + "/cmdline").Split('\0');
+                        int at = Array.FindIndex(cmd, c => c.EndsWith("/" + exe));
+                        if (at < 0 || File.ReadAllText(d + "/stat").Split(')')[1].Trim().Split(' ')[1] != me.ToString()) continue;
+                        Process.GetProcessById(int.Parse(Path.GetFileName(d))).Kill();
+                        return string.Join(" ", cmd.Skip(at + 1).Where(c => c != ""));
+                    }
+                    catch (IOException) { }
+                }
+            return null;
+        }
+
+        [Fact]
+        public void Job20_21_TheSuitesProgramsStartWithTheVouchersArguments()
+        {
+            string[] got = new string[4];
+            App.Run(frm =>
+            {
+                Public.AppPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../bin")) + "/";
+                vl.ListGridDetails[0].Select(1, 1);
+                frm.ItemAvailabilityByPeriod();
+                got[0] = Started("insd5.exe");
+                frm.ItemAvailabilityByWarehouse();
+                got[1] = Started("insd6.exe");
+                frm.ItemPhysicalAvailabilityByWarehouse();
+                got[2] = Started("insd7.exe");
+                Thread t = new Thread(() => got[3] = Started("smvouchertrans.exe"));
+                t.Start();
+                frm.VoucherTransfer();
+                t.Join();
+            });
+            DataRow h = Sql.GetRow(Public.cn, "ph84", "stt_rec = 'PXA0000000003'");
+            Assert.Equal(new[] { "MAY01 K01 2024-06-03", "MAY01 2024-06-03", "MAY01 cai 1.0000 2024-06-03",
+                "PXA0000000003 " + Public.Convert_to_en_US(h["date2"]) + " " + Public.Get_String(h["time2"]).Trim() }, got);
+        }
+
+        static T Find<T>(Control c, Func<T, bool> ok) where T : Control
+        {
+            foreach (Control x in c.Controls)
+            {
+                T r = x as T != null && ok((T)x) ? (T)x : Find(x, ok);
+                if (r != null) return r;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void Job22_ExportWritesTheGridAsAnExcelFile()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "h13_export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
+            try
+            {
+                App.Run(frm =>
+                {
+                    App.Answer(DialogResult.OK, f =>
+                    {
+                        Find<ComboBox>(f, c => c.Text == "*.xls").Text = file;
+                        Find<Button>(f, b => b.Text.Replace("&", "") == "Save").PerformClick();
+                    });
+                    App.Answer(DialogResult.OK, f => done = Text(f));
+                    App.WithDialogs(() => FA.Business.Excel.Export(vl.ListGridDetails[0]));
+                });
+                Assert.Equal("Export completed", done);
+                using (FileStream fs = File.OpenRead(file))
+                {
+                    NPOI.SS.UserModel.ISheet sh = new NPOI.HSSF.UserModel.HSSFWorkbook(fs).GetSheetAt(0);
+                    Assert.Equal("Mã vật tư", sh.GetRow(0).GetCell(0).StringCellValue);
+                    Assert.Equal("MAY01", sh.GetRow(1).GetCell(0).StringCellValue);
+                    Assert.Equal(1, sh.LastRowNum);
+                }
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void Job19_ExcelDialogListsTheVersionsAndOpensTheFileDialogOfTheChosenOne()
+        {
+            string versions = null, filter = null;
+            int step = 0;
+            App.Run(frm =>
+            {
+                vl.vlib.DoAction(0);
+                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+                t.Tick += delegate
+                {
+                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                    if (f == null) return;
+                    if (step == 0 && f is voucher.frmOpenExcel)
+                    {
+                        ComboBox v = Find<ComboBox>(f, c => c.Name == "cboVersion_name");
+                        versions = string.Join(",", v.Items.Cast<DataRowView>().Select(r => r["version_name"]));
+                        v.SelectedValue = "2";
+                        f.BeginInvoke((Action)Find<Button>(f, b => b.Name == "cmdOpen").PerformClick);
+                        step = 1;
+                    }
+                    else if (step == 1 && !(f is voucher.frmOpenExcel))
+                    {
+                        filter = Find<ComboBox>(f, c => c.Text.StartsWith("Excel")).Text;
+                        f.DialogResult = DialogResult.Cancel;
+                        step = 2;
+                    }
+                    else if (step == 2 && f is voucher.frmOpenExcel) f.DialogResult = DialogResult.Cancel;
+                };
+                t.Start();
+                try { frm.RetrieveItemsFromExcel(); } finally { t.Stop(); }
+                Assert.Equal(0, vl.ListDataViews[1].Count);
+                vl.vlib.DoAction(5);
+            });
+            Assert.Equal("Excel 97-2003,Excel 2007+", versions);
+            Assert.Equal("Excel 2007+", filter);
+            Assert.Equal("2", FA.Business.Excel.Version_id);
+            Assert.StartsWith("Provider=Microsoft.ACE.OLEDB.12.0;", FA.Business.Excel.getExcelStrCnn("/tmp/a.xlsx"));
+            Assert.EndsWith(" Data Source = /tmp/a.xlsx", FA.Business.Excel.getExcelStrCnn("/tmp/a.xlsx"));
+        }
+    }
+}
