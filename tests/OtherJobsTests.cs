@@ -98,6 +98,7 @@ namespace Tests
             {
                 ((FA.Form.Control.FADateTime)f.Controls["txtNgay_Ct1"]).Value = new DateTime(2024, 1, 1);
                 ((FA.Form.Control.FADateTime)f.Controls["txtNgay_Ct2"]).Value = new DateTime(2024, 12, 31);
+                ((FA.Form.Control.FATextBox)f.Controls["txtMa_kh"]).Value = "";
             });
             App.Answer(DialogResult.OK, f =>
             {
