@@ -112,7 +112,10 @@ namespace Tests
                     printers.List = new[] { new FAList { Display = "P1", Value = "P1" } };
                     printers.SelectedIndex = 0;
                 });
-                Assert.Throws<InvalidOperationException>(() => App.WithDialogs(() => vl.vlib.DoAction(6)));
+                bool printerError = false;
+                App.Answer(DialogResult.OK, f => printerError = true);
+                App.WithDialogs(() => vl.vlib.DoAction(6));
+                Assert.True(printerError);
                 Assert.Equal("P1", reportlib.Report.PrintOptions.PrinterName);
                 Assert.Equal(2, reportlib.Report.PrintDocument.PrinterSettings.Copies);
             });

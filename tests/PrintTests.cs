@@ -62,7 +62,8 @@ namespace Tests
                 reportlib.drReportData = ph.Rows[0];
                 reportlib.SetReportVar("title", "PHIẾU XUẤT KHO");
                 reportlib.SetReportVars("ISTran");
-                Assert.Throws<InvalidOperationException>(() => reportlib.PrintReport(3));
+                App.Answer(System.Windows.Forms.DialogResult.OK);
+                App.WithDialogs(() => reportlib.PrintReport(3));
                 Assert.Equal(file, reportlib.Report.FileName);
             }
             Assert.Same(ct, reportlib.Report.DataSource);

@@ -87,7 +87,8 @@ namespace FA.Global
         {
             Control[] found = printForm.Controls.Find("cboPrinterList", true);
             Report.PrintOptions.PrinterName = found.Length > 0 ? found[0].Text : "";
-            Report.PrintToPrinter(copies, true, 0, 0);
+            try { Report.PrintToPrinter(copies, true, 0, 0); }
+            catch (InvalidOperationException ex) { Msg.Alert(ex.Message); }
         }
 
         public static string Num2Words(object amount)
