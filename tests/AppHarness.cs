@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -70,6 +71,27 @@ namespace Tests
                 Unexpected.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                 f.DialogResult = DialogResult.Cancel;
             }
+        }
+
+        /// <summary>Types a value into a field and leaves it (Validating pushes it to the header, Validated runs the form's handler).</summary>
+        public static void Enter(Control box, object value)
+        {
+            box.GetType().GetProperty("Value").SetValue(box, value);
+            Raise(box, "OnValidating", new CancelEventArgs());
+            Raise(box, "OnValidated", EventArgs.Empty);
+        }
+
+        static void Raise(Control c, string method, EventArgs e)
+        {
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+        }
+
+        /// <summary>Deletes a voucher the test made, with its lines, lots, serials, locations and ledger rows.</summary>
+        public static void Remove(string sttRec)
+        {
+            if (sttRec == null) return;
+            foreach (string t in new[] { "ct70", "ctvitri", "ctserial", "ctlo", "ct84", "ph84" })
+                FA.Global.Sql.SQLExecuteNonQuery(FA.Global.Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec.Replace("'", "''") + "'");
         }
 
         /// <summary>Runs action while a timer answers the dialogs it opens.</summary>

@@ -18,13 +18,6 @@ namespace Tests
             return (T)frm.Controls.Find(name, true)[0];
         }
 
-        /// <summary>Types value into a header field and leaves it (its Validated handlers run).</summary>
-        static void Enter(Control c, object value)
-        {
-            c.GetType().GetProperty("Value").SetValue(c, value);
-            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-        }
-
         /// <summary>Types value into a cell of the lines grid (BeforeEdit and AfterEdit run).</summary>
         static void Cell(FAGrid g, int row, string col, object value)
         {
@@ -45,9 +38,7 @@ namespace Tests
 
         static void Drop(string sttRec, object soCt)
         {
-            string id = sttRec.Replace("'", "''");
-            foreach (string t in new[] { "ct70", "ctvitri", "ctserial", "ctlo", "ct84", "ph84" })
-                Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + id + "'");
+            App.Remove(sttRec);
             Sql.SQLExecuteNonQuery(Public.syscn, "UPDATE dmct SET so_ct = " + Public.Get_Int(soCt) + " WHERE ma_ct = 'PXA'");
         }
 
@@ -107,13 +98,13 @@ namespace Tests
                     id = vl.curVoucherID;
                     Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
                     Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
-                    Enter(frm.txtMa_Kh, "KH01");
+                    App.Enter(frm.txtMa_Kh, "KH01");
                     Assert.Equal("Nguyễn Văn Bình", Public.Get_String(vl.drvPh["ong_ba"]));
-                    Enter(frm.txtMa_Gd, 5);
+                    App.Enter(frm.txtMa_Gd, 5);
                     Assert.Equal("Xuất dùng nội bộ", Public.Get_String(vl.drvPh["ten_gd"]));
-                    Enter(frm.txtma_loainx, "XKH");
+                    App.Enter(frm.txtma_loainx, "XKH");
                     Assert.Equal("Xuất khác", Public.Get_String(vl.drvPh["ten_loainx"]));
-                    Enter(Ctl<FATextBox>(frm, "txtMa_Nt"), "USD");
+                    App.Enter(Ctl<FATextBox>(frm, "txtMa_Nt"), "USD");
                     Assert.Equal(25000m, vl.Ty_Gia);
                     Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
                     Assert.Equal("1", Public.Get_String(Ctl<FACombo>(frm, "txtStatus").SelectedValue));
@@ -151,7 +142,7 @@ namespace Tests
                 FAGrid g = vl.ListGridDetails[0];
                 vl.vlib.DoAction(2);
                 Assert.Equal('E', vl.M_MODE);
-                Enter(frm.txtMa_Kh, "KH02");
+                App.Enter(frm.txtMa_Kh, "KH02");
                 Cell(g, 1, "so_luong", 5);
                 Assert.Equal(5m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
                 vl.vlib.DoAction(5);
@@ -162,7 +153,7 @@ namespace Tests
                 Assert.Equal(1m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
 
                 vl.vlib.DoAction(0);
-                Enter(frm.txtMa_Kh, "KH02");
+                App.Enter(frm.txtMa_Kh, "KH02");
                 Cell(g, NewLine(), "ma_vt", "NUT01");
                 vl.vlib.DoAction(5);
                 Assert.Equal("PXA0000000003", vl.curVoucherID);
@@ -196,12 +187,12 @@ namespace Tests
                     vl.vlib.DoAction(0);
                     Assert.Equal('A', vl.M_MODE);
                     id = vl.curVoucherID;
-                    Enter(frm.txtMa_Kh, "KH01");
+                    App.Enter(frm.txtMa_Kh, "KH01");
                     Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
                     int row = NewLine();
                     Cell(g, row, "ma_vt", "CHI01");
                     Assert.Equal(string.Format(SysMessage.Str("E01"), 1, g.Cols["ma_nx"].Caption), TrySave());
-                    Enter(frm.txtma_loainx, "XSX");
+                    App.Enter(frm.txtma_loainx, "XSX");
                     Assert.Contains("= 0", TrySave());
                     Cell(g, row, "so_luong", 1000);
                     Assert.Equal(string.Format(Message.Str("M01"), "621", "Vụ việc"), TrySave());
@@ -226,8 +217,8 @@ namespace Tests
             {
                 FAGrid g = vl.ListGridDetails[0];
                 vl.vlib.DoAction(0);
-                Enter(frm.txtMa_Kh, "KH01");
-                Enter(frm.txtma_loainx, "XKH");
+                App.Enter(frm.txtMa_Kh, "KH01");
+                App.Enter(frm.txtma_loainx, "XKH");
                 Ctl<FACombo>(frm, "txbMa_bang_gia").SelectedValue = "01";
                 int row = NewLine();
                 DataRowView r = vl.ListDataViews[1][row - 1];

@@ -31,9 +31,8 @@ namespace Tests
 
         static void Drop(string id)
         {
-            Exec("DELETE FROM ct70 WHERE stt_rec = '" + id + "'; DELETE FROM ctlo WHERE stt_rec = '" + id + "'; DELETE FROM ctserial WHERE stt_rec = '" + id
-                + "'; DELETE FROM ctvitri WHERE stt_rec = '" + id + "'; DELETE FROM ct84 WHERE stt_rec = '" + id + "'; DELETE FROM ph84 WHERE stt_rec = '" + id + "';"
-                + "DELETE FROM ctdxnvl WHERE stt_rec = 'DXVT1'; DELETE FROM phdxnvl WHERE stt_rec = 'DXVT1'; UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001';");
+            App.Remove(id);
+            Exec("DELETE FROM ctdxnvl WHERE stt_rec = 'DXVT1'; DELETE FROM phdxnvl WHERE stt_rec = 'DXVT1'; UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001';");
         }
 
         [Fact]

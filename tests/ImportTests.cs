@@ -16,15 +16,9 @@ namespace Tests
         static void NewVoucher(voucher.voucher frm, int ma_gd, string ma_kh = "NV01")
         {
             vl.vlib.DoAction(0);
-            Type(frm.txtMa_Kh, ma_kh);
-            Type(frm.txtMa_Gd, ma_gd);
-            Type(frm.txtma_loainx, "XSX");
-        }
-
-        static void Type(Control c, object value)
-        {
-            c.GetType().GetProperty("Value").SetValue(c, value);
-            typeof(Control).GetMethod("OnValidated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+            App.Enter(frm.txtMa_Kh, ma_kh);
+            App.Enter(frm.txtMa_Gd, ma_gd);
+            App.Enter(frm.txtma_loainx, "XSX");
         }
 
         // The filter dialog: the dates of June 2024.
@@ -65,14 +59,6 @@ namespace Tests
             return string.Join(" | ", t.Rows.Cast<DataRow>().Select(r => string.Join(",", r.ItemArray.Select(x => x is decimal ? ((decimal)x).ToString("0.##") : x.ToString()))));
         }
 
-        static void Remove(string stt_rec)
-        {
-            if (stt_rec == null) return;
-            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ctlo WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctserial WHERE stt_rec = '" + stt_rec
-                + "'; DELETE FROM ctvitri WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ct70 WHERE stt_rec = '" + stt_rec
-                + "'; DELETE FROM ct84 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ph84 WHERE stt_rec = '" + stt_rec + "'");
-        }
-
         [Fact]
         public void Job13_MaterialRequestLinesOfTheKindTheCodeNames()
         {
@@ -110,7 +96,7 @@ namespace Tests
                 Assert.Equal("VAI01,m,K01,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,621,1521,DXV0000000001,2,DXV01,,0,,",
                     Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, stt_rec_dxv, ln_dxv, so_ct_dxv, stt_rec_pd1, ln_pd1, so_ct_pd1, po_khsx"));
             }
-            finally { Remove(id); }
+            finally { App.Remove(id); }
         }
     
         [Fact]
@@ -134,7 +120,7 @@ namespace Tests
                 Assert.Equal("VAI01,m,K02,40,621,1521,MAY,PD10000000002,1,1,LSX02",
                     Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd12, ln_pd12, ln_pd12_item, so_ct_pd12"));
             }
-            finally { Remove(id); }
+            finally { App.Remove(id); }
         }
 
         [Fact]
@@ -173,7 +159,7 @@ namespace Tests
                 Assert.Equal("CHI01,K01,40,621,1521,MAY,PD10000000001,2,1,LSX01,100,PO-2406 | VAI01,K01,150,621,1521,CAT,PD10000000001,1,1,LSX01,100,PO-2406",
                     Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd1, ln_pd1, ln_pd1_2, so_ct_pd1, so_luong_pd1, po_khsx"));
             }
-            finally { Remove(id); }
+            finally { App.Remove(id); }
         }
 
         [Fact]
@@ -198,7 +184,7 @@ namespace Tests
                     Public.Get_String(Sql.GetValue(Public.cn, "ph84", "ma_kh", "stt_rec = '" + id + "'")) + " | "
                     + Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_kieu, stt_rec_lhk, ln_lhk, so_ct_lhk"));
             }
-            finally { Remove(id); }
+            finally { App.Remove(id); }
         }
     
         [Fact]

@@ -17,30 +17,10 @@ namespace Tests
     /// <summary>Jobs 17-22 through MainApp.Main: stocktake and receipt imports, Excel, the suite's programs.</summary>
     public class OtherJobsTests
     {
-        static void Raise(Control c, string method, EventArgs e)
-        {
-            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
-        }
-
-        /// <summary>Types a value into a field and leaves it (Validating pushes it to the header, Validated runs the form's handler).</summary>
-        static void Enter(Control box, object value)
-        {
-            box.GetType().GetProperty("Value").SetValue(box, value);
-            Raise(box, "OnValidating", new CancelEventArgs());
-            Raise(box, "OnValidated", EventArgs.Empty);
-        }
-
         static string Text(Form f)
         {
             FieldInfo m = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
             return m != null ? (string)m.GetValue(f) : string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text));
-        }
-
-        static void Cleanup(string stt_rec)
-        {
-            Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct70 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctlo WHERE stt_rec = '" + stt_rec
-                + "'; DELETE FROM ctserial WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ctvitri WHERE stt_rec = '" + stt_rec
-                + "'; DELETE FROM ct84 WHERE stt_rec = '" + stt_rec + "'; DELETE FROM ph84 WHERE stt_rec = '" + stt_rec + "'");
         }
 
         [Fact]
@@ -53,10 +33,10 @@ namespace Tests
                 {
                     vl.vlib.DoAction(0);
                     id = vl.curVoucherID;
-                    Enter(frm.txtMa_Gd, 1);
+                    App.Enter(frm.txtMa_Gd, 1);
                     App.Answer(DialogResult.OK, f => msg = Text(f));
                     App.WithDialogs(frm.RetrieveItemsFromKK);
-                    Enter(frm.txtMa_Gd, 3);
+                    App.Enter(frm.txtMa_Gd, 3);
                     App.Answer(DialogResult.OK, f =>
                     {
                         ((voucher.frmFilterKK)f).txtMa_ky_kk.Value = "KK2406";
@@ -70,8 +50,8 @@ namespace Tests
                         g[1, g.Cols["tag"].Index] = 1;
                     });
                     App.WithDialogs(frm.RetrieveItemsFromKK);
-                    Enter(frm.txtMa_Kh, "KH01");
-                    Enter(frm.txtma_loainx, "XKH");
+                    App.Enter(frm.txtMa_Kh, "KH01");
+                    App.Enter(frm.txtma_loainx, "XKH");
                     Assert.Empty(App.Unexpected);
                     App.Answer(DialogResult.OK, f => System.IO.File.AppendAllText("/tmp/h13_dbg.txt", "save msg " + f.GetType().FullName + " " + string.Join(";", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.Name + "=" + x.GetValue(f))) + "\n"));
                     App.WithDialogs(() => vl.vlib.DoAction(4));
@@ -86,7 +66,7 @@ namespace Tests
             }
             finally
             {
-                if (id != null) Cleanup(id);
+                if (id != null) App.Remove(id);
                 Sql.SQLExecuteNonQuery(Public.cn, "UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001'");
             }
         }
@@ -117,16 +97,16 @@ namespace Tests
                 {
                     vl.vlib.DoAction(0);
                     id = vl.curVoucherID;
-                    Enter(frm.txtMa_Gd, 9);
+                    App.Enter(frm.txtMa_Gd, 9);
                     App.Answer(DialogResult.OK, f => msg = Text(f));
                     App.WithDialogs(frm.RetrieveItemsFromPND);
                     PickFirstReceipt();
                     App.WithDialogs(frm.RetrieveItemsFromPNDNG);
                     lines9 = string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["so_ct_pnd"] + "/" + r["ln_pnd"] + ":" + r["ma_vt"] + "=" + Public.Get_Decimal(r["so_luong"]).ToString("0")));
-                    Enter(frm.txtMa_Gd, 10);
+                    App.Enter(frm.txtMa_Gd, 10);
                     PickFirstReceipt();
                     App.WithDialogs(frm.RetrieveItemsFromPND);
-                    Enter(frm.txtma_loainx, "XKH");
+                    App.Enter(frm.txtma_loainx, "XKH");
                     App.WithDialogs(() => vl.vlib.DoAction(4));
                     Assert.Empty(App.Unexpected);
                 });
@@ -137,7 +117,7 @@ namespace Tests
                 Assert.Equal("NUT01 20 PND0000000001 PN2405 1 K01 1521 811|CHI01 30 PND0000000001 PN2405 2 K01 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
                     r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
             }
-            finally { if (id != null) Cleanup(id); }
+            finally { if (id != null) App.Remove(id); }
         }
 
         /// <summary>Waits for the program of that name the test process started, gives its arguments and ends it.</summary>
