@@ -203,44 +203,64 @@ namespace Tests
         }
 
         [Fact]
-        public void Job19_ExcelDialogListsTheVersionsAndOpensTheFileDialogOfTheChosenOne()
+        public void Job19_LinesFromAnExcelSheet()
         {
-            string versions = null, filter = null;
-            int step = 0;
-            App.Run(frm =>
+            string file = Path.Combine(Path.GetTempPath(), "i15_import_" + Guid.NewGuid().ToString("N") + ".xlsx"), sheets = null, lines = null;
+            object[][] cells = {
+                new object[] { "ma_vt", "dvt", "ma_kho", "so_luong", "px_gia_dd", "gia", "tien", "ma_vv", "tk_vt", "ma_nx", "ma_bp", "ma_cp" },
+                new object[] { "VAI01", "cuon", "K01", 2, 0, 2000000, 4000000, "VV01", "1521", "621", "SX", null },
+                new object[] { "NUT01", "hop", "K01", 3, 0, 30000, 90000, null, "1521", "621", null, null } };
+            NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
+            for (int r = 0; r < cells.Length; r++)
             {
-                vl.vlib.DoAction(0);
-                System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
-                t.Tick += delegate
+                NPOI.SS.UserModel.IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < cells[r].Length; c++)
+                    if (cells[r][c] is int) row.CreateCell(c).SetCellValue((int)cells[r][c]);
+                    else if (cells[r][c] != null) row.CreateCell(c).SetCellValue((string)cells[r][c]);
+            }
+            using (FileStream fs = File.Create(file)) book.Write(fs);
+            int step = 0;
+            try
+            {
+                App.Run(frm =>
                 {
-                    Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
-                    if (f == null) return;
-                    if (step == 0 && f is voucher.frmOpenExcel)
+                    vl.vlib.DoAction(0);
+                    System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
+                    t.Tick += delegate
                     {
-                        ComboBox v = Find<ComboBox>(f, c => c.Name == "cboVersion_name");
-                        versions = string.Join(",", v.Items.Cast<DataRowView>().Select(r => r["version_name"]));
-                        v.SelectedValue = "2";
-                        f.BeginInvoke((Action)Find<Button>(f, b => b.Name == "cmdOpen").PerformClick);
-                        step = 1;
-                    }
-                    else if (step == 1 && !(f is voucher.frmOpenExcel))
-                    {
-                        filter = Find<ComboBox>(f, c => c.Text.StartsWith("Excel")).Text;
-                        f.DialogResult = DialogResult.Cancel;
-                        step = 2;
-                    }
-                    else if (step == 2 && f is voucher.frmOpenExcel) f.DialogResult = DialogResult.Cancel;
-                };
-                t.Start();
-                try { frm.RetrieveItemsFromExcel(); } finally { t.Stop(); }
-                Assert.Equal(0, vl.ListDataViews[1].Count);
-                vl.vlib.DoAction(5);
-            });
-            Assert.Equal("Excel 97-2003,Excel 2007+", versions);
-            Assert.Equal("Excel 2007+", filter);
-            Assert.Equal("2", FA.Business.Excel.Version_id);
-            Assert.StartsWith("Provider=Microsoft.ACE.OLEDB.12.0;", FA.Business.Excel.getExcelStrCnn("/tmp/a.xlsx"));
-            Assert.EndsWith(" Data Source = /tmp/a.xlsx", FA.Business.Excel.getExcelStrCnn("/tmp/a.xlsx"));
+                        Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+                        if (f == null) return;
+                        if (step == 0 && f is voucher.frmOpenExcel)
+                        {
+                            Find<ComboBox>(f, c => c.Name == "cboVersion_name").SelectedValue = "2";
+                            f.BeginInvoke((Action)Find<Button>(f, b => b.Name == "cmdOpen").PerformClick);
+                            step = 1;
+                        }
+                        else if (step == 1 && !(f is voucher.frmOpenExcel))
+                        {
+                            Find<ComboBox>(f, c => c.Text == "").Text = file;
+                            step = 2;
+                            Find<Button>(f, b => b.Text.Replace("&", "") == "Open").PerformClick();
+                        }
+                        else if (step == 2 && f is voucher.frmOpenExcel)
+                        {
+                            sheets = string.Join(",", Find<ComboBox>(f, c => c.Name == "cboSheetName").Items.Cast<DataRowView>().Select(r => r["TABLE_NAME"]));
+                            step = 3;
+                            Find<Button>(f, b => b.Name == "btnOk").PerformClick();
+                        }
+                    };
+                    t.Start();
+                    try { frm.RetrieveItemsFromExcel(); } finally { t.Stop(); }
+                    FA.Form.Control.FAGrid g = vl.ListGridDetails[0];
+                    lines = string.Join("|", Enumerable.Range(1, g.Rows.Count - 1).Where(r => Public.Get_String(g[r, g.Cols["ma_vt"].Index]) != "").Select(r => string.Join(" ",
+                        new[] { "ma_vt", "ten_vt", "dvt", "so_luong", "gia", "tien", "ton13", "ma_vv", "ma_bp" }.Select(c => g[r, g.Cols[c].Index] is decimal ? ((decimal)g[r, g.Cols[c].Index]).ToString("0") : Public.Get_String(g[r, g.Cols[c].Index]).Trim()))));
+                    vl.vlib.DoAction(5);
+                });
+            }
+            finally { File.Delete(file); }
+            Assert.Equal("Sheet1$", sheets);
+            Assert.Equal("VAI01 Vải cotton trắng khổ 1m6 cuon 2 2000000 4000000 250 VV01 SX|NUT01 Nút áo 4 lỗ hop 3 30000 90000 100  ", lines);
         }
     }
 }
