@@ -82,13 +82,22 @@ namespace Tests
         public void Job07_SearchByHeaderAndLineFields()
         {
             Connect();
-            App.Run(frm =>
+            Exec("UPDATE ct84 SET ma_cp = 'VV02' WHERE stt_rec = '" + Id + "'");
+            try
             {
-                Search(f => Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01");
-                Assert.Empty(App.Unexpected);
-                Assert.Equal(1, vl.ListDataViews[0].Count);
-                Assert.Equal("PXA0000000001", vl.curVoucherID);
-            });
+                App.Run(frm =>
+                {
+                    Search(f => Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01");
+                    Assert.Empty(App.Unexpected);
+                    Assert.Equal(1, vl.ListDataViews[0].Count);
+                    Assert.Equal("PXA0000000001", vl.curVoucherID);
+                    // the cost code is looked for in the lines' cost code (vouchers 1 and 2 have job VV01 and no cost code)
+                    Search(f => Field<FATextBox>(f, "txtMa_cp").Value = "VV0");
+                    Assert.Equal(1, vl.ListDataViews[0].Count);
+                    Assert.Equal(Id, vl.curVoucherID);
+                });
+            }
+            finally { Exec("UPDATE ct84 SET ma_cp = '' WHERE stt_rec = '" + Id + "'"); }
         }
 
         [Fact]

@@ -500,7 +500,7 @@ namespace voucher
             this.txtMa_cp.PreValidation.Validation = ((C1.Win.C1Input.PreValidationTypeEnum)(1));
             this.txtMa_cp.Size = new System.Drawing.Size(90, 20);
             this.txtMa_cp.TabIndex = 7;
-            this.txtMa_cp.Tag = "Detail# AND ma_vv LIKE '{0}%'#";
+            this.txtMa_cp.Tag = "Detail# AND ma_cp LIKE '{0}%'#";
             // 
             // faLabel17
             // 
