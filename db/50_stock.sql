@@ -232,7 +232,7 @@ DECLARE r record; v_total numeric; v_cov numeric; v_taken numeric;
 BEGIN
   FOR r IN EXECUTE format('SELECT DISTINCT %1$I AS src FROM %2$I WHERE stt_rec = $1 AND coalesce(%1$I, '''') <> ''''', p_stt_field, p_ct2)
     USING p_stt_rec LOOP
-    EXECUTE format($q$SELECT coalesce(sum(a.%1$I), 0), coalesce(sum(least(t.taken, a.%1$I)), 0), coalesce(sum(t.taken), 0)
+    EXECUTE format($q$SELECT coalesce(sum(a.%1$I), 0), coalesce(sum(least(coalesce(t.taken, 0), a.%1$I)), 0), coalesce(sum(t.taken), 0)
       FROM %2$I a LEFT JOIN (SELECT c.%5$I AS ln, sum(c.%4$I) AS taken FROM %3$I c JOIN %6$I h ON h.stt_rec = c.stt_rec
         WHERE c.%7$I = $1 AND h.status <> '0' AND ($2 <> 'DEL' OR c.stt_rec <> $3) GROUP BY c.%5$I) t ON t.ln = a.ln
       WHERE a.stt_rec = $1$q$, p_qty, p_ct, p_ct2, p_qty2, p_ln_field, p_ph2, p_stt_field)
