@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using FA.Form.Control;
@@ -76,6 +77,74 @@ namespace Tests
                 Assert.Equal("1", Public.Get_String(Scalar("SELECT status FROM phkk1 WHERE stt_rec = 'KK10000000001'")));
             }
             finally { Drop(Copy); }
+        }
+
+        // Material request DXV01 (VAI01 30 for order LSX01, CHI01 10): its CHI01 line taken by one voucher, its VAI01 line by a second
+        // one, then the second deleted. Statuses "<request> <order>": request 2 none / 3 part / 4 all, order 3 none / 4 taken.
+        [Fact]
+        public void SourceStatuses_FollowSave_PartThenAllThenBackAfterDelete()
+        {
+            Connect();
+            string first = null, second = null;
+            Func<string> statuses = () => Public.Get_String(Scalar("SELECT (SELECT status FROM phdxnvl WHERE stt_rec = 'DXV0000000001') || ' ' || (SELECT status FROM ph87 WHERE stt_rec = 'PD10000000001')"));
+            try
+            {
+                App.Run(frm =>
+                {
+                    first = TakeFromDxv01(frm, "CHI01");
+                    Assert.Equal("3 3", statuses());
+                    second = TakeFromDxv01(frm, "VAI01");
+                    Assert.Equal("4 4", statuses());
+                    for (int i = 0; i < vl.ListDataViews[0].Count; i++)
+                        if (Public.Get_String(vl.ListDataViews[0][i]["stt_rec"]) == second)
+                            vl.cmPh.Position = i;
+                    App.Answer(DialogResult.Yes);
+                    App.WithDialogs(() => vl.vlib.DoAction(3));
+                    Assert.Equal("3 3", statuses());
+                    Assert.Empty(App.Unexpected);
+                });
+            }
+            finally
+            {
+                App.Remove(first);
+                App.Remove(second);
+                Exec("UPDATE phdxnvl SET status = '2' WHERE stt_rec = 'DXV0000000001'; UPDATE ph87 SET status = '3' WHERE stt_rec = 'PD10000000001';");
+            }
+        }
+
+        // A new voucher of code 2, posted, that takes only the line of item ma_vt of DXV01 ("Lấy từ phiếu đề nghị xuất vật tư"), saved; VAI01 keeps lots (lot L2401).
+        static string TakeFromDxv01(voucher.voucher frm, string ma_vt)
+        {
+            vl.vlib.DoAction(0);
+            string id = vl.curVoucherID;
+            App.Enter(frm.txtMa_Kh, "NV01");
+            App.Enter(frm.txtMa_Gd, 2);
+            App.Enter(frm.txtma_loainx, "XSX");
+            Field<FACombo>(frm, "cboAction").SelectedIndex = 1;
+            App.Answer(DialogResult.OK, f =>
+            {
+                Field<FADateTime>(f, "txtNgay_Ct1").Value = new DateTime(2024, 6, 1);
+                Field<FADateTime>(f, "txtNgay_Ct2").Value = new DateTime(2024, 6, 30);
+            });
+            App.Answer(DialogResult.OK, f =>
+            {
+                foreach (DataRowView r in (DataView)Field<DataGridView>(f, "grdPh").DataSource)
+                    if (Public.Get_String(r["stt_rec"]).Trim() == "DXV0000000001") { r["tag"] = 1; r.EndEdit(); }
+                foreach (DataRow r in ((DataView)Field<DataGridView>(f, "grdCt").DataSource).Table.Rows)
+                    if (Public.Get_String(r["ma_vt"]).Trim() != ma_vt) r["tag"] = 0;
+            });
+            App.WithDialogs(frm.RetrieveItemsFromDXV);
+            if (ma_vt == "VAI01")
+                App.Answer(DialogResult.OK, f =>
+                {
+                    DataRow lot = MgBatch.frmDetail2.dvCt.Table.NewRow();
+                    lot["ma_lo"] = "L2401";
+                    lot["so_luong"] = 30;
+                    MgBatch.frmDetail2.dvCt.Table.Rows.Add(lot);
+                });
+            App.WithDialogs(() => vl.vlib.DoAction(4));
+            Assert.Equal(ma_vt, string.Join(" ", Sql.SQLRetrieve(Public.cn, "SELECT ma_vt FROM ct84 WHERE stt_rec = '" + id + "'").Rows.Cast<DataRow>().Select(r => r["ma_vt"])));
+            return id;
         }
 
         [Fact]
