@@ -19,21 +19,24 @@ namespace FA.Form.Control
         }
     }
 
-    /// <summary>A number-like code box: Value is the text padded on the left with spaces to MaxLength (when set), shown without leading spaces when TrimStart.</summary>
+    /// <summary>A number-like code box: Value is the text padded on the left with spaces to MaxLength (when set, else to the width of the value it was given), shown without leading spaces when TrimStart.</summary>
     public class FATextBoxPadL : FATextBox
     {
         public bool TrimStart { get; set; }
+        int given_width;
 
         public override object Value
         {
             get
             {
                 string s = Text.Trim();
-                return MaxLength > 0 && MaxLength < 32767 && s != "" ? s.PadLeft(MaxLength) : s;
+                int width = MaxLength > 0 && MaxLength < 32767 ? MaxLength : given_width;
+                return s != "" ? s.PadLeft(width) : s;
             }
             set
             {
                 string s = FA.Global.Public.Get_String(value);
+                given_width = s.Length;
                 Text = TrimStart ? s.TrimStart() : s;
             }
         }
