@@ -40,7 +40,6 @@ INSERT INTO menu (sysid, stt, bar, bar2, method) VALUES
 ('ISTran', 3, 'Lấy từ đề nghị xuất cho vay', 'Items from loan requests', 'RetrieveItemsFromDXVVAY'),
 ('ISTran', 4, 'Lấy từ lệnh sản xuất gia công', 'Items from subcontract production orders', 'RetrieveItemsFromPD1GC'),
 ('ISTran', 5, 'Lấy từ lệnh sản xuất', 'Items from production orders', 'RetrieveItemsFromPD1'),
-('ISTran', 6, 'Lấy từ lệnh sản xuất (cũ)', 'Items from production orders (old)', 'RetrieveItemsFromPD1_Old'),
 ('ISTran', 7, 'Lấy từ lệnh hạ khổ', 'Items from cutting orders', 'RetrieveItemsFromLHK'),
 ('ISTran', 8, 'Lấy từ kiểm kê', 'Items from a stocktake', 'RetrieveItemsFromKK'),
 ('ISTran', 9, 'Lấy từ phiếu nhập', 'Items from receipts', 'RetrieveItemsFromPND'),

@@ -133,16 +133,6 @@ namespace Tests
                 {
                     NewVoucher(frm, 2);
                     id = vl.curVoucherID;
-                    // the older route lists the open orders with their product; its import reads the newer list's fields (see report), so cancelled here
-                    Processlib.ProcessData.FormFilter = true;
-                    string orders = "";
-                    App.Answer(DialogResult.OK, June);
-                    App.Answer(DialogResult.Cancel, f => orders = string.Join(" ", ((DataView)((DataGridView)f.Controls.Find("grdPh", true)[0]).DataSource)
-                        .Cast<DataRowView>().Select(r => r["so_ct"] + ":" + r["ten_vt"])));
-                    App.WithDialogs(frm.RetrieveItemsFromPD1_Old);
-                    Assert.Equal("LSX01:Áo sơ mi nam LSX02:Áo sơ mi nam", orders);
-                    Assert.Null(Processlib.ProcessData.dsImp);
-
                     App.Answer(DialogResult.OK, June);
                     App.WithDialogs(frm.RetrieveItemsFromPD1);
                     Application.DoEvents();
