@@ -24,5 +24,11 @@ namespace Tests
                 Assert.Equal(2, vl.ListDataViews[1].Count);
             }, "PXA", "PXA0000000001");
         }
+
+        [Fact]
+        public void VoucherWindowLabel_TakesTheTextOfItsTag()
+        {
+            App.Run(frm => Assert.Equal("Loại xuất", frm.Controls.Find("faLabel10", true)[0].Text));
+        }
     }
 }
