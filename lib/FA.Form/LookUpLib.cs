@@ -1,6 +1,7 @@
 // Look-up of a code in a list: the lookups row of the id names the table, key, name and list columns.
 // By value: drvReturn is the row whose key equals the value, else the one chosen from a pick list (null when cancelled).
-// By control: the text box's Validated event runs the same look-up and fills the key and the name label.
+// By control: the name label shows the name of the code the box holds, and the text box's Validated event runs the same look-up
+// and fills the key and the name label; a box left empty stays empty (the form checks it).
 using System;
 using System.Data;
 using FA.Form.Control;
@@ -34,12 +35,14 @@ namespace FA.Form
             this.txt = txt; this.lbl = lbl; this.notEmpty = notEmpty; this.mustExist = mustExist; this.filter = filter;
             def = Definition(id);
             txt.Validated += txt_Validated;
+            if (lbl != null)
+                lbl.Value = NameOf(Row(Public.Get_String(txt.Value).Trim()));
         }
 
         static DataRow Definition(string id)
         {
             DataRow r = Sql.GetRow(Public.syscn, "lookups", "id = '" + id.Replace("'", "''") + "'");
-            if (r == null) throw new ArgumentException("No look-up definition " + id);
+            if (r == null) throw new ArgumentException((Public.M_LAN == "V" ? "Không có định nghĩa tra cứu " : "No look-up definition ") + id);
             return r;
         }
 
@@ -47,27 +50,44 @@ namespace FA.Form
 
         void txt_Validated(object sender, EventArgs e)
         {
-            drvReturn = Find(Public.Get_String(txt.Value));
+            string value = Public.Get_String(txt.Value).Trim();
+            drvReturn = value == "" ? null : Find(value);
             if (drvReturn != null) txt.Value = Public.Get_String(drvReturn[Col("key_col")]).Trim();
-            else if (mustExist || Public.Get_String(txt.Value).Trim() == "") txt.Value = "";
-            if (lbl != null) lbl.Value = drvReturn == null ? "" : Public.Get_String(drvReturn[Col("name_col")]);
+            else if (mustExist || value == "") txt.Value = "";
+            if (lbl != null) lbl.Value = NameOf(drvReturn);
+        }
+
+        string NameOf(DataRowView row)
+        {
+            return row == null ? "" : Public.Get_String(row[Col("name_col")]);
+        }
+
+        string Where()
+        {
+            string where = "1=1";
+            if (Col("filter") != "") where += " AND (" + Col("filter") + ")";
+            if (!string.IsNullOrEmpty(filter)) where += " AND (" + filter + ")";
+            return where;
+        }
+
+        // the row whose key is value, null when none
+        DataRowView Row(string value)
+        {
+            if (value == "") return null;
+            DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + Col("table_name") + " WHERE " + Where() + " AND trim(CAST(" + Col("key_col") + " AS text)) = '" + value.Replace("'", "''") + "' LIMIT 1");
+            return t.Rows.Count > 0 ? t.DefaultView[0] : null;
         }
 
         DataRowView Find(string value)
         {
             value = (value ?? "").Trim();
-            string where = "1=1";
-            if (Col("filter") != "") where += " AND (" + Col("filter") + ")";
-            if (!string.IsNullOrEmpty(filter)) where += " AND (" + filter + ")";
-            string key = "trim(CAST(" + Col("key_col") + " AS text))";
             if (value == "" && !notEmpty) return null;
             if (value != "")
             {
-                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + Col("table_name") + " WHERE " + where + " AND " + key + " = '" + value.Replace("'", "''") + "' LIMIT 1");
-                if (t.Rows.Count > 0) return t.DefaultView[0];
-                if (!mustExist) return null;
+                DataRowView row = Row(value);
+                if (row != null || !mustExist) return row;
             }
-            DataTable list = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + Col("table_name") + " WHERE " + where + " ORDER BY " + Col("key_col"));
+            DataTable list = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + Col("table_name") + " WHERE " + Where() + " ORDER BY " + Col("key_col"));
             int start = 0;
             for (int i = 0; i < list.Rows.Count; i++)
                 if (string.CompareOrdinal(Public.Get_String(list.Rows[i][Col("key_col")]).Trim(), value) >= 0) { start = i; break; }
