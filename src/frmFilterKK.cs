@@ -73,7 +73,7 @@ namespace voucher
 			
 			voucher.sma_nx = Public.Get_String(txtMa_nx.Value);
 
-			this.Close();
+			this.DialogResult = DialogResult.OK;
 
 
 		}
@@ -137,7 +137,6 @@ namespace voucher
 			// btnOk
 			// 
 			this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
-			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Location = new System.Drawing.Point(12, 166);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.Size = new System.Drawing.Size(88, 24);

@@ -39,7 +39,16 @@ namespace FA.Form.Control
         }
     }
 
-    public class FALabel : C1Label { }
+    public class FALabel : C1Label
+    {
+        // Mono shows an empty label (no width) only once it gets a text, and then leaves it at the bottom of its container:
+        // it takes its place among the other controls again (under a group box it lies on, it would stay hidden).
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            UpdateZOrder();
+        }
+    }
 
     public class FANumeric : C1NumericEdit
     {

@@ -17,7 +17,13 @@ namespace FA.Form.Control
             base.OnLoad(e);
         }
 
-        #region Texts of the #L= tags
+        protected override void OnShown(EventArgs e)
+        {
+            Restack(this);
+            base.OnShown(e);
+        }
+
+        #region Controls as the form opens
         static void SetTagTexts(System.Windows.Forms.Control parent)
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)
@@ -32,6 +38,22 @@ namespace FA.Form.Control
                         child.Text = text;
                 }
                 SetTagTexts(child);
+            }
+        }
+
+        // Mono leaves the controls it had not shown yet when it stacked them in the order it made them. Once the form is shown,
+        // each is put on top again from the last added to the first, the designer's order (the first added on top): a group box
+        // added after the fields it frames then lies under them.
+        static void Restack(System.Windows.Forms.Control parent)
+        {
+            bool restack = parent is System.Windows.Forms.ContainerControl || parent is System.Windows.Forms.Panel || parent is System.Windows.Forms.GroupBox;
+            System.Windows.Forms.Control[] children = new System.Windows.Forms.Control[parent.Controls.Count];
+            parent.Controls.CopyTo(children, 0);
+            for (int i = children.Length - 1; i >= 0; i--)
+            {
+                if (restack)
+                    children[i].BringToFront();
+                Restack(children[i]);
             }
         }
         #endregion
