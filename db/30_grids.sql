@@ -58,4 +58,18 @@ INSERT INTO grid_define (grid_id, ord, field, caption_v, caption_e, width, forma
 ('inthkk1', 8, 'sl_ton', 'Tồn sổ sách', 'Book stock', 80, 'SL', 1, 0, 0),
 ('inthkk1', 9, 'sl_kk', 'Kiểm kê', 'Counted', 80, 'SL', 1, 0, 0),
 ('inthkk1', 10, 'sl_cl', 'Chênh lệch', 'Difference', 80, 'SL', 1, 0, 0),
-('inthkk1', 11, 'sl_cd', 'Số lượng xuất', 'Quantity to issue', 80, 'SL', 1, 1, 0);
+('inthkk1', 11, 'sl_cd', 'Số lượng xuất', 'Quantity to issue', 80, 'SL', 1, 1, 0),
+-- the production orders' products (frmList over Mfctpd1, data set mfctpd1): column 7 the product quantity to issue materials for
+('mfctpd1', 1, 'tag', 'Chọn', 'Pick', 40, '', 1, 0, 0),
+('mfctpd1', 2, 'so_ct', 'Số lệnh SX', 'Production order', 80, '', 1, 0, 0),
+('mfctpd1', 3, 'ngay_ct', 'Ngày lệnh', 'Order date', 80, 'dd/MM/yyyy', 1, 0, 0),
+('mfctpd1', 4, 'ma_sp', 'Mã sản phẩm', 'Product code', 90, '', 1, 0, 0),
+('mfctpd1', 5, 'ten_sp', 'Tên sản phẩm', 'Product name', 200, '', 1, 0, 0),
+('mfctpd1', 6, 'dvt', 'Đvt', 'Unit', 50, '', 1, 0, 0),
+('mfctpd1', 7, 'so_luong_nvl', 'SL xuất NVL', 'Quantity to issue for', 90, 'SL', 1, 1, 0),
+('mfctpd1', 8, 'so_luong', 'SL còn lại', 'Remaining quantity', 90, 'SL', 1, 0, 0),
+('mfctpd1', 9, 'ma_phan_xuong', 'Phân xưởng', 'Workshop', 80, '', 1, 0, 0),
+('mfctpd1', 10, 'ma_kh', 'Mã khách', 'Customer', 80, '', 1, 0, 0),
+('mfctpd1', 11, 'po_khsx', 'PO', 'PO', 80, '', 1, 0, 0),
+('mfctpd1', 12, 'dau_tuan', 'Đầu tuần', 'Week', 70, '', 1, 0, 0),
+('mfctpd1', 13, 'dien_giai', 'Diễn giải', 'Description', 250, '', 1, 0, 0);

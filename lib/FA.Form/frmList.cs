@@ -1,5 +1,6 @@
 // A window listing the rows of a BusinessTier (boObject) in grdLookUp, with the menu and toolbar the caller describes
 // (MenuItemsTexts / MenuItemsShortCuts / MenuItemsPics, comma lists) and handlers it gives; ds, dv, drv follow the list.
+// The list is laid out by the grid layout named as the data set boObject reads.
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -40,6 +41,7 @@ namespace FA.Form
             DataTable t = ds.Relations.Count > 0 ? ds.Relations[0].ParentTable : ds.Tables[0];
             dv = new DataView(t);
             grdLookUp.SetDataBinding(dv, null);
+            grdLookUp.SetGridDefine(ds.DataSetName);
             cm = (CurrencyManager)BindingContext[dv];
             cm.PositionChanged += (s, a) => drv = cm.Count > 0 ? (DataRowView)cm.Current : null;
             drv = cm.Count > 0 ? (DataRowView)cm.Current : null;
