@@ -23,7 +23,7 @@ namespace FA.Business
         public DmCt(string ma_ct)
         {
             DataRow r = Sql.GetRow(Public.syscn, "dmct", "ma_ct = '" + ma_ct.Replace("'", "''") + "'");
-            if (r == null) throw new ArgumentException("Voucher type " + ma_ct + " is not in dmct.");
+            if (r == null) throw new ArgumentException(Public.M_LAN == "V" ? "Loại chứng từ " + ma_ct + " không có trong dmct." : "Voucher type " + ma_ct + " is not in dmct.");
             Ma_Ct = ma_ct;
             M_Sl_Ct0 = Public.Get_Int(r["m_sl_ct0"]);
             M_Ngay_Ct = Public.Get_Int(r["m_ngay_ct"]);

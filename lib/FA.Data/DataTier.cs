@@ -133,7 +133,7 @@ namespace FA.Data
             DataTable dt = Sql.SQLRetrieve(Public.cn, "SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)"
                 + " WHERE i.indisprimary AND i.indrelid = '" + TableName.Replace("'", "''") + "'::regclass ORDER BY array_position(i.indkey, a.attnum)");
             foreach (DataRow r in dt.Rows) keys.Add(Public.Get_String(r[0]));
-            if (keys.Count == 0) throw new InvalidOperationException("Table " + TableName + " has no primary key.");
+            if (keys.Count == 0) throw new InvalidOperationException(Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính." : "Table " + TableName + " has no primary key.");
             return keys;
         }
 

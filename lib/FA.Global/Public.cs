@@ -48,7 +48,7 @@ namespace FA.Global
         public static void PrintError(Exception err)
         {
             Console.Error.WriteLine(err);
-            MessageBox.Show(err.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(err.Message, M_LAN == "V" ? "Lỗi" : "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         public static string Get_String(object value)

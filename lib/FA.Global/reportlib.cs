@@ -88,7 +88,11 @@ namespace FA.Global
             Control[] found = printForm.Controls.Find("cboPrinterList", true);
             Report.PrintOptions.PrinterName = found.Length > 0 ? found[0].Text : "";
             try { Report.PrintToPrinter(copies, true, 0, 0); }
-            catch (InvalidOperationException ex) { Msg.Alert(ex.Message); }
+            catch (InvalidOperationException)
+            {
+                string printer = Report.PrintOptions.PrinterName;
+                Msg.Alert(Public.M_LAN == "V" ? "Máy in '" + printer + "' chưa được cài đặt." : "The printer '" + printer + "' is not installed.");
+            }
         }
 
         public static string Num2Words(object amount)
