@@ -1,4 +1,5 @@
 // FA.Form.Control.FAForm: the form every window of the suite derives from, with the value conversions the forms call unqualified.
+// When it loads, each control whose Tag holds #L=nnn# takes the text Message.Str("nnn") (the SysID's texts in the language M_LAN).
 using System;
 
 namespace FA.Form.Control
@@ -9,5 +10,52 @@ namespace FA.Form.Control
         public static int Get_Int(object value) { return FA.Global.Public.Get_Int(value); }
         public static decimal Get_Decimal(object value) { return FA.Global.Public.Get_Decimal(value); }
         public static DateTime Get_DateTime(object value) { return FA.Global.Public.Get_DateTime(value); }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            SetTagTexts(this);
+            base.OnLoad(e);
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            Restack(this);
+            base.OnShown(e);
+        }
+
+        #region Controls as the form opens
+        static void SetTagTexts(System.Windows.Forms.Control parent)
+        {
+            foreach (System.Windows.Forms.Control child in parent.Controls)
+            {
+                string tag = FA.Global.Public.Get_String(child.Tag);
+                int start = tag.IndexOf("#L=");
+                int end = start < 0 ? -1 : tag.IndexOf('#', start + 3);
+                if (end > start)
+                {
+                    string text = FA.Global.Message.Str(tag.Substring(start + 3, end - start - 3));
+                    if (text != "")
+                        child.Text = text;
+                }
+                SetTagTexts(child);
+            }
+        }
+
+        // Mono leaves the controls it had not shown yet when it stacked them in the order it made them. Once the form is shown,
+        // each is put on top again from the last added to the first, the designer's order (the first added on top): a group box
+        // added after the fields it frames then lies under them.
+        static void Restack(System.Windows.Forms.Control parent)
+        {
+            bool restack = parent is System.Windows.Forms.ContainerControl || parent is System.Windows.Forms.Panel || parent is System.Windows.Forms.GroupBox;
+            System.Windows.Forms.Control[] children = new System.Windows.Forms.Control[parent.Controls.Count];
+            parent.Controls.CopyTo(children, 0);
+            for (int i = children.Length - 1; i >= 0; i--)
+            {
+                if (restack)
+                    children[i].BringToFront();
+                Restack(children[i]);
+            }
+        }
+        #endregion
     }
 }
