@@ -73,6 +73,12 @@ namespace Tests
             }
         }
 
+        // Clicks action i of the window's menu: 0 New, 2 Edit, 3 Delete, 4 Save, 5 Cancel, 6 Print, 7 Search, 8 View, 9-12 First … Last, 13 Refresh.
+        public static void Click(int action)
+        {
+            voucherlib.voucherlib.vlib.MenuItems[action].PerformClick();
+        }
+
         /// <summary>Types a value into a field and leaves it (Validating pushes it to the header, Validated runs the form's handler).</summary>
         public static void Enter(Control box, object value)
         {

@@ -48,22 +48,22 @@ namespace Tests
             App.Run(frm =>
             {
                 FAGrid g = vl.ListGridDetails[0];
-                vl.vlib.DoAction(9);
+                App.Click(9);
                 Assert.Equal("PXA0000000001", vl.curVoucherID);
                 Assert.Equal("NV01", Public.Get_String(frm.txtMa_Kh.Value).Trim());
                 Assert.Equal(3, g.Rows.Count);
-                vl.vlib.DoAction(11);
+                App.Click(11);
                 Assert.Equal("KH02", Public.Get_String(frm.txtMa_Kh.Value).Trim());
                 Assert.Equal("USD", Public.Get_String(Ctl<FATextBox>(frm, "txtMa_Nt").Value).Trim());
-                vl.vlib.DoAction(12);
-                vl.vlib.DoAction(10);
+                App.Click(12);
+                App.Click(10);
                 Assert.Equal("PXA0000000002", vl.curVoucherID);
                 App.Answer(DialogResult.OK, f =>
                 {
                     DataGridView list = (DataGridView)f.Controls[0];
                     list.CurrentCell = list.Rows[0].Cells[0];
                 });
-                App.WithDialogs(() => vl.vlib.DoAction(8));
+                App.WithDialogs(() => App.Click(8));
                 Assert.Equal("PXA0000000001", vl.curVoucherID);
                 Assert.Equal("VAI01", Public.Get_String(g[1, g.Cols["ma_vt"].Index]));
 
@@ -93,7 +93,7 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     Assert.Equal('A', vl.M_MODE);
                     id = vl.curVoucherID;
                     Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
@@ -121,7 +121,7 @@ namespace Tests
                     Assert.Equal(500000m, Public.Get_Decimal(line["tien"]));
                     Assert.Equal(20m, Public.Get_Decimal(Ctl<FANumericTienNt>(frm, "txtT_Tien_Nt").Value));
 
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                     Assert.Equal('U', vl.M_MODE);
                 });
@@ -140,22 +140,22 @@ namespace Tests
             App.Run(frm =>
             {
                 FAGrid g = vl.ListGridDetails[0];
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 Assert.Equal('E', vl.M_MODE);
                 App.Enter(frm.txtMa_Kh, "KH02");
                 Cell(g, 1, "so_luong", 5);
                 Assert.Equal(5m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Equal('U', vl.M_MODE);
                 Assert.False(vl.dsVoucher.HasChanges());
                 Assert.Equal("KH01", Public.Get_String(frm.txtMa_Kh.Value).Trim());
                 Assert.Equal(1m, Public.Get_Decimal(g[1, g.Cols["so_luong"].Index]));
                 Assert.Equal(1m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
 
-                vl.vlib.DoAction(0);
+                App.Click(0);
                 App.Enter(frm.txtMa_Kh, "KH02");
                 Cell(g, NewLine(), "ma_vt", "NUT01");
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Equal("PXA0000000003", vl.curVoucherID);
                 Assert.Equal(3, vl.ListDataViews[0].Count);
                 Assert.False(vl.dsVoucher.HasChanges());
@@ -168,7 +168,7 @@ namespace Tests
         {
             string text = "";
             App.Answer(DialogResult.OK, f => text = Public.Get_String(f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f)));
-            App.WithDialogs(() => vl.vlib.DoAction(4));
+            App.WithDialogs(() => App.Click(4));
             return text;
         }
 
@@ -184,7 +184,7 @@ namespace Tests
                 App.Run(frm =>
                 {
                     FAGrid g = vl.ListGridDetails[0];
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     Assert.Equal('A', vl.M_MODE);
                     id = vl.curVoucherID;
                     App.Enter(frm.txtMa_Kh, "KH01");
@@ -200,7 +200,7 @@ namespace Tests
                     Assert.StartsWith(string.Format(Message.Str("985"), "CHI01", "").Trim(), TrySave());
                     Assert.Equal('A', vl.M_MODE);
                     Assert.Empty(App.Unexpected);
-                    vl.vlib.DoAction(5);
+                    App.Click(5);
                 });
                 Assert.Equal(0, Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, "SELECT count(*) FROM ct84 WHERE stt_rec = '" + id + "'")));
             }
@@ -216,7 +216,7 @@ namespace Tests
             App.Run(frm =>
             {
                 FAGrid g = vl.ListGridDetails[0];
-                vl.vlib.DoAction(0);
+                App.Click(0);
                 App.Enter(frm.txtMa_Kh, "KH01");
                 App.Enter(frm.txtma_loainx, "XKH");
                 Ctl<FACombo>(frm, "txbMa_bang_gia").SelectedValue = "01";
@@ -248,7 +248,7 @@ namespace Tests
                 typeof(DataGridView).GetMethod("ProcessDataGridViewKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(g, new object[] { new KeyEventArgs(Keys.Delete) });
                 Assert.Equal(1, vl.ListDataViews[1].Count);
                 Assert.Equal(3m, Public.Get_Decimal(vl.drvPh["t_so_luong"]));
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Empty(App.Unexpected);
             });
         }

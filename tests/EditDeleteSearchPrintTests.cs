@@ -44,10 +44,10 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(2);
+                    App.Click(2);
                     Assert.Equal('E', vl.M_MODE);
                     Field<FATextBox>(frm, "txtDien_Giai").Value = "Sửa diễn giải";
-                    vl.vlib.DoAction(4);
+                    App.Click(4);
                     Assert.Equal('U', vl.M_MODE);
                     Assert.Empty(App.Unexpected);
                 });
@@ -66,7 +66,7 @@ namespace Tests
                 App.Run(frm =>
                 {
                     App.Answer(DialogResult.Yes);
-                    App.WithDialogs(() => vl.vlib.DoAction(3));
+                    App.WithDialogs(() => App.Click(3));
                     Assert.Empty(App.Unexpected);
                     Assert.NotEqual(Copy, vl.curVoucherID);
                 }, "PXA", Copy);
@@ -99,7 +99,7 @@ namespace Tests
             {
                 App.Answer(DialogResult.Yes, f => Field<FACombo>(f, "cboMau_Bao_Cao").SelectedIndex = 1);
                 App.Answer(DialogResult.OK);
-                App.WithDialogs(() => vl.vlib.DoAction(6));
+                App.WithDialogs(() => App.Click(6));
                 Assert.Empty(App.Unexpected);
                 Assert.EndsWith("INCTPXA2.rpt", reportlib.Report.FileName);
                 Assert.Contains(reportlib.Report.Parameters, p => p.Key == "t_Number" && ((string)p.Value).Contains("3"));
@@ -113,7 +113,7 @@ namespace Tests
                 });
                 bool printerError = false;
                 App.Answer(DialogResult.OK, f => printerError = true);
-                App.WithDialogs(() => vl.vlib.DoAction(6));
+                App.WithDialogs(() => App.Click(6));
                 Assert.True(printerError);
                 Assert.Equal("P1", reportlib.Report.PrintOptions.PrinterName);
                 Assert.Equal(2, reportlib.Report.PrintDocument.PrinterSettings.Copies);
@@ -139,15 +139,15 @@ namespace Tests
                     for (int i = 0; i < links.Length; i++)
                     {
                         Exec(links[i]);
-                        vl.vlib.DoAction(13);
+                        App.Click(13);
                         int asked = 0;
                         App.Answer(DialogResult.OK, f => asked++);
-                        App.WithDialogs(() => vl.vlib.DoAction(2));
+                        App.WithDialogs(() => App.Click(2));
                         Assert.True(asked == 1 && vl.M_MODE == 'U', "edit with link " + i);
                         if (i < 4)
                         {
                             App.Answer(DialogResult.Yes, f => asked++);
-                            App.WithDialogs(() => vl.vlib.DoAction(3));
+                            App.WithDialogs(() => App.Click(3));
                             Assert.True(asked == 2 && Id == vl.curVoucherID, "delete with link " + i);
                         }
                         Exec(undo);
@@ -170,7 +170,7 @@ namespace Tests
                 App.WithDialogs(Field<Button>(f, "cmdOk").PerformClick);
             });
             foreach (DialogResult r in then) App.Answer(r);
-            App.WithDialogs(() => vl.vlib.DoAction(7));
+            App.WithDialogs(() => App.Click(7));
         }
 
         [Fact]

@@ -99,7 +99,7 @@ namespace Tests
                 Assert.Equal("PXA0000000003", newest);
                 Assert.True(f.txtMa_kh.ReadOnly);
 
-                V.vlib.DoAction(0);
+                App.Click(0);
                 Assert.Equal('A', V.M_MODE);
                 Assert.Equal(count + 1, V.ListDataViews[0].Count);
                 Assert.StartsWith("WS01PXA", V.curVoucherID);
@@ -111,7 +111,7 @@ namespace Tests
                 Assert.False(V.vlib.curMenuItemEnableState[0]);
                 Assert.True(V.vlib.curMenuItemEnableState[4]);
 
-                V.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Equal('U', V.M_MODE);
                 Assert.Equal(count, V.ListDataViews[0].Count);
                 Assert.Equal(newest, V.curVoucherID);
@@ -125,15 +125,15 @@ namespace Tests
             using (TestForm f = Open())
             {
                 f.EditOk = false;
-                V.vlib.DoAction(2);
+                App.Click(2);
                 Assert.Equal('U', V.M_MODE);
 
                 f.EditOk = true;
-                V.vlib.DoAction(2);
+                App.Click(2);
                 Assert.Equal('E', V.M_MODE);
                 f.txtDien_giai.Focus();
                 f.txtDien_giai.Value = "Sửa diễn giải";
-                V.vlib.DoAction(4);
+                App.Click(4);
                 Assert.Equal('U', V.M_MODE);
                 Assert.Equal(1, f.SaveCalls);
                 Assert.False(V.dsVoucher.HasChanges());
@@ -155,7 +155,7 @@ namespace Tests
                 Assert.Single(V.ListDataViews[1].Cast<DataRowView>(), r => (string)r["stt_rec"] == "PXA0000000002");
                 Assert.Equal("USD", f.txtMa_nt.Text);
 
-                V.vlib.DoAction(9);
+                App.Click(9);
                 Assert.Equal("PXA0000000001", V.curVoucherID);
                 Assert.Equal(new[] { "VAI01", "CHI01" }, V.ListDataViews[1].Cast<DataRowView>().Select(r => (string)r["ma_vt"]).ToArray());
                 Assert.False(V.vlib.curMenuItemEnableState[10]);

@@ -15,7 +15,7 @@ namespace Tests
         // A new voucher for ma_kh, of transaction code ma_gd and issue type XSX, typed the way a user types them.
         static void NewVoucher(voucher.voucher frm, int ma_gd, string ma_kh = "NV01")
         {
-            vl.vlib.DoAction(0);
+            App.Click(0);
             App.Enter(frm.txtMa_Kh, ma_kh);
             App.Enter(frm.txtMa_Gd, ma_gd);
             App.Enter(frm.txtma_loainx, "XSX");
@@ -74,7 +74,7 @@ namespace Tests
                     App.WithDialogs(frm.RetrieveItemsFromDXV);
                     Assert.Equal("VAI01:30 CHI01:10", Lines());
                     App.Answer(DialogResult.OK, Lot("L2401", 30));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
 
                     NewVoucher(frm, 2);
@@ -82,7 +82,7 @@ namespace Tests
                     App.Answer(DialogResult.OK, f => Pick(f, "DXV02"));
                     App.WithDialogs(frm.RetrieveItemsFromDXVNG);
                     Assert.Equal("NUT01:5", Lines());
-                    vl.vlib.DoAction(5);
+                    App.Click(5);
 
                     NewVoucher(frm, 10, "KH01");
                     App.Answer(DialogResult.OK, June);
@@ -90,7 +90,7 @@ namespace Tests
                     App.WithDialogs(frm.RetrieveItemsFromDXVVAY);
                     Assert.Equal("CHI01:8", Lines());
                     Assert.Equal("USD 25000", vl.drvPh["ma_nt"] + " " + Public.Get_Decimal(vl.drvPh["ty_gia"]).ToString("0"));
-                    vl.vlib.DoAction(5);
+                    App.Click(5);
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("VAI01,m,K01,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,621,1521,DXV0000000001,2,DXV01,,0,,",
@@ -114,7 +114,7 @@ namespace Tests
                     App.WithDialogs(frm.RetrieveItemsFromPD1GC);
                     Assert.Equal("VAI01:40", Lines());
                     App.Answer(DialogResult.OK, Lot("L2403", 40));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("VAI01,m,K02,40,621,1521,MAY,PD10000000002,1,1,LSX02",
@@ -153,7 +153,7 @@ namespace Tests
                     list.Close();
                     Assert.Equal("CHI01:40 VAI01:150", Lines());
                     App.Answer(DialogResult.OK, Lot("L2401", 150));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("CHI01,K01,40,621,1521,MAY,PD10000000001,2,1,LSX01,100,PO-2406 | VAI01,K01,150,621,1521,CAT,PD10000000001,1,1,LSX01,100,PO-2406",
@@ -177,7 +177,7 @@ namespace Tests
                     App.WithDialogs(frm.RetrieveItemsFromLHK);
                     Assert.Equal("VAI01:40", Lines());
                     App.Answer(DialogResult.OK, Lot("L2401", 40));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("KH02 | VAI01,K01,40,621,1521,HK14,LHK0000000001,1,LHK01",
@@ -202,7 +202,7 @@ namespace Tests
                 Assert.Equal("Mã giao dịch:1, không có chức năng này!|Mã giao dịch:1, không có chức năng này!|Mã giao dịch:1, không có chức năng này!|"
                     + "Chức năng này chỉ thực hiện đối với mã giao dịch 6!|Chức năng này chỉ thực hiện đối với mã giao dịch 12 !|", said);
                 Assert.Equal("", Lines());
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Empty(App.Unexpected);
             });
         }

@@ -31,7 +31,7 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     id = vl.curVoucherID;
                     App.Enter(frm.txtMa_Gd, 1);
                     App.Answer(DialogResult.OK, f => msg = Text(f));
@@ -54,7 +54,7 @@ namespace Tests
                     App.Enter(frm.txtma_loainx, "XKH");
                     Assert.Empty(App.Unexpected);
                     App.Answer(DialogResult.OK, f => System.IO.File.AppendAllText("/tmp/h13_dbg.txt", "save msg " + f.GetType().FullName + " " + string.Join(";", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.Name + "=" + x.GetValue(f))) + "\n"));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal(Message.Str("958"), msg);
@@ -95,7 +95,7 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     id = vl.curVoucherID;
                     App.Enter(frm.txtMa_Gd, 9);
                     App.Answer(DialogResult.OK, f => msg = Text(f));
@@ -107,7 +107,7 @@ namespace Tests
                     PickFirstReceipt();
                     App.WithDialogs(frm.RetrieveItemsFromPND);
                     App.Enter(frm.txtma_loainx, "XKH");
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("Mã giao dịch:9, không có chức năng này! \n Bạn phải chọn giao dịch 10", msg);
@@ -209,7 +209,7 @@ namespace Tests
             int step = 0;
             App.Run(frm =>
             {
-                vl.vlib.DoAction(0);
+                App.Click(0);
                 System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
                 t.Tick += delegate
                 {
@@ -234,7 +234,7 @@ namespace Tests
                 t.Start();
                 try { frm.RetrieveItemsFromExcel(); } finally { t.Stop(); }
                 Assert.Equal(0, vl.ListDataViews[1].Count);
-                vl.vlib.DoAction(5);
+                App.Click(5);
             });
             Assert.Equal("Excel 97-2003,Excel 2007+", versions);
             Assert.Equal("Excel 2007+", filter);

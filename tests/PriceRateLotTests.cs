@@ -61,7 +61,7 @@ namespace Tests
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
                 App.Answer(DialogResult.No);
                 App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
@@ -71,7 +71,7 @@ namespace Tests
                 Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
                 Assert.Equal(260000m, Public.Get_Decimal(Line(2)["tien"]));
                 Assert.Equal(2360000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                App.WithDialogs(() => vl.vlib.DoAction(4));
+                App.WithDialogs(() => App.Click(4));
                 Assert.Equal("42000 2100000|13000 260000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                 Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000001"));
@@ -82,7 +82,7 @@ namespace Tests
         {
             App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 ReplacePrice(frm, "03");
                 Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
                 Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
@@ -92,7 +92,7 @@ namespace Tests
                 ReplacePrice(frm, "00");
                 Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
                 Assert.Empty(App.Unexpected);
-                vl.vlib.DoAction(5);
+                App.Click(5);
             }, "PXA", "PXA0000000002");
         }
 
@@ -107,18 +107,18 @@ namespace Tests
         {
             Keeping("PXA0000000002", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 SetRate(24000m);
                 Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
                 Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
                 Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
                 Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
                 Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 SetRate(24000m);
-                App.WithDialogs(() => vl.vlib.DoAction(4));
+                App.WithDialogs(() => App.Click(4));
                 Assert.Equal('U', vl.M_MODE);
                 Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
                 Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
@@ -131,12 +131,12 @@ namespace Tests
         {
             App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 SetRate(24123.4567m);
                 Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
                 Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
                 Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
-                vl.vlib.DoAction(5);
+                App.Click(5);
             }, "PXA", "PXA0000000002");
         }
 
@@ -146,7 +146,7 @@ namespace Tests
             App.Run(frm =>
             {
                 ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 App.Answer(DialogResult.OK, f =>
                 {
                     DataView seri = MgSerial.frmDetail2.dvCt;
@@ -158,7 +158,7 @@ namespace Tests
                 Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
                 Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
                 Assert.Empty(App.Unexpected);
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
             });
         }
@@ -168,7 +168,7 @@ namespace Tests
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 App.Answer(DialogResult.OK, f =>
                 {
                     DataView lots = MgBatch.frmDetail2.dvCt;
@@ -189,7 +189,7 @@ namespace Tests
                 Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
                 Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
                 Assert.Empty(App.Unexpected);
-                App.WithDialogs(() => vl.vlib.DoAction(4));
+                App.WithDialogs(() => App.Click(4));
                 Assert.Equal('U', vl.M_MODE);
                 Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                 Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
