@@ -53,7 +53,6 @@ namespace Tests
                     App.Enter(frm.txtMa_Kh, "KH01");
                     App.Enter(frm.txtma_loainx, "XKH");
                     Assert.Empty(App.Unexpected);
-                    App.Answer(DialogResult.OK, f => System.IO.File.AppendAllText("/tmp/h13_dbg.txt", "save msg " + f.GetType().FullName + " " + string.Join(";", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.Name + "=" + x.GetValue(f))) + "\n"));
                     App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
@@ -177,7 +176,7 @@ namespace Tests
         [Fact]
         public void Job22_ExportWritesTheGridAsAnExcelFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "h13_export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
+            string file = Path.Combine(Path.GetTempPath(), "export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
             try
             {
                 App.Run(frm =>
