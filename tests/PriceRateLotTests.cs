@@ -36,18 +36,21 @@ namespace Tests
 
         static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
 
-        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were.</summary>
+        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were (kept in temporary tables of a connection of its own).</summary>
         static void Keeping(string sttRec, Action job)
         {
             Public.CreateConnetion();
-            foreach (string t in Tables)
-            Sql.SQLExecuteNonQuery(Public.cn, "DROP TABLE IF EXISTS h11_" + t + "; CREATE TABLE h11_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
-            try { job(); }
-            finally
+            using (Npgsql.NpgsqlConnection keep = (Npgsql.NpgsqlConnection)((ICloneable)Public.cn).Clone())
             {
-                Public.CreateConnetion();
-                foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
-                foreach (string t in Tables) Sql.SQLExecuteNonQuery(Public.cn, "INSERT INTO " + t + " SELECT * FROM h11_" + t + "; DROP TABLE h11_" + t);
+                keep.Open();
+                foreach (string t in Tables)
+                    Sql.SQLExecuteNonQuery(keep, "CREATE TEMP TABLE kept_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+                try { job(); }
+                finally
+                {
+                    foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(keep, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+                    foreach (string t in Tables) Sql.SQLExecuteNonQuery(keep, "INSERT INTO " + t + " SELECT * FROM kept_" + t);
+                }
             }
         }
 
@@ -150,12 +153,12 @@ namespace Tests
                 App.Answer(DialogResult.OK, f =>
                 {
                     DataView seri = MgSerial.frmDetail2.dvCt;
-                    seri[0]["so_seri_vt"] = "SN-H11";
+                    seri[0]["so_seri_vt"] = "SN-NEW";
                 });
                 App.WithDialogs(menu.MenuItems[0].PerformClick);
                 DataRow[] rows = Rows("Ctserial");
                 Assert.Single(rows);
-                Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
+                Assert.Equal("SN-NEW", rows[0]["so_seri_vt"]);
                 Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
                 Assert.Empty(App.Unexpected);
                 App.Click(5);
