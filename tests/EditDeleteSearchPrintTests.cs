@@ -84,10 +84,10 @@ namespace Tests
             Connect();
             App.Run(frm =>
             {
-                Search(f => Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01");
+                Search(f => { Field<FATextBox>(f, "txtSo_Ct1").Value = "2"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; });
                 Assert.Empty(App.Unexpected);
                 Assert.Equal(1, vl.ListDataViews[0].Count);
-                Assert.Equal("PXA0000000001", vl.curVoucherID);
+                Assert.Equal("PXA0000000002", vl.curVoucherID);
             });
         }
 
@@ -181,10 +181,8 @@ namespace Tests
             {
                 Search(f => Field<FACombo>(f, "txtStatus").SelectedValue = "0");
                 Assert.Equal(new[] { Id }, vl.ListDataViews[0].Cast<System.Data.DataRowView>().Select(r => (string)r["stt_rec"]));
-                Search(f => { Field<FATextBox>(f, "txtSo_Ct1").Value = "2"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; });
-                Assert.Equal(new[] { "PXA0000000002" }, vl.ListDataViews[0].Cast<System.Data.DataRowView>().Select(r => (string)r["stt_rec"]));
                 Search(f => { Field<FATextBox>(f, "txtMa_Kh").Value = "NV01"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; }, DialogResult.OK);
-                Assert.Equal("PXA0000000002", vl.curVoucherID);
+                Assert.Equal(Id, vl.curVoucherID);
                 Search(f => Field<FATextBox>(f, "txtMa_Kho").Value = "K01", DialogResult.OK);
                 Assert.Equal(2, vl.ListDataViews[0].Count);
                 Assert.Empty(App.Unexpected);

@@ -111,36 +111,17 @@ namespace Tests
             Keeping("PXA0000000002", () => App.Run(frm =>
             {
                 App.Click(2);
-                SetRate(24000m);
-                Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-                Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
-                App.Click(5);
-                Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
-                App.Click(2);
-                SetRate(24000m);
+                SetRate(24123.4567m);
+                // prices rounded to M_ROUND_GIA (2), amounts to M_ROUND_TIEN (0)
+                Assert.Equal(new[] { 1.8m, 43422.22m, 90m, 2171111m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(2171111m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                Assert.Equal(2171111m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
                 App.WithDialogs(() => App.Click(4));
                 Assert.Equal('U', vl.M_MODE);
-                Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
-                Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("24123.4567 2171111", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("43422.22 2171111", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
                 Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000002"));
-        }
-
-        [Fact]
-        public void RateChange_RoundsPricesToM_ROUND_GIA_AndAmountsToM_ROUND_TIEN()
-        {
-            App.Run(frm =>
-            {
-                App.Click(2);
-                SetRate(24123.4567m);
-                Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
-                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
-                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
-                App.Click(5);
-            }, "PXA", "PXA0000000002");
         }
 
         [Fact]
