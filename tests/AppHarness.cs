@@ -7,6 +7,8 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Runs the program the way a user starts it: MainApp.Main(args), the login answered as admin,

@@ -163,6 +163,21 @@ namespace Tests
             });
         }
     
+        [Fact]
+        public void LookUp_AMissingCodeOpensThePickListAtIt_TheChosenRowFillsTheHeader()
+        {
+            App.Run(frm =>
+            {
+                App.Click(0);
+                App.Answer(DialogResult.OK);
+                App.WithDialogs(() => App.Enter(frm.txtMa_Kh, "KH015"));
+                Assert.Equal("KH02", Public.Get_String(vl.drvPh["ma_kh"]).Trim());
+                Assert.Equal("Xưởng gia công Phú Lợi", Public.Get_String(vl.drvPh["ten_kh"]));
+                App.Click(5);
+                Assert.Empty(App.Unexpected);
+            });
+        }
+
         /// <summary>Saves; the one message Save shows is answered and returned ("" when none).</summary>
         static string TrySave()
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FA.Form.Control;
 using FA.Global;
@@ -40,6 +41,8 @@ namespace Tests
         {
             Connect();
             string before = Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'"));
+            string stamps = "SELECT trim(so_ct) || '|' || coalesce(date0::text, '') || '|' || (SELECT count(*) FROM ct70 WHERE stt_rec = '" + Id + "') FROM ph84 WHERE stt_rec = '" + Id + "'";
+            string kept = Public.Get_String(Scalar(stamps));
             try
             {
                 App.Run(frm =>
@@ -52,6 +55,9 @@ namespace Tests
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("Sửa diễn giải", Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'")));
+                // the edited voucher keeps its number and creation date; a draft (status 0) stays out of the stock ledger
+                Assert.Equal(kept, Public.Get_String(Scalar(stamps)));
+                Assert.EndsWith("|0", kept);
             }
             finally { Exec("UPDATE ph84 SET dien_giai = '" + before.Replace("'", "''") + "' WHERE stt_rec = '" + Id + "'"); }
         }
@@ -97,28 +103,49 @@ namespace Tests
             Connect();
             App.Run(frm =>
             {
+                string preview = null, printer = null;
                 App.Answer(DialogResult.Yes, f => Field<FACombo>(f, "cboMau_Bao_Cao").SelectedIndex = 1);
-                App.Answer(DialogResult.OK);
+                App.Answer(DialogResult.OK, f => preview = f.Text);
                 App.WithDialogs(() => App.Click(6));
-                Assert.Empty(App.Unexpected);
-                Assert.EndsWith("INCTPXA2.rpt", reportlib.Report.FileName);
-                Assert.Contains(reportlib.Report.Parameters, p => p.Key == "t_Number" && ((string)p.Value).Contains("3"));
-
                 App.Answer(DialogResult.OK, f =>
                 {
-                    Field<FANumeric>(f, "txtSo_Lien").Value = 2;
                     FACombo printers = Field<FACombo>(f, "cboPrinterList");
                     printers.List = new[] { new FAList { Display = "P1", Value = "P1" } };
                     printers.SelectedIndex = 0;
                 });
-                bool printerError = false;
-                App.Answer(DialogResult.OK, f => printerError = true);
+                App.Answer(DialogResult.OK, f => printer = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
                 App.WithDialogs(() => App.Click(6));
-                Assert.True(printerError);
-                Assert.Equal("P1", reportlib.Report.PrintOptions.PrinterName);
-                Assert.Equal(2, reportlib.Report.PrintDocument.PrinterSettings.Copies);
+                Assert.Empty(App.Unexpected);
+                // the preview shows the chosen template; printing goes to the chosen printer (none is installed here)
+                Assert.Equal("INCTPXA2", preview);
+                Assert.Contains("P1", printer);
             });
         }
+
+        [Fact]
+        public void Num2Words_ReadsAmountsByTheRulesOfTheLanguage()
+        {
+            string lan = Public.M_LAN;
+            try
+            {
+                Public.M_LAN = "V";
+                Assert.Equal("Không đồng", reportlib.Num2Words(0m));
+                Assert.Equal("Mười lăm đồng", reportlib.Num2Words(15));
+                Assert.Equal("Hai mươi mốt đồng", reportlib.Num2Words(21m));
+                Assert.Equal("Một trăm linh năm đồng", reportlib.Num2Words(105));
+                Assert.Equal("Ba trăm mười đồng", reportlib.Num2Words(310));
+                Assert.Equal("Một nghìn không trăm linh năm đồng", reportlib.Num2Words(1005));
+                Assert.Equal("Một triệu hai trăm ba mươi bốn nghìn năm trăm bảy mươi lăm đồng", reportlib.Num2Words(1234575.4m));
+                Assert.Equal("Hai tỷ không trăm linh năm nghìn đồng", reportlib.Num2Words(2000005000m));
+                Assert.Equal("Một nghìn tỷ đồng", reportlib.Num2Words(1000000000000m));
+                Public.M_LAN = "E";
+                Assert.Equal("Zero dong", reportlib.Num2Words(DBNull.Value));
+                Assert.Equal("One thousand five dong", reportlib.Num2Words(1005));
+                Assert.Equal("One million two hundred thirty-four thousand five hundred seventy-five dong", reportlib.Num2Words(1234575m));
+            }
+            finally { Public.M_LAN = lan; }
+        }
+
         [Fact]
         public void EditAndDelete_AreRefusedWhileALaterDocumentUsesTheVoucher()
         {

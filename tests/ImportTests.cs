@@ -206,5 +206,54 @@ namespace Tests
                 Assert.Empty(App.Unexpected);
             });
         }
+
+        // Source vouchers sph/sct, issues iph/ict linking through stt_rec_s/ln_s/so_ct_s (temp tables of this connection).
+        static void Sources()
+        {
+            Public.CreateConnetion();
+            Public.CreatePublic();
+            Sql.SQLExecuteNonQuery(Public.cn, @"CREATE TEMP TABLE sph (stt_rec varchar(16), so_ct varchar(12), ngay_ct date, ma_kh varchar(32), status char(1), dien_giai varchar(64));
+CREATE TEMP TABLE sct (stt_rec varchar(16), ln int, ma_vt varchar(32), dvt varchar(16), so_luong ud_float, app_yn_i int, ghi_chu varchar(32));
+CREATE TEMP TABLE iph (stt_rec varchar(16), status char(1));
+CREATE TEMP TABLE ict (stt_rec varchar(16), ln int, stt_rec_s varchar(16), ln_s int, so_ct_s varchar(12), loai int, so_luong ud_float);
+INSERT INTO sph VALUES ('S1','001','2024-01-10','K1','2','first'), ('S2','002','2024-01-20','K2','2','second'), ('S3','003','2024-01-10','K1','0','draft');
+INSERT INTO sct VALUES ('S1',1,'V1','c',10,1,'a'), ('S1',2,'V2','c',5,1,'b'), ('S1',3,'V3','c',7,1,'c'), ('S1',4,'V4','c',3,0,'d'),
+  ('S2',1,'V1','c',6,1,'e'), ('S3',1,'V1','c',9,1,'f');
+INSERT INTO iph VALUES ('I1','2'), ('I2','0'), ('CUR','2');
+INSERT INTO ict VALUES ('I1',1,'S1',1,'001',1,4), ('I1',2,'S1',2,'001',1,5), ('I1',3,'S1',1,'001',2,3), ('I2',1,'S2',1,'002',1,6), ('CUR',1,'S1',3,'001',1,7);");
+            vl.curVoucherID = "CUR";
+        }
+
+        static string Open(DataTable t)
+        {
+            return string.Join(" ", t.Select("", "stt_rec, ln").Select(r => r["stt_rec"] + "/" + r["ln"] + "=" + Public.Get_Decimal(r["so_luong"]).ToString("0") + r["ghi_chu"]));
+        }
+
+        [Fact]
+        public void TakenLines_OpenQuantityIsTheSourceLessWhatOtherPostedVouchersTook_CancelTakesNothing()
+        {
+            Sources();
+            Processlib.ProcessData.List2Browse = Processlib.ProcessData.MultiSelect = Processlib.ProcessData.AutoSelectCt = true;
+            Processlib.ProcessData.Gridid = "ctqtqc23";
+            Processlib.ProcessData.FormFilter = false;
+            string open = null;
+            App.Answer(DialogResult.OK, f =>
+            {
+                open = Open(((DataView)((DataGridView)f.Controls.Find("grdCt", true)[0]).DataSource).Table);
+                Pick(f, "001");
+            });
+            App.WithDialogs(() => Processlib.ProcessData.GetDataFromPrevious(1, "sph", "sct", "status IN ('1','2')", "a.app_yn_i = 1", "so_luong", "iph", "ict", "status <> '0'", "b.loai = 1", "so_luong",
+                "stt_rec_s", "ln_s", "so_ct_s", "b.dien_giai AS dg", "LEFT JOIN sph b ON a.stt_rec = b.stt_rec", "c.ghi_chu", "LEFT JOIN sct c ON a.stt_rec = c.stt_rec AND a.ln = c.ln"));
+            // S1/1: 10 less 4 (the 3 of another line kind is outside ct_Filter); S1/2 fully taken; S1/3 taken only by the voucher being edited;
+            // S1/4 outside the line filter; S2/1 taken by a draft (outside FilterPrevious); S3 outside the header filter
+            Assert.Equal("S1/1=6a S1/3=7c S2/1=6e", open);
+            Processlib.ProcessData.dvImp1.RowFilter = "tag = 1";
+            Assert.Equal("S1/1=6a S1/3=7c", Open(Processlib.ProcessData.dvImp1.ToTable()));
+
+            App.Answer(DialogResult.Cancel);
+            App.WithDialogs(() => Processlib.ProcessData.GetDataFromPrevious(1, "sph", "sct", "status = '2'", "1=1", "so_luong", "iph", "ict", "1=1", "1=1", "so_luong",
+                "stt_rec_s", "ln_s", "so_ct_s", "", "", "", ""));
+            Assert.Null(Processlib.ProcessData.dsImp);
+        }
     }
 }

@@ -83,20 +83,28 @@ namespace Tests
         [Fact]
         public void PriceListChoices_ItemPriceLastPriceOrLastNetPrice_ConvertedAtTheRate()
         {
-            App.Run(frm =>
+            Public.CreateConnetion();
+            // a newer purchase not yet posted (status 0) doesn't count as the last one
+            Sql.SQLExecuteNonQuery(Public.cn, "INSERT INTO ph71 (stt_rec, ngay_ct, ma_dvcs, status) VALUES ('PNA_DRAFT', '2024-05-01', 'CTY', '0');"
+                + " INSERT INTO ct71 (stt_rec, ln, ma_vt, so_luong, gia_nt, ck_nt) VALUES ('PNA_DRAFT', 1, 'VAI01', 1, 99000, 0)");
+            try
             {
-                App.Click(2);
-                ReplacePrice(frm, "03");
-                Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
-                Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
-                ReplacePrice(frm, "01");
-                Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Line(1)["gia_nt"] = 1.23456m;
-                ReplacePrice(frm, "00");
-                Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Assert.Empty(App.Unexpected);
-                App.Click(5);
-            }, "PXA", "PXA0000000002");
+                App.Run(frm =>
+                {
+                    App.Click(2);
+                    ReplacePrice(frm, "03");
+                    Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
+                    Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
+                    ReplacePrice(frm, "01");
+                    Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Line(1)["gia_nt"] = 1.23456m;
+                    ReplacePrice(frm, "00");
+                    Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Assert.Empty(App.Unexpected);
+                    App.Click(5);
+                }, "PXA", "PXA0000000002");
+            }
+            finally { Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct71 WHERE stt_rec = 'PNA_DRAFT'; DELETE FROM ph71 WHERE stt_rec = 'PNA_DRAFT'"); }
         }
 
         static void SetRate(decimal rate)
@@ -179,6 +187,32 @@ namespace Tests
                 Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
                 Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000001"));
+        }
+
+        [Fact]
+        public void LotsWindow_ReadOnlyWhileBrowsing_LotStockInTheLinesUnit()
+        {
+            Public.CreateConnetion();
+            Sql.SQLExecuteNonQuery(Public.cn, "UPDATE ct84 SET he_so = 2 WHERE stt_rec = 'PXA0000000001' AND ln = 1");
+            try
+            {
+                App.Run(frm =>
+                {
+                    bool editable = true;
+                    decimal stock = 0;
+                    App.Answer(DialogResult.OK, f =>
+                    {
+                        editable = f.Controls.OfType<SplitContainer>().Single().Panel2.Controls.OfType<FA.Form.Control.FAGrid>().Single().AllowEditing;
+                        stock = Public.Get_Decimal(MgBatch.frmDetail2.dvCt[0]["ton13"]);
+                    });
+                    App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
+                    Assert.False(editable);
+                    // lot L2401 in K01: 300 received less 50 issued, counted in the line's unit of 2
+                    Assert.Equal(125m, stock);
+                    Assert.Empty(App.Unexpected);
+                }, "PXA", "PXA0000000001");
+            }
+            finally { Sql.SQLExecuteNonQuery(Public.cn, "UPDATE ct84 SET he_so = 1 WHERE stt_rec = 'PXA0000000001' AND ln = 1"); }
         }
     }
 }
