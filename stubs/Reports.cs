@@ -27,8 +27,6 @@ namespace CrystalDecisions.CrystalReports.Engine
         public string[] Fields = new string[0];
         public readonly List<KeyValuePair<string, object>> Parameters = new List<KeyValuePair<string, object>>();
         public readonly PrintOptions PrintOptions = new PrintOptions();
-        /// <summary>The document last built for the printer.</summary>
-        public PrintDocument PrintDocument;
 
         public void Load(string file)
         {
@@ -59,7 +57,6 @@ namespace CrystalDecisions.CrystalReports.Engine
                 doc.PrinterSettings.FromPage = startPage;
                 doc.PrinterSettings.ToPage = endPage;
             }
-            PrintDocument = doc;
             bool installed = false;
             foreach (string p in PrinterSettings.InstalledPrinters) installed |= p == PrintOptions.PrinterName;
             if (!installed) throw new InvalidOperationException("The printer '" + PrintOptions.PrinterName + "' is not installed.");

@@ -35,15 +35,11 @@ namespace FA.Business
             Current = this;
         }
 
-        public static void CheckSaveVoucher()
-        {
-            CheckSaveVoucher(Voucher, Current);
-        }
-
         /// <summary>Stamps the saving user, date and time on the header (and the creator on a new one); a new voucher
         /// without a number takes the type's next one.</summary>
-        public static void CheckSaveVoucher(DataRowView ph, DmCt dmct)
+        public static void CheckSaveVoucher()
         {
+            DataRowView ph = Voucher;
             DateTime now = DateTime.Now;
             bool isNew = ph.IsNew || ph.Row.RowState == DataRowState.Added || ph.Row.RowState == DataRowState.Detached;
             if (isNew)
@@ -53,7 +49,7 @@ namespace FA.Business
                 ph["time0"] = now.ToString("HH:mm:ss");
                 if (Public.Get_String(ph["so_ct"]).Trim() == "")
                     ph["so_ct"] = Public.Get_String(Sql.SQLExecuteScalar(Public.syscn, "UPDATE dmct SET so_ct = so_ct + 1 WHERE ma_ct = '"
-                        + dmct.Ma_Ct.Replace("'", "''") + "' RETURNING lpad(so_ct::text, 12)"));
+                        + Current.Ma_Ct.Replace("'", "''") + "' RETURNING lpad(so_ct::text, 12)"));
             }
             ph["user_id2"] = Session.CurrUserId;
             ph["date2"] = now.Date;

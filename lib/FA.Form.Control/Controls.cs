@@ -98,7 +98,6 @@ namespace FA.Form.Control
         /// <summary>The items (DisplayMember Display, ValueMember Value).</summary>
         public FAList[] List
         {
-            get { FAList[] a = new FAList[Items.Count]; Items.CopyTo(a, 0); return a; }
             set
             {
                 DataSource = null;

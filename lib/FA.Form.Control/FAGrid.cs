@@ -13,15 +13,11 @@ namespace FA.Form.Control
         static readonly string[] StyleNames = { "SL", "GIA", "GIA_NT", "TIEN", "TIEN_NT" };
         DataTable define;
 
-        /// <summary>The grid id of the layout (grid_define.grid_id), "" before SetGridDefine.</summary>
-        public string GridId { get; private set; }
-
         /// <summary>Fields of the layout's required columns (grid_define.required), in column order.</summary>
         public List<string> RequiredCols { get; private set; }
 
         public FAGrid()
         {
-            GridId = "";
             RequiredCols = new List<string>();
         }
 
@@ -41,7 +37,6 @@ namespace FA.Form.Control
         /// Bound columns not in the layout are hidden and read-only. Kept when the grid is bound again.</summary>
         public void SetGridDefine(string gridId)
         {
-            GridId = gridId;
             define = Sql.SQLRetrieve(Public.syscn, "SELECT * FROM grid_define WHERE grid_id = '" + gridId.Replace("'", "''") + "' ORDER BY ord");
             foreach (string s in StyleNames)
                 if (Styles[s] == null) Styles.Add(s).Format = FormatOf(s);

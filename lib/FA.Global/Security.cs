@@ -16,7 +16,7 @@ namespace FA.Global
         }
 
         /// <summary>True and Session filled when the name and password match a user.</summary>
-        public static bool Login(string name, string password)
+        static bool Login(string name, string password)
         {
             string n = (name ?? "").Trim().ToLowerInvariant().Replace("'", "''");
             DataTable dt = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, name, comment, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + n

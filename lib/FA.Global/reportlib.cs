@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using System.Drawing.Printing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Windows.Forms;
-
-[assembly: InternalsVisibleTo("Tests")]
 
 namespace FA.Global
 {
@@ -17,7 +14,7 @@ namespace FA.Global
     {
         public static DataTable dtReports;
         public static DataRow drReportData;
-        internal static ReportDocument Report;
+        static ReportDocument Report;
         static System.Windows.Forms.Form printForm;
 
         public reportlib(System.Windows.Forms.Form printForm, string file, DataSet data)

@@ -43,7 +43,7 @@ namespace Processlib
         }
 
         /// <summary>Tables "ph" (source headers having an open line) and "ct" (their open lines, so_luong = what is still open).</summary>
-        public static DataSet ReadData(string ph, string ct, string filterPh, string filterCt, string sum1, string table2, string table3,
+        static DataSet ReadData(string ph, string ct, string filterPh, string filterCt, string sum1, string table2, string table3,
             string filterPrevious, string ctFilter, string sum2, string sttPre, string lnPre,
             string fieldsJoinPre, string filterJoin, string fieldsKeycols, string fieldsJoin, string linesSql)
         {

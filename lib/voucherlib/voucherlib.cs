@@ -380,7 +380,7 @@ namespace voucherlib
         #region Actions
 
         /// <summary>Runs action i of the menu (New … Close) when it is enabled.</summary>
-        public void DoAction(int i)
+        void DoAction(int i)
         {
             if (!curMenuItemEnableState[i]) return;
             switch (i)
