@@ -128,37 +128,32 @@ END $$;
 CREATE TRIGGER ph84_unpost AFTER DELETE ON ph84 FOR EACH ROW EXECUTE FUNCTION ph84_unpost();
 
 -- Movements and balances between two dates ('yyyy-MM-dd') of the ledger rows that p_where keeps, per
--- the key columns p_keys names (the others come back empty).
+-- item and the key columns p_keys names (the lot comes back empty unless keyed).
 CREATE FUNCTION stock_balance(p_ngay1 text, p_ngay2 text, p_where text, p_keys text)
-RETURNS TABLE (ma_kho varchar, ma_vt varchar, ma_lo varchar, ton_dau numeric, sl_nhap numeric, sl_xuat numeric, ton_cuoi numeric,
-  du_dau numeric, tien_nhap numeric, tien_xuat numeric, du_cuoi numeric) LANGUAGE plpgsql AS $$
+RETURNS TABLE (ma_lo varchar, ton_dau numeric, sl_nhap numeric, sl_xuat numeric, ton_cuoi numeric) LANGUAGE plpgsql AS $$
 BEGIN
   RETURN QUERY EXECUTE format($q$
     SELECT %1$s, sum(CASE WHEN ngay_ct < $1 THEN sl_nhap - sl_xuat ELSE 0 END)::numeric,
       sum(CASE WHEN ngay_ct >= $1 THEN sl_nhap ELSE 0 END)::numeric, sum(CASE WHEN ngay_ct >= $1 THEN sl_xuat ELSE 0 END)::numeric,
-      sum(sl_nhap - sl_xuat)::numeric, sum(CASE WHEN ngay_ct < $1 THEN tien_nhap - tien_xuat ELSE 0 END)::numeric,
-      sum(CASE WHEN ngay_ct >= $1 THEN tien_nhap ELSE 0 END)::numeric, sum(CASE WHEN ngay_ct >= $1 THEN tien_xuat ELSE 0 END)::numeric,
-      sum(tien_nhap - tien_xuat)::numeric
-    FROM ct70 WHERE ngay_ct <= $2 AND (%2$s) GROUP BY 1, 2, 3 ORDER BY 1, 2, 3$q$,
-    concat_ws(', ', CASE WHEN p_keys LIKE '%kho%' THEN 'ma_kho' ELSE '''''::varchar' END, 'ma_vt',
-      CASE WHEN p_keys LIKE '%lo%' THEN 'ma_lo' ELSE '''''::varchar' END), p_where)
+      sum(sl_nhap - sl_xuat)::numeric
+    FROM ct70 WHERE ngay_ct <= $2 AND (%2$s) GROUP BY %3$s$q$,
+    CASE WHEN p_keys LIKE '%lo%' THEN 'ma_lo' ELSE '''''::varchar' END, p_where,
+    concat_ws(', ', CASE WHEN p_keys LIKE '%kho%' THEN 'ma_kho' END, 'ma_vt', CASE WHEN p_keys LIKE '%lo%' THEN 'ma_lo' END))
     USING p_ngay1::date, p_ngay2::date;
 END $$;
 
 -- Per warehouse and item; the four filters are SQL on the ledger rows, p_ma_dvcs a comma list of units ('' = all).
 CREATE FUNCTION incd1(p_ngay1 text, p_ngay2 text, p_vt text, p_vt2 text, p_kho text, p_kho2 text, p_ma_dvcs text)
-RETURNS TABLE (ma_kho varchar, ma_vt varchar, ton_dau numeric, sl_nhap numeric, sl_xuat numeric, ton_cuoi numeric,
-  du_dau numeric, tien_nhap numeric, tien_xuat numeric, du_cuoi numeric) LANGUAGE sql AS $$
-  SELECT ma_kho, ma_vt, ton_dau, sl_nhap, sl_xuat, ton_cuoi, du_dau, tien_nhap, tien_xuat, du_cuoi
+RETURNS TABLE (ton_cuoi numeric) LANGUAGE sql AS $$
+  SELECT ton_cuoi
   FROM stock_balance(p_ngay1, p_ngay2, format('(%s) AND (%s) AND (%s) AND (%s)', p_vt, p_vt2, p_kho, p_kho2)
     || CASE WHEN p_ma_dvcs = '' THEN '' ELSE format(' AND inlist(ma_dvcs, %L)', p_ma_dvcs) END, 'kho')
 $$;
 
 -- Per lot: p_group '3' per warehouse, item and lot, else per item and lot; p_zero '0' leaves out all-zero rows.
 CREATE FUNCTION incdlo(p_ngay1 text, p_ngay2 text, p_vt text, p_vt2 text, p_kho text, p_kho2 text, p_group text, p_zero text)
-RETURNS TABLE (ma_kho varchar, ma_vt varchar, ma_lo varchar, ton_dau numeric, sl_nhap numeric, sl_xuat numeric, ton_cuoi numeric,
-  du_dau numeric, tien_nhap numeric, tien_xuat numeric, du_cuoi numeric) LANGUAGE sql AS $$
-  SELECT * FROM stock_balance(p_ngay1, p_ngay2, format('(%s) AND (%s) AND (%s) AND (%s)', p_vt, p_vt2, p_kho, p_kho2),
+RETURNS TABLE (ma_lo varchar, ton_cuoi numeric) LANGUAGE sql AS $$
+  SELECT b.ma_lo, b.ton_cuoi FROM stock_balance(p_ngay1, p_ngay2, format('(%s) AND (%s) AND (%s) AND (%s)', p_vt, p_vt2, p_kho, p_kho2),
     CASE WHEN p_group = '3' THEN 'kho,lo' ELSE 'lo' END) b
   WHERE p_zero <> '0' OR b.ton_dau <> 0 OR b.sl_nhap <> 0 OR b.sl_xuat <> 0 OR b.ton_cuoi <> 0
 $$;

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 
 namespace C1.Win.C1Input
 {
-    public enum FormatTypeEnum { DefaultFormat, GeneralNumber, ShortDate, LongDate, CustomFormat }
-    [Flags] public enum DropDownControlButtonFlags { None = 0, DropDown = 1, UpDown = 2 }
+    public enum FormatTypeEnum { DefaultFormat, ShortDate, CustomFormat }
+    [Flags] public enum DropDownControlButtonFlags { None = 0, DropDown = 1 }
     public enum PreValidationTypeEnum { StandardValidation, PreValidatingEvent }
     public enum PostValidationTypeEnum { Values, PostValidatingEvent }
     [Flags]
@@ -36,8 +36,6 @@ namespace C1.Win.C1Input
         readonly PreValidation preValidation = new PreValidation();
         readonly PostValidation postValidation = new PostValidation();
 
-        public event EventHandler ValueChanged;
-
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public PreValidation PreValidation { get { return preValidation; } }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
@@ -57,12 +55,6 @@ namespace C1.Win.C1Input
         protected virtual string FormatValue(object value)
         {
             return value == null || value == DBNull.Value ? "" : Convert.ToString(value, CultureInfo.InvariantCulture);
-        }
-
-        protected override void OnTextChanged(EventArgs e)
-        {
-            base.OnTextChanged(e);
-            if (ValueChanged != null) ValueChanged(this, EventArgs.Empty);
         }
 
         public void BeginInit() { }

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace C1.Win.C1List
 {
-    public enum LineStyleEnum { None, Single, Raised, Inset }
+    public enum LineStyleEnum { None }
     public enum ComboStyleEnum { DropdownCombo, DropdownList, SimpleCombo }
 
     /// <summary>Designer-set appearance; accepted, no behaviour.</summary>

@@ -51,12 +51,6 @@ namespace CrystalDecisions.CrystalReports.Engine
             doc.DocumentName = Path.GetFileNameWithoutExtension(FileName);
             doc.PrinterSettings.Copies = (short)copies;
             doc.PrinterSettings.Collate = collated;
-            if (startPage > 0)
-            {
-                doc.PrinterSettings.PrintRange = PrintRange.SomePages;
-                doc.PrinterSettings.FromPage = startPage;
-                doc.PrinterSettings.ToPage = endPage;
-            }
             bool installed = false;
             foreach (string p in PrinterSettings.InstalledPrinters) installed |= p == PrintOptions.PrinterName;
             if (!installed) throw new InvalidOperationException("The printer '" + PrintOptions.PrinterName + "' is not installed.");

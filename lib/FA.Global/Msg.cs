@@ -27,7 +27,6 @@ namespace FA.Global
     public static class Session
     {
         public static int CurrUserId;
-        public static string CurrUserName = "";
         public static bool Is_Admin;
         public static string DfUnit = "";
     }

@@ -24,7 +24,6 @@ namespace FA.Global
             if (dt.Rows.Count == 0) return false;
             DataRow r = dt.Rows[0];
             Session.CurrUserId = Public.Get_Int(r["user_id"]);
-            Session.CurrUserName = Public.Get_String(r["name"]).Trim();
             Session.Is_Admin = (bool)r["is_admin"];
             Session.DfUnit = Public.Get_String(r["ma_dvcs"]).Trim();
             return true;

@@ -12,7 +12,6 @@ namespace Processlib
         public static DateTime DfDFrom, DfDTo;
         public static DataSet dsImp;
         public static DataView dvImp, dvImp1;
-        // stt_rec of the voucher being edited: its own lines don't count as taken (the voucher engine sets it)
 
         public static void GetDataFromPrevious(int type, string Table0, string Table1, string Filter, string ctFilter0, string Sum1,
             string Table2, string Table3, string FilterPrevious, string ct_Filter, string sum2, string stt_rec_pre, string ln_pre, string so_ct_pre,

@@ -148,11 +148,6 @@ namespace voucherlib
             catch (TargetInvocationException ex) { ExceptionDispatchInfo.Capture(ex.InnerException).Throw(); throw; }
         }
 
-        static bool HasHook(string name)
-        {
-            return frmVoucher.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null) != null;
-        }
-
         /// <summary>A hook returning bool; true when it is missing or returns anything else.</summary>
         static bool CallBoolHook(string name)
         {
@@ -475,12 +470,6 @@ namespace voucherlib
                 if (boVoucher.Exception != null) Msg.Alert(boVoucher.Exception.Message);
                 return;
             }
-            if (dsVoucher.HasChanges())
-            {
-                DmCt.CheckSaveVoucher();
-                boVoucher.SaveData(dsVoucher);
-                if (boVoucher.Exception != null) { Msg.Alert(boVoucher.Exception.Message); return; }
-            }
             M_MODE = 'U';
             GoTo(curVoucherID);
         }
@@ -505,15 +494,7 @@ namespace voucherlib
 
         static void Delete()
         {
-            if (HasHook("Delete"))
-            {
-                if (!CallBoolHook("Delete")) return;
-            }
-            else if (Msg.Question(Options.Str("M_SURE_DELE"), 2) == 1)
-            {
-                cmPh.RemoveAt(posPh);
-                boVoucher.SaveData(dsVoucher);
-            }
+            if (!CallBoolHook("Delete")) return;
             M_MODE = 'U';
             cmPh_PositionChanged(null, null);
         }
