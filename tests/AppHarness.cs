@@ -7,6 +7,8 @@ using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using Xunit;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>Runs the program the way a user starts it: MainApp.Main(args), the login answered as admin,
@@ -71,6 +73,12 @@ namespace Tests
                 Unexpected.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                 f.DialogResult = DialogResult.Cancel;
             }
+        }
+
+        // Clicks action i of the window's menu: 0 New, 2 Edit, 3 Delete, 4 Save, 5 Cancel, 6 Print, 7 Search, 8 View, 9-12 First … Last, 13 Refresh.
+        public static void Click(int action)
+        {
+            voucherlib.voucherlib.vlib.MenuItems[action].PerformClick();
         }
 
         /// <summary>Types a value into a field and leaves it (Validating pushes it to the header, Validated runs the form's handler).</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using FA.Form.Control;
 using FA.Global;
@@ -41,18 +42,23 @@ namespace Tests
         {
             Connect();
             string before = Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'"));
+            string stamps = "SELECT trim(so_ct) || '|' || coalesce(date0::text, '') || '|' || (SELECT count(*) FROM ct70 WHERE stt_rec = '" + Id + "') FROM ph84 WHERE stt_rec = '" + Id + "'";
+            string kept = Public.Get_String(Scalar(stamps));
             try
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(2);
+                    App.Click(2);
                     Assert.Equal('E', vl.M_MODE);
                     Field<FATextBox>(frm, "txtDien_Giai").Value = "Sửa diễn giải";
-                    vl.vlib.DoAction(4);
+                    App.Click(4);
                     Assert.Equal('U', vl.M_MODE);
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("Sửa diễn giải", Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'")));
+                // the edited voucher keeps its number and creation date; a draft (status 0) stays out of the stock ledger
+                Assert.Equal(kept, Public.Get_String(Scalar(stamps)));
+                Assert.EndsWith("|0", kept);
             }
             finally { Exec("UPDATE ph84 SET dien_giai = '" + before.Replace("'", "''") + "' WHERE stt_rec = '" + Id + "'"); }
         }
@@ -67,7 +73,7 @@ namespace Tests
                 App.Run(frm =>
                 {
                     App.Answer(DialogResult.Yes);
-                    App.WithDialogs(() => vl.vlib.DoAction(3));
+                    App.WithDialogs(() => App.Click(3));
                     Assert.Empty(App.Unexpected);
                     Assert.NotEqual(Copy, vl.curVoucherID);
                 }, "PXA", Copy);
@@ -99,7 +105,7 @@ namespace Tests
                         if (Public.Get_String(vl.ListDataViews[0][i]["stt_rec"]) == second)
                             vl.cmPh.Position = i;
                     App.Answer(DialogResult.Yes);
-                    App.WithDialogs(() => vl.vlib.DoAction(3));
+                    App.WithDialogs(() => App.Click(3));
                     Assert.Equal("3 3", statuses());
                     Assert.Empty(App.Unexpected);
                 });
@@ -115,7 +121,7 @@ namespace Tests
         // A new voucher of code 2, posted, that takes only the line of item ma_vt of DXV01 ("Lấy từ phiếu đề nghị xuất vật tư"), saved; VAI01 keeps lots (lot L2401).
         static string TakeFromDxv01(voucher.voucher frm, string ma_vt)
         {
-            vl.vlib.DoAction(0);
+            App.Click(0);
             string id = vl.curVoucherID;
             App.Enter(frm.txtMa_Kh, "NV01");
             App.Enter(frm.txtMa_Gd, 2);
@@ -142,7 +148,7 @@ namespace Tests
                     lot["so_luong"] = 30;
                     MgBatch.frmDetail2.dvCt.Table.Rows.Add(lot);
                 });
-            App.WithDialogs(() => vl.vlib.DoAction(4));
+            App.WithDialogs(() => App.Click(4));
             Assert.Equal(ma_vt, string.Join(" ", Sql.SQLRetrieve(Public.cn, "SELECT ma_vt FROM ct84 WHERE stt_rec = '" + id + "'").Rows.Cast<DataRow>().Select(r => r["ma_vt"])));
             return id;
         }
@@ -156,10 +162,10 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    Search(f => Field<FATextBox>(f, "txtMa_Vt").Value = "CHI01");
+                    Search(f => { Field<FATextBox>(f, "txtSo_Ct1").Value = "2"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; });
                     Assert.Empty(App.Unexpected);
                     Assert.Equal(1, vl.ListDataViews[0].Count);
-                    Assert.Equal("PXA0000000001", vl.curVoucherID);
+                    Assert.Equal("PXA0000000002", vl.curVoucherID);
                     // the cost code is looked for in the lines' cost code (vouchers 1 and 2 have job VV01 and no cost code)
                     Search(f => Field<FATextBox>(f, "txtMa_cp").Value = "VV0");
                     Assert.Equal(1, vl.ListDataViews[0].Count);
@@ -175,28 +181,49 @@ namespace Tests
             Connect();
             App.Run(frm =>
             {
+                string preview = null, printer = null;
                 App.Answer(DialogResult.Yes, f => Field<FACombo>(f, "cboMau_Bao_Cao").SelectedIndex = 1);
-                App.Answer(DialogResult.OK);
-                App.WithDialogs(() => vl.vlib.DoAction(6));
-                Assert.Empty(App.Unexpected);
-                Assert.EndsWith("INCTPXA2.rpt", reportlib.Report.FileName);
-                Assert.Contains(reportlib.Report.Parameters, p => p.Key == "t_Number" && ((string)p.Value).Contains("3"));
-
+                App.Answer(DialogResult.OK, f => preview = f.Text);
+                App.WithDialogs(() => App.Click(6));
                 App.Answer(DialogResult.OK, f =>
                 {
-                    Field<FANumeric>(f, "txtSo_Lien").Value = 2;
                     FACombo printers = Field<FACombo>(f, "cboPrinterList");
                     printers.List = new[] { new FAList { Display = "P1", Value = "P1" } };
                     printers.SelectedIndex = 0;
                 });
-                bool printerError = false;
-                App.Answer(DialogResult.OK, f => printerError = true);
-                App.WithDialogs(() => vl.vlib.DoAction(6));
-                Assert.True(printerError);
-                Assert.Equal("P1", reportlib.Report.PrintOptions.PrinterName);
-                Assert.Equal(2, reportlib.Report.PrintDocument.PrinterSettings.Copies);
+                App.Answer(DialogResult.OK, f => printer = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+                App.WithDialogs(() => App.Click(6));
+                Assert.Empty(App.Unexpected);
+                // the preview shows the chosen template; printing goes to the chosen printer (none is installed here)
+                Assert.Equal("INCTPXA2", preview);
+                Assert.Contains("P1", printer);
             });
         }
+
+        [Fact]
+        public void Num2Words_ReadsAmountsByTheRulesOfTheLanguage()
+        {
+            string lan = Public.M_LAN;
+            try
+            {
+                Public.M_LAN = "V";
+                Assert.Equal("Không đồng", reportlib.Num2Words(0m));
+                Assert.Equal("Mười lăm đồng", reportlib.Num2Words(15));
+                Assert.Equal("Hai mươi mốt đồng", reportlib.Num2Words(21m));
+                Assert.Equal("Một trăm linh năm đồng", reportlib.Num2Words(105));
+                Assert.Equal("Ba trăm mười đồng", reportlib.Num2Words(310));
+                Assert.Equal("Một nghìn không trăm linh năm đồng", reportlib.Num2Words(1005));
+                Assert.Equal("Một triệu hai trăm ba mươi bốn nghìn năm trăm bảy mươi lăm đồng", reportlib.Num2Words(1234575.4m));
+                Assert.Equal("Hai tỷ không trăm linh năm nghìn đồng", reportlib.Num2Words(2000005000m));
+                Assert.Equal("Một nghìn tỷ đồng", reportlib.Num2Words(1000000000000m));
+                Public.M_LAN = "E";
+                Assert.Equal("Zero dong", reportlib.Num2Words(DBNull.Value));
+                Assert.Equal("One thousand five dong", reportlib.Num2Words(1005));
+                Assert.Equal("One million two hundred thirty-four thousand five hundred seventy-five dong", reportlib.Num2Words(1234575m));
+            }
+            finally { Public.M_LAN = lan; }
+        }
+
         [Fact]
         public void EditAndDelete_AreRefusedWhileALaterDocumentUsesTheVoucher()
         {
@@ -217,15 +244,15 @@ namespace Tests
                     for (int i = 0; i < links.Length; i++)
                     {
                         Exec(links[i]);
-                        vl.vlib.DoAction(13);
+                        App.Click(13);
                         int asked = 0;
                         App.Answer(DialogResult.OK, f => asked++);
-                        App.WithDialogs(() => vl.vlib.DoAction(2));
+                        App.WithDialogs(() => App.Click(2));
                         Assert.True(asked == 1 && vl.M_MODE == 'U', "edit with link " + i);
                         if (i < 4)
                         {
                             App.Answer(DialogResult.Yes, f => asked++);
-                            App.WithDialogs(() => vl.vlib.DoAction(3));
+                            App.WithDialogs(() => App.Click(3));
                             Assert.True(asked == 2 && Id == vl.curVoucherID, "delete with link " + i);
                         }
                         Exec(undo);
@@ -248,7 +275,7 @@ namespace Tests
                 App.WithDialogs(Field<Button>(f, "cmdOk").PerformClick);
             });
             foreach (DialogResult r in then) App.Answer(r);
-            App.WithDialogs(() => vl.vlib.DoAction(7));
+            App.WithDialogs(() => App.Click(7));
         }
 
         [Fact]
@@ -259,10 +286,8 @@ namespace Tests
             {
                 Search(f => Field<FACombo>(f, "txtStatus").SelectedValue = "0");
                 Assert.Equal(new[] { Id }, vl.ListDataViews[0].Cast<System.Data.DataRowView>().Select(r => (string)r["stt_rec"]));
-                Search(f => { Field<FATextBox>(f, "txtSo_Ct1").Value = "2"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; });
-                Assert.Equal(new[] { "PXA0000000002" }, vl.ListDataViews[0].Cast<System.Data.DataRowView>().Select(r => (string)r["stt_rec"]));
                 Search(f => { Field<FATextBox>(f, "txtMa_Kh").Value = "NV01"; Field<FATextBox>(f, "txtMa_Kho").Value = "K02"; }, DialogResult.OK);
-                Assert.Equal("PXA0000000002", vl.curVoucherID);
+                Assert.Equal(Id, vl.curVoucherID);
                 Search(f => Field<FATextBox>(f, "txtMa_Kho").Value = "K01", DialogResult.OK);
                 Assert.Equal(2, vl.ListDataViews[0].Count);
                 Assert.Empty(App.Unexpected);

@@ -31,7 +31,7 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     id = vl.curVoucherID;
                     App.Enter(frm.txtMa_Gd, 1);
                     App.Answer(DialogResult.OK, f => msg = Text(f));
@@ -53,8 +53,7 @@ namespace Tests
                     App.Enter(frm.txtMa_Kh, "KH01");
                     App.Enter(frm.txtma_loainx, "XKH");
                     Assert.Empty(App.Unexpected);
-                    App.Answer(DialogResult.OK, f => System.IO.File.AppendAllText("/tmp/h13_dbg.txt", "save msg " + f.GetType().FullName + " " + string.Join(";", f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Select(x => x.Name + "=" + x.GetValue(f))) + "\n"));
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal(Message.Str("958"), msg);
@@ -95,7 +94,7 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     id = vl.curVoucherID;
                     App.Enter(frm.txtMa_Gd, 9);
                     App.Answer(DialogResult.OK, f => msg = Text(f));
@@ -107,7 +106,7 @@ namespace Tests
                     PickFirstReceipt();
                     App.WithDialogs(frm.RetrieveItemsFromPND);
                     App.Enter(frm.txtma_loainx, "XKH");
-                    App.WithDialogs(() => vl.vlib.DoAction(4));
+                    App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("Mã giao dịch:9, không có chức năng này! \n Bạn phải chọn giao dịch 10", msg);
@@ -177,7 +176,7 @@ namespace Tests
         [Fact]
         public void Job22_ExportWritesTheGridAsAnExcelFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), "h13_export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
+            string file = Path.Combine(Path.GetTempPath(), "export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
             try
             {
                 App.Run(frm =>
@@ -225,7 +224,7 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
-                    vl.vlib.DoAction(0);
+                    App.Click(0);
                     System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
                     t.Tick += delegate
                     {
@@ -255,7 +254,7 @@ namespace Tests
                     FA.Form.Control.FAGrid g = vl.ListGridDetails[0];
                     lines = string.Join("|", Enumerable.Range(1, g.Rows.Count - 1).Where(r => Public.Get_String(g[r, g.Cols["ma_vt"].Index]) != "").Select(r => string.Join(" ",
                         new[] { "ma_vt", "ten_vt", "dvt", "so_luong", "gia", "tien", "ton13", "ma_vv", "ma_bp" }.Select(c => g[r, g.Cols[c].Index] is decimal ? ((decimal)g[r, g.Cols[c].Index]).ToString("0") : Public.Get_String(g[r, g.Cols[c].Index]).Trim()))));
-                    vl.vlib.DoAction(5);
+                    App.Click(5);
                 });
             }
             finally { File.Delete(file); }

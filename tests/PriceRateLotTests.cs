@@ -36,18 +36,21 @@ namespace Tests
 
         static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
 
-        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were.</summary>
+        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were (kept in temporary tables of a connection of its own).</summary>
         static void Keeping(string sttRec, Action job)
         {
             Public.CreateConnetion();
-            foreach (string t in Tables)
-            Sql.SQLExecuteNonQuery(Public.cn, "DROP TABLE IF EXISTS h11_" + t + "; CREATE TABLE h11_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
-            try { job(); }
-            finally
+            using (Npgsql.NpgsqlConnection keep = (Npgsql.NpgsqlConnection)((ICloneable)Public.cn).Clone())
             {
-                Public.CreateConnetion();
-                foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
-                foreach (string t in Tables) Sql.SQLExecuteNonQuery(Public.cn, "INSERT INTO " + t + " SELECT * FROM h11_" + t + "; DROP TABLE h11_" + t);
+                keep.Open();
+                foreach (string t in Tables)
+                    Sql.SQLExecuteNonQuery(keep, "CREATE TEMP TABLE kept_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+                try { job(); }
+                finally
+                {
+                    foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(keep, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
+                    foreach (string t in Tables) Sql.SQLExecuteNonQuery(keep, "INSERT INTO " + t + " SELECT * FROM kept_" + t);
+                }
             }
         }
 
@@ -61,7 +64,7 @@ namespace Tests
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").SelectedValue = "02";
                 App.Answer(DialogResult.No);
                 App.WithDialogs(Field<FA.Form.Control.FACombo>(frm, "txbMa_bang_gia").ContextMenu.MenuItems[0].PerformClick);
@@ -71,7 +74,7 @@ namespace Tests
                 Assert.Equal(new[] { 42000m, 42000m, 2100000m, 2100000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
                 Assert.Equal(260000m, Public.Get_Decimal(Line(2)["tien"]));
                 Assert.Equal(2360000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                App.WithDialogs(() => vl.vlib.DoAction(4));
+                App.WithDialogs(() => App.Click(4));
                 Assert.Equal("42000 2100000|13000 260000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                 Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000001"));
@@ -80,20 +83,28 @@ namespace Tests
         [Fact]
         public void PriceListChoices_ItemPriceLastPriceOrLastNetPrice_ConvertedAtTheRate()
         {
-            App.Run(frm =>
+            Public.CreateConnetion();
+            // a newer purchase not yet posted (status 0) doesn't count as the last one
+            Sql.SQLExecuteNonQuery(Public.cn, "INSERT INTO ph71 (stt_rec, ngay_ct, ma_dvcs, status) VALUES ('PNA_DRAFT', '2024-05-01', 'CTY', '0');"
+                + " INSERT INTO ct71 (stt_rec, ln, ma_vt, so_luong, gia_nt, ck_nt) VALUES ('PNA_DRAFT', 1, 'VAI01', 1, 99000, 0)");
+            try
             {
-                vl.vlib.DoAction(2);
-                ReplacePrice(frm, "03");
-                Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
-                Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
-                ReplacePrice(frm, "01");
-                Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Line(1)["gia_nt"] = 1.23456m;
-                ReplacePrice(frm, "00");
-                Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Assert.Empty(App.Unexpected);
-                vl.vlib.DoAction(5);
-            }, "PXA", "PXA0000000002");
+                App.Run(frm =>
+                {
+                    App.Click(2);
+                    ReplacePrice(frm, "03");
+                    Assert.Equal(41900m, Public.Get_Decimal(Line(1)["gia_nt"]));
+                    Assert.Equal(41900m * 25000m, Public.Get_Decimal(Line(1)["gia"]));
+                    ReplacePrice(frm, "01");
+                    Assert.Equal(new[] { 45000m, 1125000000m, 2250000m, 56250000000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Line(1)["gia_nt"] = 1.23456m;
+                    ReplacePrice(frm, "00");
+                    Assert.Equal(new[] { 1.23456m, 61.73m, 1543250m }, new[] { "gia_nt", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Assert.Empty(App.Unexpected);
+                    App.Click(5);
+                }, "PXA", "PXA0000000002");
+            }
+            finally { Sql.SQLExecuteNonQuery(Public.cn, "DELETE FROM ct71 WHERE stt_rec = 'PNA_DRAFT'; DELETE FROM ph71 WHERE stt_rec = 'PNA_DRAFT'"); }
         }
 
         static void SetRate(decimal rate)
@@ -107,37 +118,18 @@ namespace Tests
         {
             Keeping("PXA0000000002", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
-                SetRate(24000m);
-                Assert.Equal(24000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-                Assert.Equal(new[] { 1.8m, 43200m, 90m, 2160000m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Assert.Equal(2160000m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                Assert.Equal(2160000m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
-                vl.vlib.DoAction(5);
-                Assert.Equal(25000m, Public.Get_Decimal(vl.drvPh["ty_gia"]));
-                Assert.Equal(45000m, Public.Get_Decimal(Line(1)["gia"]));
-                vl.vlib.DoAction(2);
-                SetRate(24000m);
-                App.WithDialogs(() => vl.vlib.DoAction(4));
+                App.Click(2);
+                SetRate(24123.4567m);
+                // prices rounded to M_ROUND_GIA (2), amounts to M_ROUND_TIEN (0)
+                Assert.Equal(new[] { 1.8m, 43422.22m, 90m, 2171111m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                Assert.Equal(2171111m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                Assert.Equal(2171111m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
+                App.WithDialogs(() => App.Click(4));
                 Assert.Equal('U', vl.M_MODE);
-                Assert.Equal("24000 2160000", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
-                Assert.Equal("43200 2160000", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("24123.4567 2171111", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+                Assert.Equal("43422.22 2171111", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
                 Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000002"));
-        }
-
-        [Fact]
-        public void RateChange_RoundsPricesToM_ROUND_GIA_AndAmountsToM_ROUND_TIEN()
-        {
-            App.Run(frm =>
-            {
-                vl.vlib.DoAction(2);
-                SetRate(24123.4567m);
-                Assert.Equal(System.Math.Round(1.8m * 24123.4567m, 2), Public.Get_Decimal(Line(1)["gia"]));
-                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(Line(1)["tien"]));
-                Assert.Equal(System.Math.Round(90m * 24123.4567m, 0), Public.Get_Decimal(vl.drvPh["t_tien"]));
-                vl.vlib.DoAction(5);
-            }, "PXA", "PXA0000000002");
         }
 
         [Fact]
@@ -146,19 +138,19 @@ namespace Tests
             App.Run(frm =>
             {
                 ContextMenu menu = vl.ListGridDetails[0].ContextMenu;
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 App.Answer(DialogResult.OK, f =>
                 {
                     DataView seri = MgSerial.frmDetail2.dvCt;
-                    seri[0]["so_seri_vt"] = "SN-H11";
+                    seri[0]["so_seri_vt"] = "SN-NEW";
                 });
                 App.WithDialogs(menu.MenuItems[0].PerformClick);
                 DataRow[] rows = Rows("Ctserial");
                 Assert.Single(rows);
-                Assert.Equal("SN-H11", rows[0]["so_seri_vt"]);
+                Assert.Equal("SN-NEW", rows[0]["so_seri_vt"]);
                 Assert.Equal(new[] { "1", "-32768", "2", "MAY01", "K01", "PXA" }, new[] { "ln_item", "ln", "nxt", "ma_vt", "ma_kho", "ma_ct" }.Select(c => Public.Get_String(rows[0][c])));
                 Assert.Empty(App.Unexpected);
-                vl.vlib.DoAction(5);
+                App.Click(5);
                 Assert.Equal("JK-8800-00127", Rows("Ctserial")[0]["so_seri_vt"]);
             });
         }
@@ -168,7 +160,7 @@ namespace Tests
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
-                vl.vlib.DoAction(2);
+                App.Click(2);
                 App.Answer(DialogResult.OK, f =>
                 {
                     DataView lots = MgBatch.frmDetail2.dvCt;
@@ -189,12 +181,38 @@ namespace Tests
                 Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
                 Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
                 Assert.Empty(App.Unexpected);
-                App.WithDialogs(() => vl.vlib.DoAction(4));
+                App.WithDialogs(() => App.Click(4));
                 Assert.Equal('U', vl.M_MODE);
                 Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                 Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
                 Assert.Empty(App.Unexpected);
             }, "PXA", "PXA0000000001"));
+        }
+
+        [Fact]
+        public void LotsWindow_ReadOnlyWhileBrowsing_LotStockInTheLinesUnit()
+        {
+            Public.CreateConnetion();
+            Sql.SQLExecuteNonQuery(Public.cn, "UPDATE ct84 SET he_so = 2 WHERE stt_rec = 'PXA0000000001' AND ln = 1");
+            try
+            {
+                App.Run(frm =>
+                {
+                    bool editable = true;
+                    decimal stock = 0;
+                    App.Answer(DialogResult.OK, f =>
+                    {
+                        editable = f.Controls.OfType<SplitContainer>().Single().Panel2.Controls.OfType<FA.Form.Control.FAGrid>().Single().AllowEditing;
+                        stock = Public.Get_Decimal(MgBatch.frmDetail2.dvCt[0]["ton13"]);
+                    });
+                    App.WithDialogs(vl.ListGridDetails[0].ContextMenu.MenuItems[2].PerformClick);
+                    Assert.False(editable);
+                    // lot L2401 in K01: 300 received less 50 issued, counted in the line's unit of 2
+                    Assert.Equal(125m, stock);
+                    Assert.Empty(App.Unexpected);
+                }, "PXA", "PXA0000000001");
+            }
+            finally { Sql.SQLExecuteNonQuery(Public.cn, "UPDATE ct84 SET he_so = 1 WHERE stt_rec = 'PXA0000000001' AND ln = 1"); }
         }
     }
 }

@@ -16,7 +16,7 @@ namespace FA.Global
         }
 
         /// <summary>True and Session filled when the name and password match a user.</summary>
-        public static bool Login(string name, string password)
+        static bool Login(string name, string password)
         {
             string n = (name ?? "").Trim().ToLowerInvariant().Replace("'", "''");
             DataTable dt = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, name, comment, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + n
@@ -24,7 +24,6 @@ namespace FA.Global
             if (dt.Rows.Count == 0) return false;
             DataRow r = dt.Rows[0];
             Session.CurrUserId = Public.Get_Int(r["user_id"]);
-            Session.CurrUserName = Public.Get_String(r["name"]).Trim();
             Session.Is_Admin = (bool)r["is_admin"];
             Session.DfUnit = Public.Get_String(r["ma_dvcs"]).Trim();
             return true;

@@ -12,7 +12,6 @@ namespace Processlib
         public static DateTime DfDFrom, DfDTo;
         public static DataSet dsImp;
         public static DataView dvImp, dvImp1;
-        // stt_rec of the voucher being edited: its own lines don't count as taken (the voucher engine sets it)
 
         public static void GetDataFromPrevious(int type, string Table0, string Table1, string Filter, string ctFilter0, string Sum1,
             string Table2, string Table3, string FilterPrevious, string ct_Filter, string sum2, string stt_rec_pre, string ln_pre, string so_ct_pre,
@@ -43,7 +42,7 @@ namespace Processlib
         }
 
         /// <summary>Tables "ph" (source headers having an open line) and "ct" (their open lines, so_luong = what is still open).</summary>
-        public static DataSet ReadData(string ph, string ct, string filterPh, string filterCt, string sum1, string table2, string table3,
+        static DataSet ReadData(string ph, string ct, string filterPh, string filterCt, string sum1, string table2, string table3,
             string filterPrevious, string ctFilter, string sum2, string sttPre, string lnPre,
             string fieldsJoinPre, string filterJoin, string fieldsKeycols, string fieldsJoin, string linesSql)
         {
