@@ -204,7 +204,7 @@ namespace Tests
         [Fact]
         public void Job19_LinesFromAnExcelSheet()
         {
-            string file = Path.Combine(Path.GetTempPath(), "i15_import_" + Guid.NewGuid().ToString("N") + ".xlsx"), sheets = null, lines = null;
+            string file = Path.Combine(Path.GetTempPath(), "excel_import_" + Guid.NewGuid().ToString("N") + ".xlsx"), sheets = null, lines = null;
             object[][] cells = {
                 new object[] { "ma_vt", "dvt", "ma_kho", "so_luong", "px_gia_dd", "gia", "tien", "ma_vv", "tk_vt", "ma_nx", "ma_bp", "ma_cp" },
                 new object[] { "VAI01", "cuon", "K01", 2, 0, 2000000, 4000000, "VV01", "1521", "621", "SX", null },
