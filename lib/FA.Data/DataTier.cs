@@ -1,3 +1,5 @@
+// DataTier reads a table, the name columns of joined list tables (SetDataRelation) in sub-selects so that Where, Order
+// and Group see its own columns only, and saves the changed rows in one transaction by primary key. Table: a table by name.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -6,7 +8,6 @@ using Npgsql;
 
 namespace FA.Data
 {
-    /// <summary>Reads one table (with the name columns of joined list tables) and writes back its own columns.</summary>
     public abstract class DataTier
     {
         protected readonly string TableName;
@@ -25,27 +26,29 @@ namespace FA.Data
             TableName = tablename.ToLowerInvariant();
         }
 
-        /// <summary>Adds asFields (fields of table under alias, keys = localKeys pairwise, and filter) to each row; null when no row matches.</summary>
         public void SetDataRelation(string fields, string asFields, string alias, string keys, string table, string localKeys,
             string localAlias, string filter, string unused, bool sysTable)
         {
             this.alias = string.IsNullOrEmpty(localAlias) ? TableName : localAlias;
-            string[] k = keys.Split(','), lk = localKeys.Split(','), f = fields.Split(','), af = asFields.Split(',');
-            string on = "";
-            for (int i = 0; i < k.Length; i++)
-                on += (i > 0 ? " AND " : "") + alias + "." + k[i].Trim() + " = " + this.alias + "." + lk[i].Trim();
-            if (!string.IsNullOrEmpty(filter)) on += " AND (" + filter + ")";
-            for (int i = 0; i < f.Length; i++)
-                relations.Add("(SELECT " + alias + "." + f[i].Trim() + " FROM " + table + " " + alias + " WHERE " + on + " LIMIT 1) AS " + af[i].Trim());
+            string[] key_names = keys.Split(',');
+            string[] local_keys = localKeys.Split(',');
+            string[] field_names = fields.Split(',');
+            string[] as_fields = asFields.Split(',');
+            string on_condition = "";
+            for (int i = 0; i < key_names.Length; i++)
+                on_condition += (i > 0 ? " AND " : "") + alias + "." + key_names[i].Trim() + " = " + this.alias + "." + local_keys[i].Trim();
+            if (!string.IsNullOrEmpty(filter)) on_condition += " AND (" + filter + ")";
+            for (int i = 0; i < field_names.Length; i++)
+                relations.Add("(SELECT " + alias + "." + field_names[i].Trim() + " FROM " + table + " " + alias
+                    + " WHERE " + on_condition + " LIMIT 1) AS " + as_fields[i].Trim());
         }
 
-        /// <summary>The list tables are reached in sub-selects, so Where, Order and Group see the table's own columns only.</summary>
         protected virtual void ConstructDataAdapter()
         {
-            string from = alias == null ? TableName : TableName + " " + alias;
-            string sql = "SELECT " + (alias ?? TableName) + ".*";
-            foreach (string r in relations) sql += ", " + r;
-            sql += " FROM " + from;
+            string sql = "SELECT " + (alias == null ? TableName : alias) + ".*";
+            foreach (string relation in relations)
+                sql += ", " + relation;
+            sql += " FROM " + TableName + (alias == null ? "" : " " + alias);
             if (!string.IsNullOrEmpty(Where)) sql += " WHERE " + Where;
             if (!string.IsNullOrEmpty(Group)) sql += " GROUP BY " + Group;
             if (!string.IsNullOrEmpty(Order)) sql += " ORDER BY " + Order;
@@ -55,106 +58,118 @@ namespace FA.Data
 
         public virtual DataTable ReadData()
         {
-            DataTable dt = new DataTable(TableName);
+            DataTable table = new DataTable(TableName);
             try
             {
                 Exception = null;
                 ConstructDataAdapter();
-                AffectedRecords = Adapter.Fill(dt);
+                AffectedRecords = Adapter.Fill(table);
             }
             catch (Exception ex)
             {
                 Exception = ex;
                 AffectedRecords = 0;
             }
-            return dt;
+            return table;
         }
 
-        /// <summary>Inserts, updates (the changed values) and deletes the rows in one transaction, keyed by the table's primary key.</summary>
         public virtual void SaveData(DataTable changes)
         {
             Exception = null;
             AffectedRecords = 0;
-            NpgsqlTransaction tr = null;
+            NpgsqlTransaction transaction = null;
             try
             {
                 DataTable schema = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + TableName + " LIMIT 0");
-                List<string> keys = PrimaryKey();
-                tr = Public.cn.BeginTransaction();
-                int n = 0;
+                List<string> keys = PrimaryKeyColumns();
+                transaction = Public.cn.BeginTransaction();
+                int row_count = 0;
                 foreach (DataRow row in changes.Rows)
                 {
                     if (row.RowState == DataRowState.Unchanged || row.RowState == DataRowState.Detached) continue;
-                    using (NpgsqlCommand cmd = new NpgsqlCommand("", Public.cn, tr))
+                    using (NpgsqlCommand cmd = new NpgsqlCommand("", Public.cn, transaction))
                     {
-                        if (row.RowState == DataRowState.Added)
-                        {
-                            string cols = "", vals = "";
-                            foreach (DataColumn c in schema.Columns)
-                            {
-                                if (!changes.Columns.Contains(c.ColumnName) || row[c.ColumnName] == DBNull.Value) continue;
-                                cols += (cols == "" ? "" : ", ") + c.ColumnName;
-                                vals += (vals == "" ? "" : ", ") + Param(cmd, c, row[c.ColumnName]);
-                            }
-                            cmd.CommandText = "INSERT INTO " + TableName + " (" + cols + ") VALUES (" + vals + ")";
-                        }
-                        else
-                        {
-                            string set = "";
-                            if (row.RowState == DataRowState.Modified)
-                                foreach (DataColumn c in schema.Columns)
-                                    if (changes.Columns.Contains(c.ColumnName) && !Equals(row[c.ColumnName, DataRowVersion.Original], row[c.ColumnName]))
-                                        set += (set == "" ? "" : ", ") + c.ColumnName + " = " + Param(cmd, c, row[c.ColumnName]);
-                            string where = "";
-                            foreach (string k in keys)
-                                where += (where == "" ? "" : " AND ") + k + " = " + Param(cmd, schema.Columns[k], row[k, DataRowVersion.Original]);
-                            if (row.RowState == DataRowState.Modified && set == "") continue;
-                            cmd.CommandText = row.RowState == DataRowState.Deleted
-                                ? "DELETE FROM " + TableName + " WHERE " + where
-                                : "UPDATE " + TableName + " SET " + set + " WHERE " + where;
-                        }
-                        n += cmd.ExecuteNonQuery();
+                        cmd.CommandText = RowStatement(cmd, row, schema, keys);
+                        if (cmd.CommandText != "") row_count += cmd.ExecuteNonQuery();
                     }
                 }
-                tr.Commit();
-                AffectedRecords = n;
+                transaction.Commit();
+                AffectedRecords = row_count;
             }
             catch (Exception ex)
             {
-                if (tr != null && !tr.IsCompleted) tr.Rollback();
+                if (transaction != null && !transaction.IsCompleted) transaction.Rollback();
                 Exception = ex;
                 AffectedRecords = 0;
             }
         }
 
-        List<string> PrimaryKey()
+        string RowStatement(NpgsqlCommand cmd, DataRow row, DataTable schema, List<string> keys)
+        {
+            if (row.RowState == DataRowState.Added)
+            {
+                string columns = "";
+                string values = "";
+                foreach (DataColumn column in schema.Columns)
+                {
+                    string name = column.ColumnName;
+                    if (!row.Table.Columns.Contains(name) || row[name] == DBNull.Value) continue;
+                    columns += (columns == "" ? "" : ", ") + name;
+                    values += (values == "" ? "" : ", ") + AddParameter(cmd, column, row[name]);
+                }
+                return "INSERT INTO " + TableName + " (" + columns + ") VALUES (" + values + ")";
+            }
+            string set = "";
+            if (row.RowState == DataRowState.Modified)
+            {
+                foreach (DataColumn column in schema.Columns)
+                {
+                    string name = column.ColumnName;
+                    if (!row.Table.Columns.Contains(name) || Equals(row[name, DataRowVersion.Original], row[name])) continue;
+                    set += (set == "" ? "" : ", ") + name + " = " + AddParameter(cmd, column, row[name]);
+                }
+            }
+            string where = "";
+            foreach (string key in keys)
+                where += (where == "" ? "" : " AND ") + key + " = " + AddParameter(cmd, schema.Columns[key], row[key, DataRowVersion.Original]);
+            if (row.RowState == DataRowState.Deleted) return "DELETE FROM " + TableName + " WHERE " + where;
+            if (set == "") return "";
+            return "UPDATE " + TableName + " SET " + set + " WHERE " + where;
+        }
+
+        List<string> PrimaryKeyColumns()
         {
             List<string> keys = new List<string>();
-            DataTable dt = Sql.SQLRetrieve(Public.cn, "SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)"
-                + " WHERE i.indisprimary AND i.indrelid = '" + TableName.Replace("'", "''") + "'::regclass ORDER BY array_position(i.indkey, a.attnum)");
-            foreach (DataRow r in dt.Rows) keys.Add(Public.Get_String(r[0]));
-            if (keys.Count == 0) throw new InvalidOperationException(Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính." : "Table " + TableName + " has no primary key.");
+            DataTable key_table = Sql.SQLRetrieve(Public.cn, "SELECT a.attname FROM pg_index i"
+                + " JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY (i.indkey)"
+                + " WHERE i.indisprimary AND i.indrelid = '" + TableName.Replace("'", "''") + "'::regclass"
+                + " ORDER BY array_position(i.indkey, a.attnum)");
+            foreach (DataRow key_row in key_table.Rows)
+                keys.Add(Public.Get_String(key_row[0]));
+            if (keys.Count == 0)
+            {
+                string message = Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính." : "Table " + TableName + " has no primary key.";
+                throw new InvalidOperationException(message);
+            }
             return keys;
         }
 
-        /// <summary>A parameter holding value converted to the column's type (the caller's DataTable may hold it as another type).</summary>
-        static string Param(NpgsqlCommand cmd, DataColumn c, object value)
+        static string AddParameter(NpgsqlCommand cmd, DataColumn column, object value)
         {
             string name = "p" + cmd.Parameters.Count;
-            object v = value;
-            if (v != DBNull.Value && v != null && v.GetType() != c.DataType)
+            if (value != DBNull.Value && value != null && value.GetType() != column.DataType)
             {
-                if (c.DataType == typeof(string)) v = Public.Get_String(v);
-                else if (c.DataType == typeof(DateTime)) v = Public.Get_DateTime(v);
-                else if (c.DataType == typeof(bool)) v = Public.Get_Decimal(v) != 0;
-                else v = Convert.ChangeType(Public.Get_Decimal(v), c.DataType);
+                if (column.DataType == typeof(string)) value = Public.Get_String(value);
+                else if (column.DataType == typeof(DateTime)) value = Public.Get_DateTime(value);
+                else if (column.DataType == typeof(bool)) value = Public.Get_Decimal(value) != 0;
+                else value = Convert.ChangeType(Public.Get_Decimal(value), column.DataType);
             }
-            cmd.Parameters.AddWithValue(name, v ?? DBNull.Value);
+            if (value == null) value = DBNull.Value;
+            cmd.Parameters.AddWithValue(name, value);
             return "@" + name;
         }
     }
 
-    /// <summary>A table of the database by name.</summary>
     public class Table : DataTier
     {
         public Table(string tablename) : base(tablename)
