@@ -1,10 +1,10 @@
+// A voucher kind's data: the filters its ReadData applies to the header (Ph) and lines (Ct).
 using System;
 using System.Data;
 using FA.Data;
 
 namespace FA.Business
 {
-    /// <summary>A voucher kind's data: the filters its ReadData applies to the header (Ph) and lines (Ct).</summary>
     public abstract class BusinessTier
     {
         public string PhWhere = "";
@@ -19,16 +19,15 @@ namespace FA.Business
 
         public abstract DataSet ReadData();
 
-        /// <summary>Writes the changes of every table of the set to the database table of its name.</summary>
         public virtual void SaveData(DataSet ds)
         {
             Exception = null;
             AffectedRecords = 0;
-            foreach (DataTable t in ds.Tables)
+            foreach (DataTable data_table in ds.Tables)
             {
-                DataTable changes = t.GetChanges();
+                DataTable changes = data_table.GetChanges();
                 if (changes == null) continue;
-                Table table = new Table(t.TableName);
+                Table table = new Table(data_table.TableName);
                 table.SaveData(changes);
                 if (table.Exception != null)
                 {
@@ -37,7 +36,7 @@ namespace FA.Business
                     return;
                 }
                 AffectedRecords += table.AffectedRecords;
-                t.AcceptChanges();
+                data_table.AcceptChanges();
             }
         }
     }
