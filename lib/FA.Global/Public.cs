@@ -1,6 +1,6 @@
+// Connections, culture and the value conversions every form uses.
 using System;
 using System.Configuration;
-using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
@@ -8,7 +8,6 @@ using Npgsql;
 
 namespace FA.Global
 {
-    /// <summary>Connections, culture and the value conversions every form uses.</summary>
     public static class Public
     {
         public static NpgsqlConnection cn;
@@ -24,7 +23,9 @@ namespace FA.Global
             CloseConnection();
             cn = new NpgsqlConnection(ConfigurationManager.AppSettings["cn"]);
             cn.Open();
-            syscn = new NpgsqlConnection(ConfigurationManager.AppSettings["syscn"] ?? ConfigurationManager.AppSettings["cn"]);
+            string sys_connection = ConfigurationManager.AppSettings["syscn"];
+            if (sys_connection == null) sys_connection = ConfigurationManager.AppSettings["cn"];
+            syscn = new NpgsqlConnection(sys_connection);
             syscn.Open();
         }
 
@@ -32,7 +33,8 @@ namespace FA.Global
         {
             ci = (CultureInfo)CultureInfo.InvariantCulture.Clone();
             ci.DateTimeFormat.ShortDatePattern = "dd/MM/yyyy";
-            M_LAN = ConfigurationManager.AppSettings["M_LAN"] ?? "V";
+            M_LAN = ConfigurationManager.AppSettings["M_LAN"];
+            if (M_LAN == null) M_LAN = "V";
             AppPath = AppDomain.CurrentDomain.BaseDirectory;
             if (!AppPath.EndsWith(Path.DirectorySeparatorChar.ToString())) AppPath += Path.DirectorySeparatorChar;
             Rpts_Path = Path.Combine(AppPath, "Reports") + Path.DirectorySeparatorChar;
@@ -67,14 +69,20 @@ namespace FA.Global
         {
             if (value == null || value == DBNull.Value) return 0;
             if (value is bool) return (bool)value ? 1 : 0;
-            string s = value as string;
-            if (s != null)
+            string text = value as string;
+            if (text != null)
             {
-                decimal d;
-                return decimal.TryParse(s.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0;
+                decimal number;
+                return decimal.TryParse(text.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out number) ? number : 0;
             }
-            try { return Convert.ToDecimal(value, CultureInfo.InvariantCulture); }
-            catch { return 0; }
+            try
+            {
+                return Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            }
+            catch
+            {
+                return 0;
+            }
         }
 
         public static float Get_Single(object value)
@@ -86,10 +94,11 @@ namespace FA.Global
         {
             if (value == null || value == DBNull.Value) return GetEmptyDate();
             if (value is DateTime) return (DateTime)value;
-            DateTime d;
-            string s = Convert.ToString(value, CultureInfo.InvariantCulture);
-            if (DateTime.TryParseExact(s, new[] { "yyyy-MM-dd", "dd/MM/yyyy", "yyyy-MM-dd HH:mm:ss" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
-            return DateTime.TryParse(s, ci, DateTimeStyles.None, out d) ? d : GetEmptyDate();
+            DateTime date;
+            string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+            string[] formats = new string[] { "yyyy-MM-dd", "dd/MM/yyyy", "yyyy-MM-dd HH:mm:ss" };
+            if (DateTime.TryParseExact(text, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)) return date;
+            return DateTime.TryParse(text, ci, DateTimeStyles.None, out date) ? date : GetEmptyDate();
         }
 
         public static DateTime GetEmptyDate()
@@ -102,7 +111,7 @@ namespace FA.Global
             return "";
         }
 
-        /// <summary>A date as the SQL text yyyy-MM-dd.</summary>
+        // A date as the SQL text yyyy-MM-dd.
         public static string Convert_to_en_US(object value)
         {
             return Get_DateTime(value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);

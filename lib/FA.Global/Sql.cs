@@ -1,18 +1,18 @@
+// Plain SQL on a connection: retrieve into a DataSet, one value, one row, execute.
 using System;
 using System.Data;
 using Npgsql;
 
 namespace FA.Global
 {
-    /// <summary>Plain SQL on a connection: retrieve into a DataSet, one value, one row, execute.</summary>
     public static class Sql
     {
         public static void SQLRetrieve(NpgsqlConnection cn, string sql, string tableName, ref DataSet ds)
         {
             if (ds == null) ds = new DataSet();
             if (ds.Tables.Contains(tableName)) ds.Tables[tableName].Clear();
-            using (NpgsqlDataAdapter da = new NpgsqlDataAdapter(sql, cn))
-                da.Fill(ds, tableName);
+            using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(sql, cn))
+                adapter.Fill(ds, tableName);
         }
 
         public static DataTable SQLRetrieve(NpgsqlConnection cn, string sql)
@@ -29,11 +29,10 @@ namespace FA.Global
 
         public static DataRow GetRow(NpgsqlConnection cn, string table, string where)
         {
-            DataTable dt = SQLRetrieve(cn, "SELECT * FROM " + table + (string.IsNullOrEmpty(where) ? "" : " WHERE " + where) + " LIMIT 1");
-            return dt.Rows.Count == 0 ? null : dt.Rows[0];
+            DataTable row_table = SQLRetrieve(cn, "SELECT * FROM " + table + (string.IsNullOrEmpty(where) ? "" : " WHERE " + where) + " LIMIT 1");
+            return row_table.Rows.Count == 0 ? null : row_table.Rows[0];
         }
 
-        /// <summary>Runs the statement; false (the error printed) when it fails.</summary>
         public static bool SQLExecute(NpgsqlConnection cn, string sql)
         {
             try
@@ -52,8 +51,8 @@ namespace FA.Global
         {
             using (NpgsqlCommand cmd = new NpgsqlCommand(sql, cn))
             {
-                object o = cmd.ExecuteScalar();
-                return o == DBNull.Value ? null : o;
+                object value = cmd.ExecuteScalar();
+                return value == DBNull.Value ? null : value;
             }
         }
 
