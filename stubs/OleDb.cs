@@ -1,9 +1,8 @@
-// Stand-in for the OLE DB Excel provider (System.Data.OleDb with Microsoft.Jet.OLEDB.4.0 /
-// Microsoft.ACE.OLEDB.12.0), which Mono doesn't have: the .xls/.xlsx file named by the connection
-// string's Data Source is read through NPOI. Sheets are listed as the provider names them (Sheet1$);
-// "Select * FROM [Sheet1$]" gives the sheet with its first row as the column names and the cells as they
-// hold them. Only the members that frmOpenExcel and Excel.Import call. Compiled into voucher.exe, where
-// these types take precedence over System.Data's.
+// Stand-in for the OLE DB Excel provider (System.Data.OleDb, Jet/ACE), which Mono doesn't have: the .xls/.xlsx
+// named by the connection string's Data Source is read through NPOI. Sheets are listed as the provider names them
+// (Sheet1$); "Select * FROM [Sheet1$]" gives the sheet, its first row naming the columns, the cells as they hold
+// them. Only what frmOpenExcel and Excel.Import call. Compiled into voucher.exe, where its types take precedence
+// over System.Data's.
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -78,9 +77,9 @@ namespace System.Data.OleDb
             int first_column = int.MaxValue;
             int last_column = 0;
             List<IRow> rows = new List<IRow>();
-            for (int r = sheet.FirstRowNum; r <= sheet.LastRowNum; r++)
+            for (int i = sheet.FirstRowNum; i <= sheet.LastRowNum; i++)
             {
-                IRow row = sheet.GetRow(r);
+                IRow row = sheet.GetRow(i);
                 if (row == null || row.LastCellNum <= 0)
                     continue;
                 rows.Add(row);
@@ -93,26 +92,26 @@ namespace System.Data.OleDb
                 return table;
             int width = last_column - first_column;
             List<object[]> values = new List<object[]>();
-            for (int r = 1; r < rows.Count; r++)
+            for (int i = 1; i < rows.Count; i++)
             {
                 object[] row_values = new object[width];
-                for (int c = 0; c < width; c++)
-                    row_values[c] = CellValue(rows[r].GetCell(first_column + c));
+                for (int j = 0; j < width; j++)
+                    row_values[j] = CellValue(rows[i].GetCell(first_column + j));
                 values.Add(row_values);
             }
-            for (int c = 0; c < width; c++)
+            for (int j = 0; j < width; j++)
             {
-                string column_name = Convert.ToString(CellValue(rows[0].GetCell(first_column + c)), CultureInfo.InvariantCulture);
+                string column_name = Convert.ToString(CellValue(rows[0].GetCell(first_column + j)), CultureInfo.InvariantCulture);
                 if (column_name == "" || table.Columns.Contains(column_name))
-                    column_name = "F" + (c + 1);
-                table.Columns.Add(column_name, ColumnType(values, c));
+                    column_name = "F" + (j + 1);
+                table.Columns.Add(column_name, ColumnType(values, j));
             }
             foreach (object[] row_values in values)
             {
-                for (int c = 0; c < width; c++)
+                for (int j = 0; j < width; j++)
                 {
-                    if (row_values[c] != DBNull.Value && row_values[c].GetType() != table.Columns[c].DataType)
-                        row_values[c] = Convert.ToString(row_values[c], CultureInfo.InvariantCulture);
+                    if (row_values[j] != DBNull.Value && row_values[j].GetType() != table.Columns[j].DataType)
+                        row_values[j] = Convert.ToString(row_values[j], CultureInfo.InvariantCulture);
                 }
                 table.Rows.Add(row_values);
             }
