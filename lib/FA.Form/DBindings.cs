@@ -1,7 +1,7 @@
 // Binds every control named <prefix><column> (at any depth of the form) to that column of the view.
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
+using FA.Global;
 
 namespace FA.Form
 {
@@ -9,20 +9,20 @@ namespace FA.Form
     {
         public static void Set(string prefix, System.Windows.Forms.Control parent, DataView view)
         {
-            foreach (System.Windows.Forms.Control c in parent.Controls)
+            foreach (System.Windows.Forms.Control child in parent.Controls)
             {
-                string name = c.Name ?? "";
+                string name = Public.Get_String(child.Name);
                 if (name.Length > prefix.Length && name.StartsWith(prefix, System.StringComparison.OrdinalIgnoreCase))
                 {
-                    string col = name.Substring(prefix.Length);
-                    if (view.Table.Columns.Contains(col))
+                    string column = name.Substring(prefix.Length);
+                    if (view.Table.Columns.Contains(column))
                     {
-                        string prop = c.GetType().GetProperties().Any(p => p.Name == "Value") ? "Value" : c is ComboBox ? "SelectedValue" : "Text";
-                        c.DataBindings.Clear();
-                        c.DataBindings.Add(new Binding(prop, view, view.Table.Columns[col].ColumnName, true));
+                        string property = child.GetType().GetProperty("Value") != null ? "Value" : child is ComboBox ? "SelectedValue" : "Text";
+                        child.DataBindings.Clear();
+                        child.DataBindings.Add(new Binding(property, view, view.Table.Columns[column].ColumnName, true));
                     }
                 }
-                Set(prefix, c, view);
+                Set(prefix, child, view);
             }
         }
     }

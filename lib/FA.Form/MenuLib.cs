@@ -1,4 +1,5 @@
 // Adds the menu rows of a SysID (table menu) to the form's main menu; each row names a public method of the form.
+using System;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,18 +20,25 @@ namespace FA.Form
 
         public void AddMenuToForm()
         {
-            DataTable t = Sql.SQLRetrieve(Public.syscn, "SELECT bar, bar2, method FROM menu WHERE sysid = '" + sysId.Replace("'", "''") + "' ORDER BY stt");
+            DataTable menu = Sql.SQLRetrieve(Public.syscn, "SELECT bar, bar2, method FROM menu WHERE sysid = '" + sysId.Replace("'", "''") + "' ORDER BY stt");
             MenuItem top = new MenuItem(Public.M_LAN == "V" ? "&Chức năng" : "F&unctions");
-            foreach (DataRow r in t.Rows)
+            foreach (DataRow row in menu.Rows)
             {
-                string text = Public.Get_String(r[Public.M_LAN == "V" ? "bar" : "bar2"]).Trim();
-                MethodInfo m = form.GetType().GetMethod(Public.Get_String(r["method"]).Trim(), BindingFlags.Public | BindingFlags.Instance, null, System.Type.EmptyTypes, null);
+                string text = Public.Get_String(row[Public.M_LAN == "V" ? "bar" : "bar2"]).Trim();
+                string name = Public.Get_String(row["method"]).Trim();
+                MethodInfo method = form.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
                 if (text == "-") top.MenuItems.Add("-");
-                else if (m != null) top.MenuItems.Add(text, (s, e) => m.Invoke(form, null));
+                else if (method != null) top.MenuItems.Add(text, new EventHandler(this.menuItem_Click)).Tag = method;
             }
             if (top.MenuItems.Count == 0) return;
             if (form.Menu == null) form.Menu = new MainMenu();
             form.Menu.MenuItems.Add(top);
+        }
+
+        // runs the form's method that the item's Tag holds
+        void menuItem_Click(object sender, EventArgs e)
+        {
+            ((MethodInfo)((MenuItem)sender).Tag).Invoke(form, null);
         }
     }
 }

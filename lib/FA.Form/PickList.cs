@@ -1,4 +1,5 @@
 // The modal pick list behind look-ups and the voucher list: a read-only grid of some columns of a view; Enter or a double click chooses.
+using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -8,9 +9,11 @@ namespace FA.Form
     internal class PickList : System.Windows.Forms.Form
     {
         readonly DataGridView grid = new DataGridView();
+        readonly int start;
 
-        PickList(string title, DataView view, string[] cols, int start)
+        PickList(string title, DataView view, string[] columns, int start)
         {
+            this.start = start;
             Name = "PickList";
             Text = title;
             Size = new Size(640, 420);
@@ -18,39 +21,54 @@ namespace FA.Form
             KeyPreview = true;
             grid.Dock = DockStyle.Fill;
             grid.ReadOnly = true;
-            grid.AllowUserToAddRows = grid.AllowUserToDeleteRows = false;
+            grid.AllowUserToAddRows = false;
+            grid.AllowUserToDeleteRows = false;
             grid.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             grid.MultiSelect = false;
             grid.AutoGenerateColumns = false;
-            foreach (string c in cols)
+            foreach (string column in columns)
             {
-                string col = c.Trim();
-                if (!view.Table.Columns.Contains(col)) continue;
-                DataGridViewTextBoxColumn gc = new DataGridViewTextBoxColumn { DataPropertyName = col, HeaderText = col, Name = col, Width = 110 };
-                if (view.Table.Columns[col].DataType == typeof(System.DateTime)) gc.DefaultCellStyle.Format = "dd/MM/yyyy";
-                grid.Columns.Add(gc);
+                string name = column.Trim();
+                if (!view.Table.Columns.Contains(name)) continue;
+                DataGridViewTextBoxColumn grid_column = new DataGridViewTextBoxColumn();
+                grid_column.DataPropertyName = name;
+                grid_column.HeaderText = name;
+                grid_column.Name = name;
+                grid_column.Width = 110;
+                if (view.Table.Columns[name].DataType == typeof(DateTime)) grid_column.DefaultCellStyle.Format = "dd/MM/yyyy";
+                grid.Columns.Add(grid_column);
             }
             grid.DataSource = view;
-            grid.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) DialogResult = DialogResult.OK; };
+            grid.CellDoubleClick += new DataGridViewCellEventHandler(this.grid_CellDoubleClick);
             Controls.Add(grid);
-            Shown += (s, e) => { if (start >= 0 && start < grid.Rows.Count) grid.CurrentCell = grid.Rows[start].Cells[0]; };
+            Shown += new EventHandler(this.PickList_Shown);
+        }
+
+        void grid_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0) DialogResult = DialogResult.OK;
+        }
+
+        void PickList_Shown(object sender, EventArgs e)
+        {
+            if (start >= 0 && start < grid.Rows.Count) grid.CurrentCell = grid.Rows[start].Cells[0];
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == Keys.Enter) { DialogResult = DialogResult.OK; return true; }
-            if (keyData == Keys.Escape) { DialogResult = DialogResult.Cancel; return true; }
-            return base.ProcessCmdKey(ref msg, keyData);
+            if (keyData != Keys.Enter && keyData != Keys.Escape) return base.ProcessCmdKey(ref msg, keyData);
+            DialogResult = keyData == Keys.Enter ? DialogResult.OK : DialogResult.Cancel;
+            return true;
         }
 
-        /// <summary>The chosen row of view, or null when cancelled.</summary>
-        internal static DataRowView Choose(string title, DataView view, string[] cols, int start)
+        // the chosen row of view, null when cancelled
+        internal static DataRowView Choose(string title, DataView view, string[] columns, int start)
         {
-            using (PickList f = new PickList(title, view, cols, start))
+            using (PickList pick_list = new PickList(title, view, columns, start))
             {
-                if (f.ShowDialog() != DialogResult.OK) return null;
-                int i = f.grid.CurrentRow == null ? start : f.grid.CurrentRow.Index;
-                return i >= 0 && i < view.Count ? view[i] : null;
+                if (pick_list.ShowDialog() != DialogResult.OK) return null;
+                int row_index = pick_list.grid.CurrentRow == null ? start : pick_list.grid.CurrentRow.Index;
+                return row_index >= 0 && row_index < view.Count ? view[row_index] : null;
             }
         }
     }

@@ -1,6 +1,6 @@
-// A window listing the rows of a BusinessTier (boObject) in grdLookUp, with the menu and toolbar the caller describes
-// (MenuItemsTexts / MenuItemsShortCuts / MenuItemsPics, comma lists) and handlers it gives; ds, dv, drv follow the list.
-// The list is laid out by the grid layout named as the data set boObject reads.
+// A window listing the rows of a BusinessTier (boObject) in grdLookUp, laid out by the grid layout named as its data set, with the
+// menu and toolbar the caller describes (MenuItemsTexts/ShortCuts/Pics, comma lists) and handlers; ds, dv, drv follow the list.
+using System;
 using System.Data;
 using System.Drawing;
 using System.IO;
@@ -18,7 +18,7 @@ namespace FA.Form
         public static DataSet ds;
         public static DataView dv;
         public static DataRowView drv;
-        public static System.EventHandler menuEventHandler;
+        public static EventHandler menuEventHandler;
         public static ToolBarButtonClickEventHandler toolbarButtonClickEventHandler;
 
         public FAGrid grdLookUp = new FAGrid();
@@ -35,45 +35,59 @@ namespace FA.Form
             Controls.Add(grdLookUp);
         }
 
-        protected override void OnLoad(System.EventArgs e)
+        protected override void OnLoad(EventArgs e)
         {
             ds = boObject.ReadData();
-            DataTable t = ds.Relations.Count > 0 ? ds.Relations[0].ParentTable : ds.Tables[0];
-            dv = new DataView(t);
+            DataTable table = ds.Relations.Count > 0 ? ds.Relations[0].ParentTable : ds.Tables[0];
+            dv = new DataView(table);
             grdLookUp.SetDataBinding(dv, null);
             grdLookUp.SetGridDefine(ds.DataSetName);
             cm = (CurrencyManager)BindingContext[dv];
-            cm.PositionChanged += (s, a) => drv = cm.Count > 0 ? (DataRowView)cm.Current : null;
-            drv = cm.Count > 0 ? (DataRowView)cm.Current : null;
+            cm.PositionChanged += new EventHandler(this.cm_PositionChanged);
+            cm_PositionChanged(cm, e);
             AddMenuAndToolbar();
             base.OnLoad(e);
+        }
+
+        void cm_PositionChanged(object sender, EventArgs e)
+        {
+            drv = cm.Count > 0 ? (DataRowView)cm.Current : null;
         }
 
         void AddMenuAndToolbar()
         {
             string[] texts = MenuItemsTexts.Split(',');
-            string[] keys = MenuItemsShortCuts.Split(',');
-            string[] pics = MenuItemsPics.Split(',');
+            string[] shortcuts = MenuItemsShortCuts.Split(',');
+            string[] pictures = MenuItemsPics.Split(',');
             MenuItem top = new MenuItem(Public.M_LAN == "V" ? "&Chức năng" : "&File");
-            ToolBar bar = new ToolBar { Appearance = ToolBarAppearance.Flat, ImageList = new ImageList(), TextAlign = ToolBarTextAlign.Right, Dock = DockStyle.Top };
+            ToolBar toolbar = new ToolBar();
+            toolbar.Appearance = ToolBarAppearance.Flat;
+            toolbar.ImageList = new ImageList();
+            toolbar.TextAlign = ToolBarTextAlign.Right;
+            toolbar.Dock = DockStyle.Top;
             for (int i = 0; i < texts.Length; i++)
             {
-                string pic = Path.Combine(Public.AppPath, "Pics", i < pics.Length ? pics[i].Trim() : "");
-                bar.ImageList.Images.Add(File.Exists(pic) ? Image.FromFile(pic) : new Bitmap(16, 16));
+                string picture = Path.Combine(Public.AppPath, "Pics", i < pictures.Length ? pictures[i].Trim() : "");
+                toolbar.ImageList.Images.Add(File.Exists(picture) ? Image.FromFile(picture) : new Bitmap(16, 16));
+                ToolBarButton button = new ToolBarButton();
+                button.ImageIndex = i;
                 if (texts[i] == "-")
                 {
                     top.MenuItems.Add("-");
-                    bar.Buttons.Add(new ToolBarButton { Style = ToolBarButtonStyle.Separator, ImageIndex = i });
-                    continue;
+                    button.Style = ToolBarButtonStyle.Separator;
                 }
-                Shortcut key = (Shortcut)(i < keys.Length ? Public.Get_Int(keys[i]) : 0);
-                top.MenuItems.Add(new MenuItem(texts[i], menuEventHandler, key));
-                bar.Buttons.Add(new ToolBarButton { Text = texts[i].Replace("&", ""), ImageIndex = i });
+                else
+                {
+                    Shortcut shortcut = (Shortcut)(i < shortcuts.Length ? Public.Get_Int(shortcuts[i]) : 0);
+                    top.MenuItems.Add(new MenuItem(texts[i], menuEventHandler, shortcut));
+                    button.Text = texts[i].Replace("&", "");
+                }
+                toolbar.Buttons.Add(button);
             }
-            if (toolbarButtonClickEventHandler != null) bar.ButtonClick += toolbarButtonClickEventHandler;
+            if (toolbarButtonClickEventHandler != null) toolbar.ButtonClick += toolbarButtonClickEventHandler;
             Menu = new MainMenu();
             Menu.MenuItems.Add(top);
-            Controls.Add(bar);
+            Controls.Add(toolbar);
         }
     }
 }
