@@ -41,9 +41,8 @@ namespace FA.Form.Control
             }
         }
 
-        // Mono leaves the controls it had not shown yet when it stacked them in the order it made them. Once the form is shown,
-        // each is put on top again from the last added to the first, the designer's order (the first added on top): a group box
-        // added after the fields it frames then lies under them.
+        // Once shown, each container's controls are put on top again from the last added to the first, the designer's order:
+        // a group box added after the fields it frames lies under them.
         static void Restack(System.Windows.Forms.Control parent)
         {
             bool restack = parent is System.Windows.Forms.ContainerControl || parent is System.Windows.Forms.Panel || parent is System.Windows.Forms.GroupBox;
