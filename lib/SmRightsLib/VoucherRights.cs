@@ -1,11 +1,11 @@
-// The units (ma_dvcs) whose vouchers the logged-in user may see: all units for an administrator, else the rows of userdvcs.
+// The units (ma_dvcs) whose vouchers the logged-in user may see, as a comma list for inlist(ma_dvcs, list):
+// all units for an administrator, else the rows of userdvcs.
 using FA.Global;
 
 namespace SmRightsLib
 {
     public static class VoucherRights
     {
-        /// <summary>The user's units as a comma list, for inlist(ma_dvcs, list).</summary>
         public static string GetBranchRights()
         {
             string sql = Session.Is_Admin

@@ -10,23 +10,23 @@ namespace SoreportLib
     {
         public static void Init_Combobox(ComboBox combo, NpgsqlConnection cn, string name, string sql, string allValue)
         {
-            DataSet ds = new DataSet();
-            Sql.SQLRetrieve(cn, sql, name, ref ds);
-            DataTable t = ds.Tables[name];
-            foreach (DataColumn c in t.Columns) c.ReadOnly = false;
-            foreach (DataRow r in t.Rows) r["id"] = Public.Get_String(r["id"]).Trim();
+            DataSet data_set = new DataSet();
+            Sql.SQLRetrieve(cn, sql, name, ref data_set);
+            DataTable table = data_set.Tables[name];
+            foreach (DataColumn column in table.Columns) column.ReadOnly = false;
+            foreach (DataRow row in table.Rows) row["id"] = Public.Get_String(row["id"]).Trim();
             if (!string.IsNullOrEmpty(allValue))
             {
-                DataRow all = t.NewRow();
-                all["id"] = allValue;
-                all["name"] = Public.M_LAN == "V" ? "Tất cả" : "All";
-                t.Rows.InsertAt(all, 0);
+                DataRow all_row = table.NewRow();
+                all_row["id"] = allValue;
+                all_row["name"] = Public.M_LAN == "V" ? "Tất cả" : "All";
+                table.Rows.InsertAt(all_row, 0);
             }
             combo.DataSource = null;
             combo.DisplayMember = "name";
             combo.ValueMember = "id";
-            combo.DataSource = t;
-            if (t.Rows.Count > 0) combo.SelectedIndex = 0;
+            combo.DataSource = table;
+            if (table.Rows.Count > 0) combo.SelectedIndex = 0;
         }
     }
 }
