@@ -14,17 +14,17 @@ namespace solib
 
         public static decimal Get_Ton13(string ma_kho, string ma_vt, bool recalc)
         {
-            string kho = "inlist(ma_kho, '" + VoucherDefault.Q(ma_kho) + "')";
-            string vt = "ma_vt = '" + VoucherDefault.Q(ma_vt) + "'";
+            string kho_where = "inlist(ma_kho, '" + VoucherDefault.Quote(ma_kho) + "')";
+            string vt_where = "ma_vt = '" + VoucherDefault.Quote(ma_vt) + "'";
             string sql;
             if (recalc)
             {
                 string today = Public.Convert_to_en_US(DateTime.Today);
-                sql = "SELECT sum(ton_cuoi) FROM incd1('" + today + "', '" + today + "', '" + vt.Replace("'", "''") + "', '1=1', '"
-                    + kho.Replace("'", "''") + "', '1=1', '')";
+                sql = "SELECT sum(ton_cuoi) FROM incd1('" + today + "', '" + today + "', '" + vt_where.Replace("'", "''") + "', '1=1', '"
+                    + kho_where.Replace("'", "''") + "', '1=1', '')";
             }
             else
-                sql = "SELECT sum(sl_nhap - sl_xuat) FROM ct70 WHERE " + vt + " AND " + kho;
+                sql = "SELECT sum(sl_nhap - sl_xuat) FROM ct70 WHERE " + vt_where + " AND " + kho_where;
             return Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, sql));
         }
     }

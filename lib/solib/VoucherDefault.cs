@@ -14,18 +14,19 @@ namespace solib
 
         public VoucherDefault(string ma_dvcs, string ma_ct)
         {
-            DataRow r = Sql.GetRow(Public.cn, "voucherdefault", "ma_ct = '" + Q(ma_ct) + "' AND ma_dvcs IN ('" + Q(ma_dvcs) + "', '') ORDER BY ma_dvcs DESC");
-            if (r == null) return;
-            st_recalc = Public.Get_Int(r["st_recalc"]);
-            ma_nx = Public.Get_String(r["ma_nx"]).Trim();
-            ds_kho13 = Public.Get_String(r["ds_kho13"]).Trim();
-            check_seri = Public.Get_Int(r["check_seri"]);
-            allow_xuat_am = Public.Get_Int(r["allow_xuat_am"]);
+            string where = "ma_ct = '" + Quote(ma_ct) + "' AND ma_dvcs IN ('" + Quote(ma_dvcs) + "', '') ORDER BY ma_dvcs DESC";
+            DataRow row = Sql.GetRow(Public.cn, "voucherdefault", where);
+            if (row == null) return;
+            st_recalc = Public.Get_Int(row["st_recalc"]);
+            ma_nx = Public.Get_String(row["ma_nx"]).Trim();
+            ds_kho13 = Public.Get_String(row["ds_kho13"]).Trim();
+            check_seri = Public.Get_Int(row["check_seri"]);
+            allow_xuat_am = Public.Get_Int(row["allow_xuat_am"]);
         }
 
-        internal static string Q(string s)
+        internal static string Quote(string value)
         {
-            return (s ?? "").Replace("'", "''");
+            return Public.Get_String(value).Replace("'", "''");
         }
     }
 }
