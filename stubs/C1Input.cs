@@ -1,4 +1,6 @@
 // Stand-in for ComponentOne's C1.Win.C1Input (C1TextBox, C1NumericEdit, C1DateEdit, C1Label) on plain WinForms.
+// C1TextBox's Value is its text; C1NumericEdit's a decimal shown with CustomFormat; C1DateEdit's a DateTime (dd/MM/yyyy or
+// CustomFormat); C1Label's its text. The validation settings the designer sets are accepted and do nothing.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -18,7 +20,6 @@ namespace C1.Win.C1Input
         Minimum = 32, Maximum = 64, Filter = 128
     }
 
-    /// <summary>Designer-set validation settings; accepted, no behaviour.</summary>
     public class PreValidation
     {
         public PreValidationTypeEnum Validation { get; set; }
@@ -30,16 +31,15 @@ namespace C1.Win.C1Input
         public PostValidationTypeEnum Validation { get; set; }
     }
 
-    /// <summary>A text box whose Value is its text (null/DBNull shows empty).</summary>
     public class C1TextBox : TextBox, ISupportInitialize
     {
-        readonly PreValidation preValidation = new PreValidation();
-        readonly PostValidation postValidation = new PostValidation();
+        private readonly PreValidation pre_validation = new PreValidation();
+        private readonly PostValidation post_validation = new PostValidation();
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PreValidation PreValidation { get { return preValidation; } }
+        public PreValidation PreValidation { get { return pre_validation; } }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public PostValidation PostValidation { get { return postValidation; } }
+        public PostValidation PostValidation { get { return post_validation; } }
         public FormatTypeEnum FormatType { get; set; }
         public string CustomFormat { get; set; }
         public bool EmptyAsNull { get; set; }
@@ -61,10 +61,10 @@ namespace C1.Win.C1Input
         public void EndInit() { }
     }
 
-    /// <summary>A number edit: Value is a decimal read from the text (the same object while the number is unchanged), shown with CustomFormat.</summary>
     public class C1NumericEdit : C1TextBox
     {
-        object value;
+        // Value hands back the same object while the number is unchanged
+        private object last_value;
 
         public C1NumericEdit()
         {
@@ -75,28 +75,34 @@ namespace C1.Win.C1Input
         {
             get
             {
-                decimal d;
-                object v = Parse(Text, out d) ? d : EmptyAsNull ? (object)DBNull.Value : 0m;
-                if (!v.Equals(value)) value = v;
-                return value;
+                decimal number;
+                object current_value = ParseNumber(Text, out number) ? number : EmptyAsNull ? (object)DBNull.Value : 0m;
+                if (!current_value.Equals(last_value)) last_value = current_value;
+                return last_value;
             }
             set { Text = FormatValue(value); }
         }
 
-        static bool Parse(string s, out decimal d)
+        private static bool ParseNumber(string text, out decimal number)
         {
-            return decimal.TryParse(s.Replace(" ", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out d);
+            return decimal.TryParse(text.Replace(" ", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out number);
         }
 
         protected override string FormatValue(object value)
         {
-            decimal d;
+            decimal number;
             if (value == null || value == DBNull.Value) return "";
-            if (value is string) { if (!Parse((string)value, out d)) return ""; }
-            else d = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
-            return FormatType == FormatTypeEnum.CustomFormat && !string.IsNullOrEmpty(CustomFormat)
-                ? d.ToString(CustomFormat, CultureInfo.InvariantCulture).Trim()
-                : d.ToString(CultureInfo.InvariantCulture);
+            if (value is string)
+            {
+                if (!ParseNumber((string)value, out number)) return "";
+            }
+            else
+            {
+                number = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            }
+            if (FormatType == FormatTypeEnum.CustomFormat && !string.IsNullOrEmpty(CustomFormat))
+                return number.ToString(CustomFormat, CultureInfo.InvariantCulture).Trim();
+            return number.ToString(CultureInfo.InvariantCulture);
         }
 
         protected override void OnLeave(EventArgs e)
@@ -106,10 +112,9 @@ namespace C1.Win.C1Input
         }
     }
 
-    /// <summary>A date edit: Value is a DateTime (DBNull when empty and EmptyAsNull), text dd/MM/yyyy or CustomFormat.</summary>
     public class C1DateEdit : C1TextBox
     {
-        string DateFormat
+        private string DateFormat
         {
             get { return FormatType == FormatTypeEnum.CustomFormat && !string.IsNullOrEmpty(CustomFormat) ? CustomFormat : "dd/MM/yyyy"; }
         }
@@ -118,8 +123,9 @@ namespace C1.Win.C1Input
         {
             get
             {
-                DateTime d;
-                if (DateTime.TryParseExact(Text.Trim(), new[] { DateFormat, "d/M/yyyy", "yyyy-MM-dd" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
+                DateTime date;
+                string[] date_formats = new string[] { DateFormat, "d/M/yyyy", "yyyy-MM-dd" };
+                if (DateTime.TryParseExact(Text.Trim(), date_formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)) return date;
                 return EmptyAsNull ? (object)DBNull.Value : null;
             }
             set { Text = FormatValue(value); }
@@ -132,7 +138,6 @@ namespace C1.Win.C1Input
         }
     }
 
-    /// <summary>A label whose Value is its text.</summary>
     public class C1Label : Label, ISupportInitialize
     {
         public object Value

@@ -1,4 +1,6 @@
 // Stand-in for ComponentOne's C1.Win.C1List (the C1Combo drop-down list) on a plain WinForms ComboBox.
+// Items come from DataSource/DisplayMember/ValueMember or Items; SelectedText is the shown text of the chosen item.
+// The appearance the designer sets is accepted and does nothing.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,7 +13,6 @@ namespace C1.Win.C1List
     public enum LineStyleEnum { None }
     public enum ComboStyleEnum { DropdownCombo, DropdownList, SimpleCombo }
 
-    /// <summary>Designer-set appearance; accepted, no behaviour.</summary>
     public class Style { }
 
     public class RowDivider
@@ -20,11 +21,10 @@ namespace C1.Win.C1List
         public LineStyleEnum Style { get; set; }
     }
 
-    /// <summary>A combo of items (DataSource/DisplayMember/ValueMember or items); SelectedText is the shown text of the chosen item.</summary>
     public class C1Combo : ComboBox, ISupportInitialize
     {
-        readonly RowDivider rowDivider = new RowDivider();
-        readonly List<Image> images = new List<Image>();
+        private readonly RowDivider row_divider = new RowDivider();
+        private readonly List<Image> images = new List<Image>();
 
         public C1Combo()
         {
@@ -37,15 +37,21 @@ namespace C1.Win.C1List
             set { DropDownStyle = value == ComboStyleEnum.DropdownCombo ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
         }
 
-        /// <summary>The ValueMember of the chosen item (with or without a DataSource); set chooses the item of that value.</summary>
+        // the ValueMember of the chosen item, with or without a DataSource; set chooses the item of that value
         public new object SelectedValue
         {
             get { return SelectedIndex < 0 ? null : FilterItemOnProperty(SelectedItem, ValueMember); }
             set
             {
-                string v = Convert.ToString(value, CultureInfo.InvariantCulture);
+                string wanted_value = Convert.ToString(value, CultureInfo.InvariantCulture);
                 for (int i = 0; i < Items.Count; i++)
-                    if (Convert.ToString(FilterItemOnProperty(Items[i], ValueMember), CultureInfo.InvariantCulture) == v) { SelectedIndex = i; return; }
+                {
+                    if (Convert.ToString(FilterItemOnProperty(Items[i], ValueMember), CultureInfo.InvariantCulture) == wanted_value)
+                    {
+                        SelectedIndex = i;
+                        return;
+                    }
+                }
                 SelectedIndex = -1;
             }
         }
@@ -56,7 +62,7 @@ namespace C1.Win.C1List
         }
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public RowDivider RowDivider { get { return rowDivider; } }
+        public RowDivider RowDivider { get { return row_divider; } }
         public List<Image> Images { get { return images; } }
         public char AddItemSeparator { get; set; }
         public string Caption { get; set; }

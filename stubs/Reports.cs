@@ -23,10 +23,11 @@ namespace CrystalDecisions.CrystalReports.Engine
         public static readonly Size PageSize = new Size(827, 1169);
         public string FileName = "";
         public DataTable DataSource;
-        /// <summary>Columns of the lines to draw (the template's layout); empty: all.</summary>
+        // the columns of the lines to draw (the template's layout); empty: all
         public string[] Fields = new string[0];
         public readonly List<KeyValuePair<string, object>> Parameters = new List<KeyValuePair<string, object>>();
         public readonly PrintOptions PrintOptions = new PrintOptions();
+        private int next_line;
 
         public void Load(string file)
         {
@@ -41,93 +42,130 @@ namespace CrystalDecisions.CrystalReports.Engine
 
         public void SetParameterValue(string name, object value)
         {
-            Parameters.RemoveAll(p => p.Key == name);
+            for (int i = Parameters.Count - 1; i >= 0; i--)
+            {
+                if (Parameters[i].Key == name) Parameters.RemoveAt(i);
+            }
             Parameters.Add(new KeyValuePair<string, object>(name, value));
         }
 
+        #region --Printer
         public void PrintToPrinter(int copies, bool collated, int startPage, int endPage)
         {
-            PrintDocument doc = new PrintDocument();
-            doc.DocumentName = Path.GetFileNameWithoutExtension(FileName);
-            doc.PrinterSettings.Copies = (short)copies;
-            doc.PrinterSettings.Collate = collated;
+            PrintDocument print_document = new PrintDocument();
+            print_document.DocumentName = Path.GetFileNameWithoutExtension(FileName);
+            print_document.PrinterSettings.Copies = (short)copies;
+            print_document.PrinterSettings.Collate = collated;
             bool installed = false;
-            foreach (string p in PrinterSettings.InstalledPrinters) installed |= p == PrintOptions.PrinterName;
-            if (!installed) throw new InvalidOperationException("The printer '" + PrintOptions.PrinterName + "' is not installed.");
-            doc.PrinterSettings.PrinterName = PrintOptions.PrinterName;
-            int next = 0;
-            doc.BeginPrint += (s, e) => next = 0;
-            doc.PrintPage += (s, e) =>
+            foreach (string printer_name in PrinterSettings.InstalledPrinters)
             {
-                next = DrawPage(e.Graphics, e.MarginBounds, next);
-                e.HasMorePages = next >= 0;
-            };
-            doc.Print();
+                if (printer_name == PrintOptions.PrinterName) installed = true;
+            }
+            if (!installed) throw new InvalidOperationException("The printer '" + PrintOptions.PrinterName + "' is not installed.");
+            print_document.PrinterSettings.PrinterName = PrintOptions.PrinterName;
+            next_line = 0;
+            print_document.BeginPrint += new PrintEventHandler(this.print_document_BeginPrint);
+            print_document.PrintPage += new PrintPageEventHandler(this.print_document_PrintPage);
+            print_document.Print();
         }
 
-        /// <summary>Draws one page starting at line <paramref name="first"/> (the title and variables on the first);
-        /// returns the next line to draw, -1 when all are drawn.</summary>
-        public int DrawPage(Graphics g, Rectangle b, int first)
+        private void print_document_BeginPrint(object sender, PrintEventArgs e)
+        {
+            next_line = 0;
+        }
+
+        private void print_document_PrintPage(object sender, PrintPageEventArgs e)
+        {
+            next_line = DrawPage(e.Graphics, e.MarginBounds, next_line);
+            e.HasMorePages = next_line >= 0;
+        }
+        #endregion
+
+        #region --DrawPage()
+        // draws one page from line first (the title and variables on the first page); returns the next line to draw, -1 when all are drawn
+        public int DrawPage(Graphics graphics, Rectangle bounds, int first)
         {
             using (Font font = new Font(FontFamily.GenericSansSerif, 9f))
-            using (Font bold = new Font(FontFamily.GenericSansSerif, 9f, FontStyle.Bold))
-            using (Font big = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Bold))
+            using (Font bold_font = new Font(FontFamily.GenericSansSerif, 9f, FontStyle.Bold))
+            using (Font title_font = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Bold))
             {
-                float h = font.GetHeight(g) + 4, y = b.Top;
+                float row_height = font.GetHeight(graphics) + 4;
+                float top = bounds.Top;
                 if (first == 0)
                 {
-                    StringFormat center = new StringFormat { Alignment = StringAlignment.Center };
-                    g.DrawString(Text(Param("title")), big, Brushes.Black, new RectangleF(b.Left, y, b.Width, big.GetHeight(g)), center);
-                    y += big.GetHeight(g) + h;
-                    foreach (KeyValuePair<string, object> p in Parameters)
+                    StringFormat centered = new StringFormat();
+                    centered.Alignment = StringAlignment.Center;
+                    RectangleF title_area = new RectangleF(bounds.Left, top, bounds.Width, title_font.GetHeight(graphics));
+                    graphics.DrawString(ValueText(ParameterValue("title")), title_font, Brushes.Black, title_area, centered);
+                    top += title_font.GetHeight(graphics) + row_height;
+                    foreach (KeyValuePair<string, object> parameter in Parameters)
                     {
-                        if (p.Key == "title") continue;
-                        g.DrawString(p.Key + ": " + Text(p.Value), font, Brushes.Black, new RectangleF(b.Left, y, b.Width, h));
-                        y += h;
+                        if (parameter.Key == "title") continue;
+                        RectangleF parameter_area = new RectangleF(bounds.Left, top, bounds.Width, row_height);
+                        graphics.DrawString(parameter.Key + ": " + ValueText(parameter.Value), font, Brushes.Black, parameter_area);
+                        top += row_height;
                     }
-                    y += h;
+                    top += row_height;
                 }
                 if (DataSource == null) return -1;
-                List<DataColumn> cols = new List<DataColumn>();
-                if (Fields.Length == 0) foreach (DataColumn c in DataSource.Columns) cols.Add(c);
-                foreach (string f in Fields) if (DataSource.Columns.Contains(f)) cols.Add(DataSource.Columns[f]);
-                if (cols.Count == 0) return -1;
-                float w = (float)b.Width / cols.Count;
-                DrawRow(g, bold, b.Left, y, w, h, cols, null);
-                y += h;
-                g.DrawLine(Pens.Black, b.Left, y - 2, b.Right, y - 2);
-                int i = first;
-                for (; i < DataSource.Rows.Count && (i == first || y + h <= b.Bottom); i++, y += h)
-                    DrawRow(g, font, b.Left, y, w, h, cols, DataSource.Rows[i]);
-                return i < DataSource.Rows.Count ? i : -1;
+                List<DataColumn> columns = new List<DataColumn>();
+                if (Fields.Length == 0)
+                {
+                    foreach (DataColumn column in DataSource.Columns) columns.Add(column);
+                }
+                foreach (string field in Fields)
+                {
+                    if (DataSource.Columns.Contains(field)) columns.Add(DataSource.Columns[field]);
+                }
+                if (columns.Count == 0) return -1;
+                float column_width = (float)bounds.Width / columns.Count;
+                DrawRow(graphics, bold_font, bounds.Left, top, column_width, row_height, columns, null);
+                top += row_height;
+                graphics.DrawLine(Pens.Black, bounds.Left, top - 2, bounds.Right, top - 2);
+                int line = first;
+                while (line < DataSource.Rows.Count && (line == first || top + row_height <= bounds.Bottom))
+                {
+                    DrawRow(graphics, font, bounds.Left, top, column_width, row_height, columns, DataSource.Rows[line]);
+                    line++;
+                    top += row_height;
+                }
+                return line < DataSource.Rows.Count ? line : -1;
             }
         }
 
-        void DrawRow(Graphics g, Font font, float x, float y, float w, float h, List<DataColumn> cols, DataRow row)
+        // the captions when row is null
+        private void DrawRow(Graphics graphics, Font font, float left, float top, float column_width, float row_height, List<DataColumn> columns, DataRow row)
         {
-            foreach (DataColumn c in cols)
+            foreach (DataColumn column in columns)
             {
-                bool number = c.DataType != typeof(string) && c.DataType != typeof(DateTime) && c.DataType != typeof(bool);
-                StringFormat f = new StringFormat { Trimming = StringTrimming.EllipsisCharacter, FormatFlags = StringFormatFlags.NoWrap };
-                if (number) f.Alignment = StringAlignment.Far;
-                g.DrawString(row == null ? c.ColumnName : Text(row[c]), font, Brushes.Black, new RectangleF(x + 2, y, w - 4, h), f);
-                x += w;
+                bool number = column.DataType != typeof(string) && column.DataType != typeof(DateTime) && column.DataType != typeof(bool);
+                StringFormat cell_format = new StringFormat();
+                cell_format.Trimming = StringTrimming.EllipsisCharacter;
+                cell_format.FormatFlags = StringFormatFlags.NoWrap;
+                if (number) cell_format.Alignment = StringAlignment.Far;
+                string cell_text = row == null ? column.ColumnName : ValueText(row[column]);
+                graphics.DrawString(cell_text, font, Brushes.Black, new RectangleF(left + 2, top, column_width - 4, row_height), cell_format);
+                left += column_width;
             }
         }
 
-        object Param(string name)
+        private object ParameterValue(string name)
         {
-            foreach (KeyValuePair<string, object> p in Parameters) if (p.Key == name) return p.Value;
+            foreach (KeyValuePair<string, object> parameter in Parameters)
+            {
+                if (parameter.Key == name) return parameter.Value;
+            }
             return Path.GetFileNameWithoutExtension(FileName);
         }
 
-        static string Text(object v)
+        private static string ValueText(object value)
         {
-            if (v == null || v == DBNull.Value) return "";
-            if (v is DateTime) return ((DateTime)v).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-            if (v is decimal || v is double || v is float) return Convert.ToDecimal(v).ToString("#,##0.####", CultureInfo.InvariantCulture);
-            return Convert.ToString(v, CultureInfo.InvariantCulture);
+            if (value == null || value == DBNull.Value) return "";
+            if (value is DateTime) return ((DateTime)value).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+            if (value is decimal || value is double || value is float) return Convert.ToDecimal(value).ToString("#,##0.####", CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
+        #endregion
     }
 }
 
@@ -135,7 +173,7 @@ namespace CrystalDecisions.Windows.Forms
 {
     using CrystalDecisions.CrystalReports.Engine;
 
-    /// <summary>The preview: the report's pages drawn on images, one under the other.</summary>
+    // the preview: the report's pages drawn on images, one under the other
     public class CrystalReportViewer : Panel
     {
         public CrystalReportViewer()
@@ -149,18 +187,23 @@ namespace CrystalDecisions.Windows.Forms
             set
             {
                 Controls.Clear();
-                int top = 10, next = 0;
+                int top = 10;
+                int next_line = 0;
                 do
                 {
                     Bitmap page = new Bitmap(ReportDocument.PageSize.Width, ReportDocument.PageSize.Height);
-                    using (Graphics g = Graphics.FromImage(page))
+                    using (Graphics graphics = Graphics.FromImage(page))
                     {
-                        g.Clear(Color.White);
-                        next = value.DrawPage(g, new Rectangle(50, 50, page.Width - 100, page.Height - 100), next);
+                        graphics.Clear(Color.White);
+                        next_line = value.DrawPage(graphics, new Rectangle(50, 50, page.Width - 100, page.Height - 100), next_line);
                     }
-                    Controls.Add(new PictureBox { Image = page, Size = page.Size, Location = new Point(10, top) });
+                    PictureBox page_box = new PictureBox();
+                    page_box.Image = page;
+                    page_box.Size = page.Size;
+                    page_box.Location = new Point(10, top);
+                    Controls.Add(page_box);
                     top += page.Height + 10;
-                } while (next >= 0);
+                } while (next_line >= 0);
             }
         }
     }
