@@ -1,6 +1,4 @@
 // Stand-in for ComponentOne's C1.Win.C1Input (C1TextBox, C1NumericEdit, C1DateEdit, C1Label) on plain WinForms.
-// C1TextBox's Value is its text; C1NumericEdit's a decimal shown with CustomFormat; C1DateEdit's a DateTime (dd/MM/yyyy or
-// CustomFormat); C1Label's its text. The validation settings the designer sets are accepted and do nothing.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -33,8 +31,8 @@ namespace C1.Win.C1Input
 
     public class C1TextBox : TextBox, ISupportInitialize
     {
-        private readonly PreValidation pre_validation = new PreValidation();
-        private readonly PostValidation post_validation = new PostValidation();
+        readonly PreValidation pre_validation = new PreValidation();
+        readonly PostValidation post_validation = new PostValidation();
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public PreValidation PreValidation { get { return pre_validation; } }
@@ -64,7 +62,7 @@ namespace C1.Win.C1Input
     public class C1NumericEdit : C1TextBox
     {
         // Value hands back the same object while the number is unchanged
-        private object last_value;
+        object last_value;
 
         public C1NumericEdit()
         {
@@ -83,7 +81,7 @@ namespace C1.Win.C1Input
             set { Text = FormatValue(value); }
         }
 
-        private static bool ParseNumber(string text, out decimal number)
+        static bool ParseNumber(string text, out decimal number)
         {
             return decimal.TryParse(text.Replace(" ", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out number);
         }
@@ -114,7 +112,7 @@ namespace C1.Win.C1Input
 
     public class C1DateEdit : C1TextBox
     {
-        private string DateFormat
+        string DateFormat
         {
             get { return FormatType == FormatTypeEnum.CustomFormat && !string.IsNullOrEmpty(CustomFormat) ? CustomFormat : "dd/MM/yyyy"; }
         }

@@ -1,6 +1,4 @@
 // Stand-in for ComponentOne's C1.Win.C1List (the C1Combo drop-down list) on a plain WinForms ComboBox.
-// Items come from DataSource/DisplayMember/ValueMember or Items; SelectedText is the shown text of the chosen item.
-// The appearance the designer sets is accepted and does nothing.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -23,8 +21,8 @@ namespace C1.Win.C1List
 
     public class C1Combo : ComboBox, ISupportInitialize
     {
-        private readonly RowDivider row_divider = new RowDivider();
-        private readonly List<Image> images = new List<Image>();
+        readonly RowDivider row_divider = new RowDivider();
+        readonly List<Image> images = new List<Image>();
 
         public C1Combo()
         {
@@ -37,7 +35,7 @@ namespace C1.Win.C1List
             set { DropDownStyle = value == ComboStyleEnum.DropdownCombo ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
         }
 
-        // the ValueMember of the chosen item, with or without a DataSource; set chooses the item of that value
+        // the ValueMember of the chosen item, with or without a DataSource
         public new object SelectedValue
         {
             get { return SelectedIndex < 0 ? null : FilterItemOnProperty(SelectedItem, ValueMember); }

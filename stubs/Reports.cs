@@ -1,7 +1,6 @@
 // Stand-in for Crystal Reports (CrystalDecisions.CrystalReports.Engine.ReportDocument and
-// CrystalDecisions.Windows.Forms.CrystalReportViewer), which can't be had: the .rpt template is only
-// checked to exist; one routine (DrawPage) draws the title, the report variables and the lines of the
-// data, for the preview viewer and for the printer (a PrintDocument).
+// CrystalDecisions.Windows.Forms.CrystalReportViewer): the .rpt template is only checked to exist; DrawPage draws
+// the title, the report variables and the lines of the data, for the preview viewer and for the printer.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -23,11 +22,11 @@ namespace CrystalDecisions.CrystalReports.Engine
         public static readonly Size PageSize = new Size(827, 1169);
         public string FileName = "";
         public DataTable DataSource;
-        // the columns of the lines to draw (the template's layout); empty: all
+        // the columns of the lines to draw; empty: all
         public string[] Fields = new string[0];
         public readonly List<KeyValuePair<string, object>> Parameters = new List<KeyValuePair<string, object>>();
         public readonly PrintOptions PrintOptions = new PrintOptions();
-        private int next_line;
+        int next_line;
 
         public void Load(string file)
         {
@@ -43,98 +42,86 @@ namespace CrystalDecisions.CrystalReports.Engine
         public void SetParameterValue(string name, object value)
         {
             for (int i = Parameters.Count - 1; i >= 0; i--)
-            {
                 if (Parameters[i].Key == name) Parameters.RemoveAt(i);
-            }
             Parameters.Add(new KeyValuePair<string, object>(name, value));
         }
 
-        #region --Printer
         public void PrintToPrinter(int copies, bool collated, int startPage, int endPage)
         {
-            PrintDocument print_document = new PrintDocument();
-            print_document.DocumentName = Path.GetFileNameWithoutExtension(FileName);
-            print_document.PrinterSettings.Copies = (short)copies;
-            print_document.PrinterSettings.Collate = collated;
+            PrintDocument document = new PrintDocument();
+            document.DocumentName = Path.GetFileNameWithoutExtension(FileName);
+            document.PrinterSettings.Copies = (short)copies;
+            document.PrinterSettings.Collate = collated;
             bool installed = false;
-            foreach (string printer_name in PrinterSettings.InstalledPrinters)
-            {
-                if (printer_name == PrintOptions.PrinterName) installed = true;
-            }
+            foreach (string printer in PrinterSettings.InstalledPrinters)
+                if (printer == PrintOptions.PrinterName) installed = true;
             if (!installed) throw new InvalidOperationException("The printer '" + PrintOptions.PrinterName + "' is not installed.");
-            print_document.PrinterSettings.PrinterName = PrintOptions.PrinterName;
+            document.PrinterSettings.PrinterName = PrintOptions.PrinterName;
             next_line = 0;
-            print_document.BeginPrint += new PrintEventHandler(this.print_document_BeginPrint);
-            print_document.PrintPage += new PrintPageEventHandler(this.print_document_PrintPage);
-            print_document.Print();
+            document.BeginPrint += new PrintEventHandler(this.document_BeginPrint);
+            document.PrintPage += new PrintPageEventHandler(this.document_PrintPage);
+            document.Print();
         }
 
-        private void print_document_BeginPrint(object sender, PrintEventArgs e)
+        void document_BeginPrint(object sender, PrintEventArgs e)
         {
             next_line = 0;
         }
 
-        private void print_document_PrintPage(object sender, PrintPageEventArgs e)
+        void document_PrintPage(object sender, PrintPageEventArgs e)
         {
             next_line = DrawPage(e.Graphics, e.MarginBounds, next_line);
             e.HasMorePages = next_line >= 0;
         }
-        #endregion
 
-        #region --DrawPage()
-        // draws one page from line first (the title and variables on the first page); returns the next line to draw, -1 when all are drawn
-        public int DrawPage(Graphics graphics, Rectangle bounds, int first)
+        // draws one page from line first; returns the next line to draw, -1 when all are drawn
+        public int DrawPage(Graphics graphics, Rectangle area, int first)
         {
             using (Font font = new Font(FontFamily.GenericSansSerif, 9f))
             using (Font bold_font = new Font(FontFamily.GenericSansSerif, 9f, FontStyle.Bold))
             using (Font title_font = new Font(FontFamily.GenericSansSerif, 16f, FontStyle.Bold))
             {
-                float row_height = font.GetHeight(graphics) + 4;
-                float top = bounds.Top;
+                float height = font.GetHeight(graphics) + 4;
+                float top = area.Top;
                 if (first == 0)
                 {
                     StringFormat centered = new StringFormat();
                     centered.Alignment = StringAlignment.Center;
-                    RectangleF title_area = new RectangleF(bounds.Left, top, bounds.Width, title_font.GetHeight(graphics));
+                    RectangleF title_area = new RectangleF(area.Left, top, area.Width, title_font.GetHeight(graphics));
                     graphics.DrawString(ValueText(ParameterValue("title")), title_font, Brushes.Black, title_area, centered);
-                    top += title_font.GetHeight(graphics) + row_height;
+                    top += title_font.GetHeight(graphics) + height;
                     foreach (KeyValuePair<string, object> parameter in Parameters)
                     {
                         if (parameter.Key == "title") continue;
-                        RectangleF parameter_area = new RectangleF(bounds.Left, top, bounds.Width, row_height);
+                        RectangleF parameter_area = new RectangleF(area.Left, top, area.Width, height);
                         graphics.DrawString(parameter.Key + ": " + ValueText(parameter.Value), font, Brushes.Black, parameter_area);
-                        top += row_height;
+                        top += height;
                     }
-                    top += row_height;
+                    top += height;
                 }
                 if (DataSource == null) return -1;
                 List<DataColumn> columns = new List<DataColumn>();
                 if (Fields.Length == 0)
-                {
                     foreach (DataColumn column in DataSource.Columns) columns.Add(column);
-                }
                 foreach (string field in Fields)
-                {
                     if (DataSource.Columns.Contains(field)) columns.Add(DataSource.Columns[field]);
-                }
                 if (columns.Count == 0) return -1;
-                float column_width = (float)bounds.Width / columns.Count;
-                DrawRow(graphics, bold_font, bounds.Left, top, column_width, row_height, columns, null);
-                top += row_height;
-                graphics.DrawLine(Pens.Black, bounds.Left, top - 2, bounds.Right, top - 2);
+                float width = (float)area.Width / columns.Count;
+                DrawRow(graphics, bold_font, area.Left, top, width, height, columns, null);
+                top += height;
+                graphics.DrawLine(Pens.Black, area.Left, top - 2, area.Right, top - 2);
                 int line = first;
-                while (line < DataSource.Rows.Count && (line == first || top + row_height <= bounds.Bottom))
+                while (line < DataSource.Rows.Count && (line == first || top + height <= area.Bottom))
                 {
-                    DrawRow(graphics, font, bounds.Left, top, column_width, row_height, columns, DataSource.Rows[line]);
+                    DrawRow(graphics, font, area.Left, top, width, height, columns, DataSource.Rows[line]);
                     line++;
-                    top += row_height;
+                    top += height;
                 }
                 return line < DataSource.Rows.Count ? line : -1;
             }
         }
 
-        // the captions when row is null
-        private void DrawRow(Graphics graphics, Font font, float left, float top, float column_width, float row_height, List<DataColumn> columns, DataRow row)
+        void DrawRow(Graphics graphics, Font font, float left, float top, float width, float height, List<DataColumn> columns, DataRow row)
         {
             foreach (DataColumn column in columns)
             {
@@ -144,28 +131,25 @@ namespace CrystalDecisions.CrystalReports.Engine
                 cell_format.FormatFlags = StringFormatFlags.NoWrap;
                 if (number) cell_format.Alignment = StringAlignment.Far;
                 string cell_text = row == null ? column.ColumnName : ValueText(row[column]);
-                graphics.DrawString(cell_text, font, Brushes.Black, new RectangleF(left + 2, top, column_width - 4, row_height), cell_format);
-                left += column_width;
+                graphics.DrawString(cell_text, font, Brushes.Black, new RectangleF(left + 2, top, width - 4, height), cell_format);
+                left += width;
             }
         }
 
-        private object ParameterValue(string name)
+        object ParameterValue(string name)
         {
             foreach (KeyValuePair<string, object> parameter in Parameters)
-            {
                 if (parameter.Key == name) return parameter.Value;
-            }
             return Path.GetFileNameWithoutExtension(FileName);
         }
 
-        private static string ValueText(object value)
+        static string ValueText(object value)
         {
             if (value == null || value == DBNull.Value) return "";
             if (value is DateTime) return ((DateTime)value).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
             if (value is decimal || value is double || value is float) return Convert.ToDecimal(value).ToString("#,##0.####", CultureInfo.InvariantCulture);
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
-        #endregion
     }
 }
 
@@ -173,7 +157,6 @@ namespace CrystalDecisions.Windows.Forms
 {
     using CrystalDecisions.CrystalReports.Engine;
 
-    // the preview: the report's pages drawn on images, one under the other
     public class CrystalReportViewer : Panel
     {
         public CrystalReportViewer()
