@@ -1,3 +1,4 @@
+// Log-in against the users table (filling Session) and the user's rights in the program Public.SysID.
 using System;
 using System.Data;
 using System.Drawing;
@@ -5,27 +6,25 @@ using System.Windows.Forms;
 
 namespace FA.Global
 {
-    /// <summary>Log-in against the users table and the logged-in user's rights (table rights) in the program Public.SysID.</summary>
     public static class Security
     {
-        /// <summary>Shows the log-in dialog until a user logs in (true) or it is cancelled (false).</summary>
         public static bool isLogin()
         {
-            using (LoginForm f = new LoginForm())
-                return f.ShowDialog() == DialogResult.OK;
+            using (LoginForm login = new LoginForm())
+                return login.ShowDialog() == DialogResult.OK;
         }
 
-        /// <summary>True and Session filled when the name and password match a user.</summary>
         static bool Login(string name, string password)
         {
-            string n = (name ?? "").Trim().ToLowerInvariant().Replace("'", "''");
-            DataTable dt = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, name, comment, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + n
-                + "' AND password = encode(sha256(convert_to('" + n + ":' || '" + (password ?? "").Replace("'", "''") + "', 'UTF8')), 'hex')");
-            if (dt.Rows.Count == 0) return false;
-            DataRow r = dt.Rows[0];
-            Session.CurrUserId = Public.Get_Int(r["user_id"]);
-            Session.Is_Admin = (bool)r["is_admin"];
-            Session.DfUnit = Public.Get_String(r["ma_dvcs"]).Trim();
+            string user = Public.Get_String(name).Trim().ToLowerInvariant().Replace("'", "''");
+            DataTable users = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, name, comment, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + user
+                + "' AND password = encode(sha256(convert_to('" + user + ":' || '" + Public.Get_String(password).Replace("'", "''") + "', 'UTF8')), 'hex')");
+            if (users.Rows.Count == 0)
+                return false;
+            DataRow row = users.Rows[0];
+            Session.CurrUserId = Public.Get_Int(row["user_id"]);
+            Session.Is_Admin = (bool)row["is_admin"];
+            Session.DfUnit = Public.Get_String(row["ma_dvcs"]).Trim();
             return true;
         }
 
@@ -37,8 +36,8 @@ namespace FA.Global
 
         sealed class LoginForm : System.Windows.Forms.Form
         {
-            readonly TextBox txtUser = new TextBox { Name = "txtUser", Location = new Point(110, 15), Width = 170 };
-            readonly TextBox txtPassword = new TextBox { Name = "txtPassword", Location = new Point(110, 45), Width = 170, UseSystemPasswordChar = true };
+            readonly TextBox txtUser = new TextBox();
+            readonly TextBox txtPassword = new TextBox();
 
             public LoginForm()
             {
@@ -47,23 +46,38 @@ namespace FA.Global
                 StartPosition = FormStartPosition.CenterScreen;
                 MaximizeBox = MinimizeBox = false;
                 ClientSize = new Size(300, 115);
-                Button ok = new Button { Name = "cmdOk", Text = "OK", Location = new Point(110, 80) };
-                Button cancel = new Button { Name = "cmdCancel", Text = Public.M_LAN == "V" ? "Hủy" : "Cancel", Location = new Point(205, 80), DialogResult = DialogResult.Cancel };
-                ok.Click += delegate
+                Add(new Label(), "", SysMessage.Str("L03"), 15, 18).AutoSize = true;
+                Add(txtUser, "txtUser", "", 110, 15).Width = 170;
+                Add(new Label(), "", SysMessage.Str("L04"), 15, 48).AutoSize = true;
+                Add(txtPassword, "txtPassword", "", 110, 45).Width = 170;
+                txtPassword.UseSystemPasswordChar = true;
+                Button cmdOk = Add(new Button(), "cmdOk", "OK", 110, 80);
+                cmdOk.Click += new EventHandler(this.cmdOk_Click);
+                Button cmdCancel = Add(new Button(), "cmdCancel", Public.M_LAN == "V" ? "Hủy" : "Cancel", 205, 80);
+                cmdCancel.DialogResult = DialogResult.Cancel;
+                AcceptButton = cmdOk;
+                CancelButton = cmdCancel;
+            }
+
+            T Add<T>(T control, string name, string text, int left, int top) where T : Control
+            {
+                control.Name = name;
+                control.Text = text;
+                control.Location = new Point(left, top);
+                Controls.Add(control);
+                return control;
+            }
+
+            void cmdOk_Click(object sender, EventArgs e)
+            {
+                if (Login(txtUser.Text, txtPassword.Text))
+                    DialogResult = DialogResult.OK;
+                else
                 {
-                    if (Login(txtUser.Text, txtPassword.Text)) DialogResult = DialogResult.OK;
-                    else
-                    {
-                        Msg.Alert(SysMessage.Str("L01"), Text);
-                        txtPassword.Text = "";
-                        txtPassword.Focus();
-                    }
-                };
-                Controls.AddRange(new System.Windows.Forms.Control[] {
-                    new Label { Text = SysMessage.Str("L03"), Location = new Point(15, 18), AutoSize = true }, txtUser,
-                    new Label { Text = SysMessage.Str("L04"), Location = new Point(15, 48), AutoSize = true }, txtPassword, ok, cancel });
-                AcceptButton = ok;
-                CancelButton = cancel;
+                    Msg.Alert(SysMessage.Str("L01"), Text);
+                    txtPassword.Text = "";
+                    txtPassword.Focus();
+                }
             }
         }
     }
