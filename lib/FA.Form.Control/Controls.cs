@@ -1,4 +1,4 @@
-// FA.Form.Control: the suite's input controls on the ComponentOne stand-in. Inputs keep OldValue, the value when the field was entered.
+// The suite's input controls. Inputs keep OldValue, the value when the field was entered.
 using System;
 using System.Windows.Forms;
 using C1.Win.C1Input;
@@ -19,7 +19,7 @@ namespace FA.Form.Control
         }
     }
 
-    /// <summary>A number-like code box: Value is the text padded on the left with spaces to MaxLength (when set, else to the width of the value it was given), shown without leading spaces when TrimStart.</summary>
+    // A code box whose Value is padded on the left to MaxLength (else to the width of the value given).
     public class FATextBoxPadL : FATextBox
     {
         public bool TrimStart { get; set; }
@@ -29,23 +29,22 @@ namespace FA.Form.Control
         {
             get
             {
-                string s = Text.Trim();
+                string code = Text.Trim();
                 int width = MaxLength > 0 && MaxLength < 32767 ? MaxLength : given_width;
-                return s != "" ? s.PadLeft(width) : s;
+                return code != "" ? code.PadLeft(width) : code;
             }
             set
             {
-                string s = FA.Global.Public.Get_String(value);
-                given_width = s.Length;
-                Text = TrimStart ? s.TrimStart() : s;
+                string code = FA.Global.Public.Get_String(value);
+                given_width = code.Length;
+                Text = TrimStart ? code.TrimStart() : code;
             }
         }
     }
 
     public class FALabel : C1Label
     {
-        // Mono shows an empty label (no width) only once it gets a text, and then leaves it at the bottom of its container:
-        // it takes its place among the other controls again (under a group box it lies on, it would stay hidden).
+        // A label sized late (once it gets a text) comes back above a group box it lies on.
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
@@ -64,12 +63,13 @@ namespace FA.Form.Control
         }
     }
 
-    /// <summary>Amount fields: shown with the suite's formats (options FORMAT_*) unless the form sets CustomFormat.</summary>
+    // Amount fields in the suite's formats unless the form sets CustomFormat.
     public class FANumericTyGia : FANumeric
     {
         protected override void OnCreateControl()
         {
-            if (string.IsNullOrEmpty(CustomFormat)) CustomFormat = FAGrid.FormatOf(FormatName);
+            if (string.IsNullOrEmpty(CustomFormat))
+                CustomFormat = FAGrid.FormatOf(FormatName);
             FormatType = FormatTypeEnum.CustomFormat;
             Value = Value;
             base.OnCreateControl();
@@ -78,9 +78,20 @@ namespace FA.Form.Control
         protected virtual string FormatName { get { return "TY_GIA"; } }
     }
 
-    public class FANumericTien : FANumericTyGia { protected override string FormatName { get { return "TIEN"; } } }
-    public class FANumericTienNt : FANumericTyGia { protected override string FormatName { get { return "TIEN_NT"; } } }
-    public class FANumericSoLuong : FANumericTyGia { protected override string FormatName { get { return "SL"; } } }
+    public class FANumericTien : FANumericTyGia
+    {
+        protected override string FormatName { get { return "TIEN"; } }
+    }
+
+    public class FANumericTienNt : FANumericTyGia
+    {
+        protected override string FormatName { get { return "TIEN_NT"; } }
+    }
+
+    public class FANumericSoLuong : FANumericTyGia
+    {
+        protected override string FormatName { get { return "SL"; } }
+    }
 
     public class FADateTime : C1DateEdit
     {
@@ -94,12 +105,15 @@ namespace FA.Form.Control
         }
     }
 
-    /// <summary>An item of an FACombo: the text shown and the value chosen.</summary>
     public class FAList
     {
         public string Display { get; set; }
         public string Value { get; set; }
-        public override string ToString() { return Display; }
+
+        public override string ToString()
+        {
+            return Display;
+        }
     }
 
     public class FACombo : C1Combo
@@ -107,7 +121,6 @@ namespace FA.Form.Control
         public object OldValue { get; set; }
         public string ItemsString { get; set; }
 
-        /// <summary>The items (DisplayMember Display, ValueMember Value).</summary>
         public FAList[] List
         {
             set
@@ -116,11 +129,11 @@ namespace FA.Form.Control
                 Items.Clear();
                 DisplayMember = "Display";
                 ValueMember = "Value";
-                if (value != null) Items.AddRange(value);
+                if (value != null)
+                    Items.AddRange(value);
             }
         }
 
-        /// <summary>The chosen item; set chooses the item of the same Value.</summary>
         public FAList select
         {
             get { return SelectedItem as FAList; }
