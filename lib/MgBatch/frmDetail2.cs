@@ -1,4 +1,4 @@
-// MgBatch.frmDetail2: the lines that keep lots above, the current line's lots below; editable in modes 'A'/'E'. Show() is modal.
+// The lot window: the lines above, the current line's lots below; editable in modes 'A'/'E'.
 using System;
 using System.Data;
 using System.Windows.Forms;
@@ -17,26 +17,36 @@ namespace MgBatch
 
         protected readonly FAGrid grdItem = new FAGrid();
         protected readonly FAGrid grdCt = new FAGrid();
-        readonly CurrencyManager cm;
+        readonly CurrencyManager lines;
         bool busy;
 
         public frmDetail2()
         {
             bool edit = M_MODE == 'A' || M_MODE == 'E';
             Text = SysMessage.Str(Serial ? "M11" : "M12");
-            FAButton ok = new FAButton { Text = Public.M_LAN == "V" ? "Nhận" : "OK", DialogResult = DialogResult.OK };
-            FAButton cancel = new FAButton { Text = Public.M_LAN == "V" ? "Hủy" : "Cancel", DialogResult = DialogResult.Cancel };
-            ok.Click += delegate { grdCt.EndEdit(); BindingContext[dvCt].EndCurrentEdit(); };
-            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-            buttons.Controls.AddRange(new Control[] { cancel, ok });
-            SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            FAButton cmdOk = new FAButton();
+            FAButton cmdCancel = new FAButton();
+            cmdOk.Text = Public.M_LAN == "V" ? "Nhận" : "OK";
+            cmdCancel.Text = Public.M_LAN == "V" ? "Hủy" : "Cancel";
+            cmdOk.DialogResult = DialogResult.OK;
+            cmdCancel.DialogResult = DialogResult.Cancel;
+            cmdOk.Click += new EventHandler(this.cmdOk_Click);
+            FlowLayoutPanel buttons = new FlowLayoutPanel();
+            buttons.Dock = DockStyle.Bottom;
+            buttons.Height = 34;
+            buttons.FlowDirection = FlowDirection.RightToLeft;
+            buttons.Controls.Add(cmdCancel);
+            buttons.Controls.Add(cmdOk);
+            SplitContainer split = new SplitContainer();
+            split.Dock = DockStyle.Fill;
+            split.Orientation = Orientation.Horizontal;
             grdItem.Dock = grdCt.Dock = DockStyle.Fill;
             split.Panel1.Controls.Add(grdItem);
             split.Panel2.Controls.Add(grdCt);
             Controls.Add(split);
             Controls.Add(buttons);
-            AcceptButton = ok;
-            CancelButton = cancel;
+            AcceptButton = cmdOk;
+            CancelButton = cmdCancel;
 
             grdItem.DataSource = dv;
             grdItem.SetGridDefine(gridid);
@@ -46,22 +56,52 @@ namespace MgBatch
             grdCt.SetGridDefine(grididCt);
             grdCt.AllowEditing = grdCt.AllowAddNew = grdCt.AllowDelete = edit;
 
-            cm = (CurrencyManager)BindingContext[dv];
-            cm.PositionChanged += delegate { if (cm.Position >= 0) dvCt.RowFilter = "ln_item = " + Public.Get_Int(dv[cm.Position]["ln_item"]); };
-            dvCt.Table.TableNewRow += (s, e) => Detail.NewRow(e.Row, dv[cm.Position].Row);
-            dvCt.Table.ColumnChanged += (s, e) => { if (!Serial && (e.Column.ColumnName == "ma_lo" || e.Column.ColumnName == "ma_kho")) MgBatch.SetStock(e.Row); };
-            dvCt.Table.RowChanged += (s, e) => Recount();
-            dvCt.Table.RowDeleted += (s, e) => Recount();
+            lines = (CurrencyManager)BindingContext[dv];
+            lines.PositionChanged += new EventHandler(this.lines_PositionChanged);
+            dvCt.Table.TableNewRow += new DataTableNewRowEventHandler(this.dvCt_TableNewRow);
+            dvCt.Table.ColumnChanged += new DataColumnChangeEventHandler(this.dvCt_ColumnChanged);
+            dvCt.Table.RowChanged += new DataRowChangeEventHandler(this.dvCt_RowChanged);
+            dvCt.Table.RowDeleted += new DataRowChangeEventHandler(this.dvCt_RowChanged);
         }
 
         protected virtual bool Serial { get { return false; } }
 
-        void Recount()
+        void cmdOk_Click(object sender, EventArgs e)
         {
-            if (busy) return;
+            grdCt.EndEdit();
+            BindingContext[dvCt].EndCurrentEdit();
+        }
+
+        void lines_PositionChanged(object sender, EventArgs e)
+        {
+            if (lines.Position >= 0)
+                dvCt.RowFilter = "ln_item = " + Public.Get_Int(dv[lines.Position]["ln_item"]);
+        }
+
+        void dvCt_TableNewRow(object sender, DataTableNewRowEventArgs e)
+        {
+            Detail.NewRow(e.Row, dv[lines.Position].Row);
+        }
+
+        void dvCt_ColumnChanged(object sender, DataColumnChangeEventArgs e)
+        {
+            if (!Serial && (e.Column.ColumnName == "ma_lo" || e.Column.ColumnName == "ma_kho"))
+                MgBatch.SetStock(e.Row);
+        }
+
+        void dvCt_RowChanged(object sender, DataRowChangeEventArgs e)
+        {
+            if (busy)
+                return;
             busy = true;
-            try { Detail.Recount(dv.Table, dvCt.Table, Serial); }
-            finally { busy = false; }
+            try
+            {
+                Detail.Recount(dv.Table, dvCt.Table, Serial);
+            }
+            finally
+            {
+                busy = false;
+            }
         }
 
         public new void Show()

@@ -1,4 +1,4 @@
-// MgSerial.frmDetail2: the lot window's layout and statics, for the serial numbers of the lines.
+// The serial window: the lot window for the serial numbers of the lines.
 namespace MgSerial
 {
     public class frmDetail2 : MgBatch.frmDetail2
