@@ -1,4 +1,4 @@
-// A voucher type (row of dmct). CheckSaveVoucher stamps the header shown (Voucher) before it is saved and numbers a new one.
+// A voucher type (row of dmct); CheckSaveVoucher stamps and numbers the header shown (Voucher) before it is saved.
 using System;
 using System.Data;
 using FA.Global;
@@ -21,18 +21,18 @@ namespace FA.Business
 
         public DmCt(string ma_ct)
         {
-            DataRow dmct_row = Sql.GetRow(Public.syscn, "dmct", "ma_ct = '" + ma_ct.Replace("'", "''") + "'");
-            if (dmct_row == null)
+            DataRow row = Sql.GetRow(Public.syscn, "dmct", "ma_ct = '" + ma_ct.Replace("'", "''") + "'");
+            if (row == null)
                 throw new ArgumentException(Public.M_LAN == "V" ? "Loại chứng từ " + ma_ct + " không có trong dmct."
                     : "Voucher type " + ma_ct + " is not in dmct.");
             Ma_Ct = ma_ct;
-            M_Sl_Ct0 = Public.Get_Int(dmct_row["m_sl_ct0"]);
-            M_Ngay_Ct = Public.Get_Int(dmct_row["m_ngay_ct"]);
-            Tieu_De_Ct = Public.Get_String(dmct_row["tieu_de_ct"]);
-            Tieu_De_Ct2 = Public.Get_String(dmct_row["tieu_de_ct2"]);
-            So_Lien = Public.Get_Int(dmct_row["so_lien"]);
-            M_Ph = Public.Get_String(dmct_row["m_ph"]).Trim();
-            M_Ct = Public.Get_String(dmct_row["m_ct"]).Trim();
+            M_Sl_Ct0 = Public.Get_Int(row["m_sl_ct0"]);
+            M_Ngay_Ct = Public.Get_Int(row["m_ngay_ct"]);
+            Tieu_De_Ct = Public.Get_String(row["tieu_de_ct"]);
+            Tieu_De_Ct2 = Public.Get_String(row["tieu_de_ct2"]);
+            So_Lien = Public.Get_Int(row["so_lien"]);
+            M_Ph = Public.Get_String(row["m_ph"]).Trim();
+            M_Ct = Public.Get_String(row["m_ct"]).Trim();
             Current = this;
         }
 

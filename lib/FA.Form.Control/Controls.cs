@@ -19,7 +19,6 @@ namespace FA.Form.Control
         }
     }
 
-    // A code box whose Value is padded on the left to MaxLength (else to the width of the value given).
     public class FATextBoxPadL : FATextBox
     {
         public bool TrimStart { get; set; }
@@ -63,7 +62,6 @@ namespace FA.Form.Control
         }
     }
 
-    // Amount fields in the suite's formats unless the form sets CustomFormat.
     public class FANumericTyGia : FANumeric
     {
         protected override void OnCreateControl()

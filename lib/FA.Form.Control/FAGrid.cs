@@ -31,7 +31,7 @@ namespace FA.Form.Control
             return digits > 0 ? "#,##0." + new string('0', digits) : "#,##0";
         }
 
-        // Bound columns not in the layout are hidden and read-only; the layout stays when the grid is bound again.
+        // Columns not in the layout are hidden and read-only.
         public void SetGridDefine(string gridId)
         {
             define = Sql.SQLRetrieve(Public.syscn, "SELECT * FROM grid_define WHERE grid_id = '" + gridId.Replace("'", "''") + "' ORDER BY ord");

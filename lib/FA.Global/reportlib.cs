@@ -63,7 +63,6 @@ namespace FA.Global
             Report.SetParameterValue(name, value);
         }
 
-        // The company, the template's header columns (fields_ph) from drReportData and its line columns (fields_ct).
         public static void SetReportVars(string sysId)
         {
             SetReportVar("ten_cty", Options.Str("M_TEN_CTY"));
@@ -74,11 +73,8 @@ namespace FA.Global
                 return;
             char[] comma = { ',' };
             foreach (string field in Public.Get_String(rep["fields_ph"]).Split(comma, StringSplitOptions.RemoveEmptyEntries))
-            {
-                string name = field.Trim();
-                if (drReportData != null && drReportData.Table.Columns.Contains(name))
-                    SetReportVar(name, drReportData[name]);
-            }
+                if (drReportData != null && drReportData.Table.Columns.Contains(field.Trim()))
+                    SetReportVar(field.Trim(), drReportData[field.Trim()]);
             Report.Fields = Public.Get_String(rep["fields_ct"]).Replace(" ", "").Split(comma, StringSplitOptions.RemoveEmptyEntries);
         }
 
@@ -168,7 +164,6 @@ namespace FA.Global
         static readonly string[] enTens = { "", "", "twenty", "thirty", "forty", "fifty", "sixty", "seventy", "eighty", "ninety" };
         static readonly string[] enUnits = { "", " thousand", " million", " billion" };
 
-        // number > 0
         static string English(decimal number)
         {
             if (number >= 1000000000000m)

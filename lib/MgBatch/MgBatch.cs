@@ -8,7 +8,7 @@ namespace MgBatch
 {
     public static class MgBatch
     {
-        // null when no line's item keeps lots, or (viewMode false: at Save) when every line's lots cover it.
+        // null when no line keeps lots, or (at Save) when every line's lots cover it.
         public static DataSet GetItemBatch(string ma_ct, DataView dv, DataView dvLo, bool viewMode)
         {
             DataTable item = Detail.GetItems(dv, "lo_yn");
@@ -112,7 +112,6 @@ namespace MgBatch
                     row[column] = item[column];
         }
 
-        // A row added in the window: the current line's keys, "" and 0 elsewhere.
         internal static void NewRow(DataRow row, DataRow item)
         {
             foreach (DataColumn column in row.Table.Columns)

@@ -35,8 +35,7 @@ namespace MgBatch
             buttons.Dock = DockStyle.Bottom;
             buttons.Height = 34;
             buttons.FlowDirection = FlowDirection.RightToLeft;
-            buttons.Controls.Add(cmdCancel);
-            buttons.Controls.Add(cmdOk);
+            buttons.Controls.AddRange(new Control[] { cmdCancel, cmdOk });
             SplitContainer split = new SplitContainer();
             split.Dock = DockStyle.Fill;
             split.Orientation = Orientation.Horizontal;

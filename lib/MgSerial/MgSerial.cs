@@ -7,7 +7,7 @@ namespace MgSerial
 {
     public static class MgSerial
     {
-        // null when no line needs serials, or (at Save) when every line has them.
+        // null when no line keeps serials, or (at Save) when every line has them.
         public static DataSet GetItemSeris(string ma_ct, DataView dv, DataView dvSeri, bool viewMode)
         {
             DataTable item = Detail.GetItems(dv, "seri_yn");
