@@ -27,46 +27,47 @@ namespace Processlib
             string fields_join_pre, string Filter_join, string fields_keycols, string fields_join, string Filter_di, string Filter_dataview)
         {
             dsImp = null;
-            string filterHd = "";
-            if (FormFilter && !AskFilter(out filterHd))
+            string filter_hd = "";
+            if (FormFilter && !AskFilter(out filter_hd))
                 return;
-            DataSet ds = ReadData(Table0, Table1, "(" + Filter + ")" + filterHd, ctFilter0, Sum1, Table2, Table3, FilterPrevious, ct_Filter, sum2,
+            DataSet data_set = ReadData(Table0, Table1, "(" + Filter + ")" + filter_hd, ctFilter0, Sum1, Table2, Table3, FilterPrevious, ct_Filter, sum2,
                 stt_rec_pre, ln_pre, fields_join_pre, Filter_join, fields_keycols, fields_join, Filter_dataview);
-            DataView ph = new DataView(ds.Tables["ph"], "", "ngay_ct, so_ct", DataViewRowState.CurrentRows);
-            DataView ct = new DataView(ds.Tables["ct"], "", "stt_rec, ln", DataViewRowState.CurrentRows);
-            if (!Browse(ph, ct))
+            DataView ph_view = new DataView(data_set.Tables["ph"], "", "ngay_ct, so_ct", DataViewRowState.CurrentRows);
+            DataView ct_view = new DataView(data_set.Tables["ct"], "", "stt_rec, ln", DataViewRowState.CurrentRows);
+            if (!Browse(ph_view, ct_view))
                 return;
-            dvImp = ph;
-            dvImp1 = ct;
-            dsImp = ds;
+            dvImp = ph_view;
+            dvImp1 = ct_view;
+            dsImp = data_set;
         }
 
-        /// <summary>Tables "ph" (source headers having an open line) and "ct" (their open lines, so_luong = what is still open).</summary>
-        static DataSet ReadData(string ph, string ct, string filterPh, string filterCt, string sum1, string table2, string table3,
-            string filterPrevious, string ctFilter, string sum2, string sttPre, string lnPre,
+        // Tables "ph" (source headers having an open line) and "ct" (their open lines, so_luong = what is still open).
+        static DataSet ReadData(string phTable, string ctTable, string filterPh, string filterCt, string sum1, string table2, string table3,
+            string filterPrevious, string ctFilter, string sum2, string sttRecPre, string lnPre,
             string fieldsJoinPre, string filterJoin, string fieldsKeycols, string fieldsJoin, string linesSql)
         {
             string lines = linesSql;
             if (string.IsNullOrEmpty(lines))
             {
-                string src = "SELECT a.stt_rec, a.ln, trim(h.so_ct) AS so_ct, h.ngay_ct, a.ma_vt, a.dvt, to_jsonb(a) ->> 'ma_kho' AS ma_kho, " + sum1 + " AS sl_nhap, 0 AS sl_xuat "
-                    + "FROM " + ct + " a JOIN (SELECT stt_rec, so_ct, ngay_ct FROM " + ph + " WHERE (" + filterPh + ")) h ON a.stt_rec = h.stt_rec WHERE (" + filterCt + ")";
-                string taken = "SELECT b." + sttPre + ", b." + lnPre + ", NULL, NULL, NULL, NULL, NULL, 0, " + sum2 + " FROM " + table3 + " b "
+                string source_lines = "SELECT a.stt_rec, a.ln, trim(h.so_ct) AS so_ct, h.ngay_ct, a.ma_vt, a.dvt, to_jsonb(a) ->> 'ma_kho' AS ma_kho, "
+                    + sum1 + " AS sl_nhap, 0 AS sl_xuat FROM " + ctTable + " a JOIN (SELECT stt_rec, so_ct, ngay_ct FROM " + phTable
+                    + " WHERE (" + filterPh + ")) h ON a.stt_rec = h.stt_rec WHERE (" + filterCt + ")";
+                string taken_lines = "SELECT b." + sttRecPre + ", b." + lnPre + ", NULL, NULL, NULL, NULL, NULL, 0, " + sum2 + " FROM " + table3 + " b "
                     + "WHERE EXISTS (SELECT 1 FROM " + table2 + " WHERE stt_rec = b.stt_rec AND (" + filterPrevious + ")) AND (" + ctFilter + ") "
-                    + "AND b.stt_rec <> '" + (voucherlib.voucherlib.curVoucherID ?? "").Replace("'", "''") + "'";
+                    + "AND b.stt_rec <> '" + Public.Get_String(voucherlib.voucherlib.curVoucherID).Replace("'", "''") + "'";
                 lines = "SELECT a.*" + (string.IsNullOrEmpty(fieldsKeycols) ? "" : ", " + fieldsKeycols) + " FROM ("
                     + "SELECT 0 AS tag, a.stt_rec, a.ln, MAX(a.so_ct) AS so_ct, MAX(a.ngay_ct) AS ngay_ct, MAX(a.ma_vt) AS ma_vt, MAX(v.ten_vt) AS ten_vt, "
                     + "MAX(a.dvt) AS dvt, MAX(v.tk_vt) AS tk_vt, MAX(v.ma_vv) AS ma_vv, MAX(a.ma_kho) AS ma_kho, "
                     + "SUM(a.sl_nhap) AS sl_nhap_qt, SUM(a.sl_xuat) AS sl_xuat_qt, SUM(a.sl_nhap - a.sl_xuat) AS so_luong "
-                    + "FROM (" + src + " UNION ALL " + taken + ") a LEFT JOIN dmvt v ON a.ma_vt = v.ma_vt "
+                    + "FROM (" + source_lines + " UNION ALL " + taken_lines + ") a LEFT JOIN dmvt v ON a.ma_vt = v.ma_vt "
                     + "GROUP BY a.stt_rec, a.ln HAVING SUM(a.sl_nhap - a.sl_xuat) > 0) a " + fieldsJoin;
             }
-            string heads = "SELECT 0 AS tag, a.*" + (string.IsNullOrEmpty(fieldsJoinPre) ? "" : ", " + fieldsJoinPre)
-                + " FROM (SELECT * FROM " + ph + " WHERE (" + filterPh + ") AND stt_rec IN (SELECT stt_rec FROM (" + lines + ") x)) a " + filterJoin;
-            DataSet ds = new DataSet();
-            Sql.SQLRetrieve(Public.cn, heads, "ph", ref ds);
-            Sql.SQLRetrieve(Public.cn, lines, "ct", ref ds);
-            return ds;
+            string headers = "SELECT 0 AS tag, a.*" + (string.IsNullOrEmpty(fieldsJoinPre) ? "" : ", " + fieldsJoinPre)
+                + " FROM (SELECT * FROM " + phTable + " WHERE (" + filterPh + ") AND stt_rec IN (SELECT stt_rec FROM (" + lines + ") x)) a " + filterJoin;
+            DataSet data_set = new DataSet();
+            Sql.SQLRetrieve(Public.cn, headers, "ph", ref data_set);
+            Sql.SQLRetrieve(Public.cn, lines, "ct", ref data_set);
+            return data_set;
         }
     }
 }
