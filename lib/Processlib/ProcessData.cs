@@ -49,17 +49,17 @@ namespace Processlib
             string lines = linesSql;
             if (string.IsNullOrEmpty(lines))
             {
-                string source_lines = "SELECT a.stt_rec, a.ln, trim(h.so_ct) AS so_ct, h.ngay_ct, a.ma_vt, a.dvt, to_jsonb(a) ->> 'ma_kho' AS ma_kho, "
+                string source = "SELECT a.stt_rec, a.ln, trim(h.so_ct) AS so_ct, h.ngay_ct, a.ma_vt, a.dvt, to_jsonb(a) ->> 'ma_kho' AS ma_kho, "
                     + sum1 + " AS sl_nhap, 0 AS sl_xuat FROM " + ctTable + " a JOIN (SELECT stt_rec, so_ct, ngay_ct FROM " + phTable
                     + " WHERE (" + filterPh + ")) h ON a.stt_rec = h.stt_rec WHERE (" + filterCt + ")";
-                string taken_lines = "SELECT b." + sttRecPre + ", b." + lnPre + ", NULL, NULL, NULL, NULL, NULL, 0, " + sum2 + " FROM " + table3 + " b "
+                string taken = "SELECT b." + sttRecPre + ", b." + lnPre + ", NULL, NULL, NULL, NULL, NULL, 0, " + sum2 + " FROM " + table3 + " b "
                     + "WHERE EXISTS (SELECT 1 FROM " + table2 + " WHERE stt_rec = b.stt_rec AND (" + filterPrevious + ")) AND (" + ctFilter + ") "
                     + "AND b.stt_rec <> '" + Public.Get_String(voucherlib.voucherlib.curVoucherID).Replace("'", "''") + "'";
                 lines = "SELECT a.*" + (string.IsNullOrEmpty(fieldsKeycols) ? "" : ", " + fieldsKeycols) + " FROM ("
                     + "SELECT 0 AS tag, a.stt_rec, a.ln, MAX(a.so_ct) AS so_ct, MAX(a.ngay_ct) AS ngay_ct, MAX(a.ma_vt) AS ma_vt, MAX(v.ten_vt) AS ten_vt, "
                     + "MAX(a.dvt) AS dvt, MAX(v.tk_vt) AS tk_vt, MAX(v.ma_vv) AS ma_vv, MAX(a.ma_kho) AS ma_kho, "
                     + "SUM(a.sl_nhap) AS sl_nhap_qt, SUM(a.sl_xuat) AS sl_xuat_qt, SUM(a.sl_nhap - a.sl_xuat) AS so_luong "
-                    + "FROM (" + source_lines + " UNION ALL " + taken_lines + ") a LEFT JOIN dmvt v ON a.ma_vt = v.ma_vt "
+                    + "FROM (" + source + " UNION ALL " + taken + ") a LEFT JOIN dmvt v ON a.ma_vt = v.ma_vt "
                     + "GROUP BY a.stt_rec, a.ln HAVING SUM(a.sl_nhap - a.sl_xuat) > 0) a " + fieldsJoin;
             }
             string headers = "SELECT 0 AS tag, a.*" + (string.IsNullOrEmpty(fieldsJoinPre) ? "" : ", " + fieldsJoinPre)
