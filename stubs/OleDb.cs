@@ -3,7 +3,6 @@
 // (Sheet1$); "Select * FROM [Sheet1$]" gives the sheet, its first row naming the columns, the cells as they hold
 // them. Only what frmOpenExcel and Excel.Import call. Compiled into voucher.exe, where its types take precedence
 // over System.Data's.
-using System;
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;

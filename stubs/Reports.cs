@@ -58,14 +58,8 @@ namespace CrystalDecisions.CrystalReports.Engine
             if (!installed) throw new InvalidOperationException("The printer '" + PrintOptions.PrinterName + "' is not installed.");
             document.PrinterSettings.PrinterName = PrintOptions.PrinterName;
             next_line = 0;
-            document.BeginPrint += new PrintEventHandler(this.document_BeginPrint);
             document.PrintPage += new PrintPageEventHandler(this.document_PrintPage);
             document.Print();
-        }
-
-        void document_BeginPrint(object sender, PrintEventArgs e)
-        {
-            next_line = 0;
         }
 
         void document_PrintPage(object sender, PrintPageEventArgs e)
