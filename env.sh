@@ -12,4 +12,6 @@ if [ -z "$DISPLAY" ]; then
   export DISPLAY=:99
   pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 & sleep 1; }
 fi
+# Mono's file dialogs open in the desktop folder and stop on a message where it is missing.
+mkdir -p "$HOME/Desktop"
 bash "$(dirname "${BASH_SOURCE[0]}")/db/setup.sh"
