@@ -1,8 +1,6 @@
-// Stand-in for the OLE DB Excel provider (System.Data.OleDb, Jet/ACE), which Mono doesn't have: the .xls/.xlsx
-// named by the connection string's Data Source is read through NPOI. Sheets are listed as the provider names them
-// (Sheet1$); "Select * FROM [Sheet1$]" gives the sheet, its first row naming the columns, the cells as they hold
-// them. Only what frmOpenExcel and Excel.Import call. Compiled into voucher.exe, where its types take precedence
-// over System.Data's.
+// Stand-in for the OLE DB Excel provider (System.Data.OleDb, Jet/ACE), which Mono doesn't have: the .xls/.xlsx of the
+// connection string's Data Source is read through NPOI, its sheets listed as Sheet1$, a sheet's first row naming the
+// columns. Compiled into voucher.exe, where its types take precedence over System.Data's.
 using System.Collections.Generic;
 using System.Data.Common;
 using System.Globalization;
@@ -28,11 +26,6 @@ namespace System.Data.OleDb
         public OleDbConnection(string connectionString)
         {
             ConnectionString = connectionString;
-        }
-
-        public ConnectionState State
-        {
-            get { return workbook == null ? ConnectionState.Closed : ConnectionState.Open; }
         }
 
         public void Open()
@@ -168,7 +161,7 @@ namespace System.Data.OleDb
     {
         public OleDbCommand SelectCommand;
 
-        // As an adapter does, a closed connection is opened for the read and closed again after it.
+        // Excel.Import closes the connection before Fill: it is opened for the read and closed again after it.
         public int Fill(DataSet dataSet)
         {
             string command_text = SelectCommand.CommandText;
@@ -177,9 +170,7 @@ namespace System.Data.OleDb
             string table_name = command_text.Substring(start + 1, end - start - 1);
 
             OleDbConnection connection = SelectCommand.Connection;
-            bool was_closed = connection.State == ConnectionState.Closed;
-            if (was_closed)
-                connection.Open();
+            connection.Open();
             DataTable table;
             try
             {
@@ -187,8 +178,7 @@ namespace System.Data.OleDb
             }
             finally
             {
-                if (was_closed)
-                    connection.Close();
+                connection.Close();
             }
             dataSet.Tables.Add(table);
             return table.Rows.Count;
