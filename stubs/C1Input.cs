@@ -7,14 +7,14 @@ using System.Windows.Forms;
 
 namespace C1.Win.C1Input
 {
-    public enum FormatTypeEnum { DefaultFormat, ShortDate, CustomFormat }
+    public enum FormatTypeEnum { ShortDate, CustomFormat }
     [Flags] public enum DropDownControlButtonFlags { None = 0, DropDown = 1 }
     public enum PreValidationTypeEnum { StandardValidation, PreValidatingEvent }
     public enum PostValidationTypeEnum { Values, PostValidatingEvent }
     [Flags]
     public enum PreValidationInheritFlags
     {
-        None = 0, Validation = 1, CaseSensitive = 2, ErrorMessage = 4, TrimStart = 8, TrimEnd = 16,
+        Validation = 1, CaseSensitive = 2, ErrorMessage = 4, TrimStart = 8, TrimEnd = 16,
         Minimum = 32, Maximum = 64, Filter = 128
     }
 
@@ -34,9 +34,7 @@ namespace C1.Win.C1Input
         readonly PreValidation pre_validation = new PreValidation();
         readonly PostValidation post_validation = new PostValidation();
 
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public PreValidation PreValidation { get { return pre_validation; } }
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public PostValidation PostValidation { get { return post_validation; } }
         public FormatTypeEnum FormatType { get; set; }
         public string CustomFormat { get; set; }

@@ -31,7 +31,6 @@ namespace C1.Win.C1List
 
         public ComboStyleEnum ComboStyle
         {
-            get { return DropDownStyle == ComboBoxStyle.DropDown ? ComboStyleEnum.DropdownCombo : ComboStyleEnum.DropdownList; }
             set { DropDownStyle = value == ComboStyleEnum.DropdownCombo ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList; }
         }
 
@@ -59,7 +58,6 @@ namespace C1.Win.C1List
             get { return SelectedIndex < 0 ? "" : GetItemText(SelectedItem); }
         }
 
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public RowDivider RowDivider { get { return row_divider; } }
         public List<Image> Images { get { return images; } }
         public char AddItemSeparator { get; set; }
