@@ -1,6 +1,5 @@
-// Stand-in for Crystal Reports (CrystalDecisions.CrystalReports.Engine.ReportDocument and
-// CrystalDecisions.Windows.Forms.CrystalReportViewer): the .rpt template is only checked to exist; DrawPage draws
-// the title, the report variables and the lines of the data, for the preview viewer and for the printer.
+// Stand-in for Crystal Reports (ReportDocument, CrystalReportViewer): the .rpt template is only checked to exist;
+// DrawPage draws the title, the report variables and the lines of the data, for the preview and the printer.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -119,11 +118,11 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             foreach (DataColumn column in columns)
             {
-                bool number = column.DataType != typeof(string) && column.DataType != typeof(DateTime) && column.DataType != typeof(bool);
                 StringFormat cell_format = new StringFormat();
                 cell_format.Trimming = StringTrimming.EllipsisCharacter;
                 cell_format.FormatFlags = StringFormatFlags.NoWrap;
-                if (number) cell_format.Alignment = StringAlignment.Far;
+                if (column.DataType != typeof(string) && column.DataType != typeof(DateTime) && column.DataType != typeof(bool))
+                    cell_format.Alignment = StringAlignment.Far;
                 string cell_text = row == null ? column.ColumnName : ValueText(row[column]);
                 graphics.DrawString(cell_text, font, Brushes.Black, new RectangleF(left + 2, top, width - 4, height), cell_format);
                 left += width;

@@ -1,6 +1,5 @@
-// Stand-in for the suite's other programs that the voucher window starts from Public.AppPath
-// (insd5.exe, insd6.exe, insd7.exe: item availability; smvouchertrans.exe: voucher transfer).
-// This one program, built under each name, shows the name and the arguments it was started with.
+// Stand-in for the suite's other programs that the voucher window starts (insd5.exe, insd6.exe, insd7.exe: item
+// availability; smvouchertrans.exe: voucher transfer): built under each name, it shows its name and arguments.
 using System;
 using System.IO;
 using System.Reflection;
@@ -19,7 +18,6 @@ static class SuiteProgram
         Label lblArgs = new Label();
         lblArgs.Dock = DockStyle.Fill;
         lblArgs.Text = program_name + " " + string.Join(" ", args);
-        lblArgs.Name = "lblArgs";
         frm.Controls.Add(lblArgs);
         Application.Run(frm);
     }
