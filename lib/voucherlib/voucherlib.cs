@@ -1,6 +1,5 @@
 // The engine of a voucher window: the loaded vouchers (dsVoucher) and their views, the current header (cmPh/drvPh),
-// the mode ('U' browse, 'A' new, 'E' edit), the 15-item menu and toolbar, and the calls of the form's public hooks
-// (AddNew, Edit, Save, Delete, Print, Search, vCaptionRefresh, vTextRefresh, EDFC, UpdateTotal, SetDBindings, vFCRate) by name.
+// the mode ('U' browse, 'A' new, 'E' edit), the 15-item menu and toolbar, and the calls of the form's public hooks by name.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,10 +95,8 @@ namespace voucherlib
 
         static void Detail_TableNewRow(object sender, DataTableNewRowEventArgs e)
         {
-            DataTable table = e.Row.Table;
             e.Row["stt_rec"] = curVoucherID;
-            if (table.Columns.Contains("ln"))
-                e.Row["ln"] = Public.Get_Int(table.Compute("MAX(ln)", "stt_rec = '" + curVoucherID.Replace("'", "''") + "'")) + 1;
+            e.Row["ln"] = Public.Get_Int(e.Row.Table.Compute("MAX(ln)", "stt_rec = '" + curVoucherID.Replace("'", "''") + "'")) + 1;
         }
 
         // Bound controls read-only or disabled at the first binding stay so in every mode.
@@ -140,17 +137,17 @@ namespace voucherlib
             for (int i = 1; i < ListDataViews.Length; i++)
                 ListDataViews[i].RowFilter = "stt_rec = '" + curVoucherID.Replace("'", "''") + "'";
             if (!bound) return;
-            if (cboAction != null && drvPh != null)
-                cboAction.SelectedIndex = System.Math.Max(-1, System.Math.Min(cboAction.Items.Count - 1, StatusIndex(Public.Get_String(drvPh["status"]))));
+            if (drvPh != null)
+                cboAction.SelectedIndex = StatusIndex(Public.Get_String(drvPh["status"]));
             CallHook("vTextRefresh");
-            if (txtTy_Gia != null) txtTy_Gia.OldValue = txtTy_Gia.Value;
+            txtTy_Gia.OldValue = txtTy_Gia.Value;
             RefreshState();
         }
 
         // A header value the form sets in code is read again into the control bound to its column.
         static void Ph_ColumnChanged(object sender, DataColumnChangeEventArgs e)
         {
-            if (cmPh == null || drvPh == null || e.Row != drvPh.Row) return;
+            if (drvPh == null || e.Row != drvPh.Row) return;
             foreach (Binding binding in cmPh.Bindings)
                 if (string.Equals(binding.BindingMemberInfo.BindingField, e.Column.ColumnName, StringComparison.OrdinalIgnoreCase))
                     binding.ReadValue();
@@ -170,7 +167,6 @@ namespace voucherlib
 
         static object CallHook(string name)
         {
-            if (frmVoucher == null) return null;
             MethodInfo hook = frmVoucher.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
             if (hook == null) return null;
             try
@@ -222,7 +218,7 @@ namespace voucherlib
                 tool_bar.Buttons.Add(ToolBarButtons[i]);
             }
             tool_bar.ButtonClick += new ToolBarButtonClickEventHandler(this.ToolBar_ButtonClick);
-            if (frm.Menu == null) frm.Menu = new MainMenu();
+            frm.Menu = new MainMenu();
             frm.Menu.MenuItems.Add(voucher_menu);
             statusBar = new StatusBar();
             frm.Controls.Add(tool_bar);
@@ -244,8 +240,8 @@ namespace voucherlib
         {
             for (int i = 0; i < state.Count; i++)
             {
-                if (items != null && i < items.Length) items[i].Enabled = state[i];
-                if (buttons != null && i < buttons.Length) buttons[i].Enabled = state[i];
+                items[i].Enabled = state[i];
+                buttons[i].Enabled = state[i];
             }
         }
 
@@ -253,17 +249,14 @@ namespace voucherlib
         {
             bool edit = M_MODE == 'A' || M_MODE == 'E';
             if (edit) SetInput(frmVoucher, true);
-            if (vlib != null)
-            {
-                bool browse = !edit;
-                bool on_voucher = browse && drvPh != null;
-                bool not_first = browse && posPh > 0;
-                bool not_last = on_voucher && posPh < cmPh.Count - 1;
-                bool[] enabled_states = { browse && CheckRights("new"), false, on_voucher && CheckRights("edit"), on_voucher && CheckRights("delete"),
-                    edit, edit, on_voucher && CheckRights("print"), browse, on_voucher, not_first, not_first, not_last, not_last, browse, true };
-                vlib.curMenuItemEnableState = new BitArray(enabled_states);
-                vlib.frmVoucher_Refresh_Menu(vlib.curMenuItemEnableState, vlib.MenuItems, vlib.ToolBarButtons);
-            }
+            bool browse = !edit;
+            bool on_voucher = browse && drvPh != null;
+            bool not_first = browse && posPh > 0;
+            bool not_last = on_voucher && posPh < cmPh.Count - 1;
+            bool[] enabled_states = { browse && CheckRights("new"), false, on_voucher && CheckRights("edit"), on_voucher && CheckRights("delete"),
+                edit, edit, on_voucher && CheckRights("print"), browse, on_voucher, not_first, not_first, not_last, not_last, browse, true };
+            vlib.curMenuItemEnableState = new BitArray(enabled_states);
+            vlib.frmVoucher_Refresh_Menu(vlib.curMenuItemEnableState, vlib.MenuItems, vlib.ToolBarButtons);
             if (bound && drvPh != null) CallHook("vCaptionRefresh");
             if (!edit) SetInput(frmVoucher, false);
         }
@@ -282,7 +275,7 @@ namespace voucherlib
                 }
                 if (!(child is C1FlexGridBase)) SetInput(child, edit);
             }
-            if (parent != frmVoucher || ListGridDetails == null) return;
+            if (parent != frmVoucher) return;
             foreach (C1FlexGridBase grid in ListGridDetails)
             {
                 grid.AllowDelete = edit;
@@ -319,7 +312,7 @@ namespace voucherlib
         {
             if (drvPh == null || cboAction.SelectedIndex < 0 || (M_MODE != 'A' && M_MODE != 'E')) return;
             drvPh["status"] = statuses.Rows[cboAction.SelectedIndex]["status"];
-            if (cboStatus != null) cboStatus.SelectedValue = drvPh["status"];
+            cboStatus.SelectedValue = drvPh["status"];
         }
 
         static DataTable Statuses()
@@ -388,7 +381,7 @@ namespace voucherlib
 
         static void txtNgay_Lct_Validated(object sender, EventArgs e)
         {
-            if ((M_MODE != 'A' && M_MODE != 'E') || boDmct.M_Ngay_Ct == 1 || drvPh == null) return;
+            if ((M_MODE != 'A' && M_MODE != 'E') || boDmct.M_Ngay_Ct == 1) return;
             object ngay_lct = ((FADateTime)sender).Value;
             txtNgay_Ct.Value = ngay_lct;
             drvPh["ngay_ct"] = ngay_lct == null ? DBNull.Value : ngay_lct;
@@ -412,8 +405,7 @@ namespace voucherlib
         {
             foreach (FAGrid grid in ListGridDetails)
             {
-                DataView grid_view = grid.DataSource as DataView;
-                if (grid_view == null) continue;
+                DataView grid_view = (DataView)grid.DataSource;
                 foreach (string column_name in grid.RequiredCols)
                     for (int i = 0; i < grid_view.Count; i++)
                     {
@@ -427,7 +419,6 @@ namespace voucherlib
 
         public static void SetNotify(string text)
         {
-            if (statusBar == null) return;
             statusBar.Text = text;
             statusBar.Refresh();
         }
@@ -465,28 +456,23 @@ namespace voucherlib
             previousID = curVoucherID;
             DataRowView row = ListDataViews[0].AddNew();
             row["stt_rec"] = NewSttRec();
-            SetIfColumn(row, "ma_ct", Ma_Ct);
-            SetIfColumn(row, "ma_dvcs", Session.DfUnit);
-            SetIfColumn(row, "ngay_ct", DateTime.Today);
-            SetIfColumn(row, "ngay_lct", DateTime.Today);
-            SetIfColumn(row, "ma_nt", Options.Str("M_MA_NT0").Trim());
-            SetIfColumn(row, "ty_gia", 1m);
-            SetIfColumn(row, "ma_gd", previousID != "" ? drvPh["ma_gd"]
-                : Sql.SQLExecuteScalar(Public.syscn, "SELECT min(ma_gd) FROM dmmagd WHERE status = '1' AND ma_ct = '" + Ma_Ct.Replace("'", "''") + "'"));
-            int action = cboAction == null || cboAction.SelectedIndex < 0 ? Statuses().Rows.Count - 1 : cboAction.SelectedIndex;
-            if (action >= 0) SetIfColumn(row, "status", Statuses().Rows[action]["status"]);
+            row["ma_ct"] = Ma_Ct;
+            row["ma_dvcs"] = Session.DfUnit;
+            row["ngay_ct"] = DateTime.Today;
+            row["ngay_lct"] = DateTime.Today;
+            row["ma_nt"] = Options.Str("M_MA_NT0").Trim();
+            row["ty_gia"] = 1m;
+            object ma_gd = previousID != "" ? drvPh["ma_gd"]
+                : Sql.SQLExecuteScalar(Public.syscn, "SELECT min(ma_gd) FROM dmmagd WHERE status = '1' AND ma_ct = '" + Ma_Ct.Replace("'", "''") + "'");
+            row["ma_gd"] = ma_gd == null ? DBNull.Value : ma_gd;
+            int action = cboAction.SelectedIndex < 0 ? Statuses().Rows.Count - 1 : cboAction.SelectedIndex;
+            if (action >= 0) row["status"] = Statuses().Rows[action]["status"];
             row.EndEdit();
             M_MODE = 'A';
             GoToVoucher(Public.Get_String(row["stt_rec"]));
             CallHook("AddNew");
             CallHook("UpdateTotal");
-            if (frmVoucherFirstControl != null) frmVoucherFirstControl.Focus();
-        }
-
-        static void SetIfColumn(DataRowView row, string column_name, object value)
-        {
-            if (!row.Row.Table.Columns.Contains(column_name)) return;
-            row[column_name] = value == null ? DBNull.Value : value;
+            frmVoucherFirstControl.Focus();
         }
 
         // M_WS_ID + Ma_Ct + a number above the highest of that prefix in the table and in memory.
@@ -512,7 +498,7 @@ namespace voucherlib
             if (!CallBoolHook("Edit")) return;
             M_MODE = 'E';
             RefreshState();
-            if (frmVoucherFirstControl != null) frmVoucherFirstControl.Focus();
+            frmVoucherFirstControl.Focus();
         }
 
         static void Save()
