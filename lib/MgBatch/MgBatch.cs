@@ -8,22 +8,9 @@ namespace MgBatch
 {
     public static class MgBatch
     {
-        // null when no line keeps lots, or (at Save) when every line's lots cover it.
         public static DataSet GetItemBatch(string ma_ct, DataView dv, DataView dvLo, bool viewMode)
         {
-            DataTable item = Detail.GetItems(dv, "lo_yn");
-            if (item == null)
-                return null;
-            DataTable batch = Detail.GetRows(dvLo, item, "batch");
-            foreach (DataRow lot in batch.Rows)
-                SetStock(lot);
-            Detail.Recount(item, batch, false);
-            if (!viewMode && Public.Get_Int(item.Compute("SUM(t_opened)", "1=1")) == 0)
-                return null;
-            DataSet item_batch = new DataSet();
-            item_batch.Tables.Add(item);
-            item_batch.Tables.Add(batch);
-            return item_batch;
+            return Detail.GetItemRows(dv, dvLo, false, viewMode);
         }
 
         // ton13: the lot's stock today in its warehouse, in the lot's unit.
@@ -53,6 +40,25 @@ namespace MgBatch
 
     internal static class Detail
     {
+        // Tables "item" and "batch" (or "seri"); null when no line keeps lots (serials), or (at Save) when every line's lots (serials) cover it.
+        internal static DataSet GetItemRows(DataView lines, DataView rows_view, bool serial, bool viewMode)
+        {
+            DataTable item = GetItems(lines, serial ? "seri_yn" : "lo_yn");
+            if (item == null)
+                return null;
+            DataTable rows = GetRows(rows_view, item, serial ? "seri" : "batch");
+            if (!serial)
+                foreach (DataRow lot in rows.Rows)
+                    MgBatch.SetStock(lot);
+            Recount(item, rows, serial);
+            if (!viewMode && Public.Get_Int(item.Compute("SUM(t_opened)", "1=1")) == 0)
+                return null;
+            DataSet item_rows = new DataSet();
+            item_rows.Tables.Add(item);
+            item_rows.Tables.Add(rows);
+            return item_rows;
+        }
+
         internal static DataTable GetItems(DataView lines, string flag)
         {
             List<string> codes = new List<string>();
