@@ -20,7 +20,6 @@ namespace Processlib
             filter = "";
             bool vietnamese = Public.M_LAN == "V";
             FAForm frm = new FAForm();
-            frm.Name = "frmFilter";
             frm.Text = vietnamese ? "Lọc dữ liệu" : "Filter";
             frm.ClientSize = new Size(330, 150);
             frm.FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -90,7 +89,6 @@ namespace Processlib
 
             bool vietnamese = Public.M_LAN == "V";
             FAForm frm = new FAForm();
-            frm.Name = "frmProcessData";
             frm.Text = vietnamese ? "Chọn chứng từ" : "Choose vouchers";
             frm.Size = new Size(900, 600);
             frm.StartPosition = FormStartPosition.CenterParent;
@@ -120,7 +118,6 @@ namespace Processlib
             return chosen;
         }
 
-        // A header tagged untags the others unless MultiSelect, and tags its lines when AutoSelectCt.
         static void Ph_ColumnChanged(object sender, DataColumnChangeEventArgs e)
         {
             if (e.Column.ColumnName != "tag")
