@@ -126,7 +126,7 @@ namespace voucherlib
         public static void cmPh_PositionChanged(object sender, EventArgs e)
         {
             posPh = cmPh.Position;
-            drvPh = cmPh.Count > 0 && posPh >= 0 ? (DataRowView)cmPh.Current : null;
+            drvPh = cmPh.Count > 0 ? (DataRowView)cmPh.Current : null;
             curVoucherID = drvPh == null ? "" : Public.Get_String(drvPh["stt_rec"]);
             DmCt.Voucher = drvPh;
             if (drvPh != null)
@@ -167,23 +167,15 @@ namespace voucherlib
 
         static object CallHook(string name)
         {
-            MethodInfo hook = frmVoucher.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
-            if (hook == null) return null;
             try
             {
-                return hook.Invoke(frmVoucher, null);
+                return frmVoucher.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(frmVoucher, null);
             }
             catch (TargetInvocationException ex)
             {
                 ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
                 throw;
             }
-        }
-
-        static bool CallBoolHook(string name)
-        {
-            object hook_result = CallHook(name);
-            return !(hook_result is bool) || (bool)hook_result;
         }
 
         #endregion
@@ -310,7 +302,7 @@ namespace voucherlib
 
         static void cboAction_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (drvPh == null || cboAction.SelectedIndex < 0 || (M_MODE != 'A' && M_MODE != 'E')) return;
+            if (cboAction.SelectedIndex < 0 || (M_MODE != 'A' && M_MODE != 'E')) return;
             drvPh["status"] = statuses.Rows[cboAction.SelectedIndex]["status"];
             cboStatus.SelectedValue = drvPh["status"];
         }
@@ -325,9 +317,8 @@ namespace voucherlib
 
         static int StatusIndex(string status)
         {
-            DataTable status_table = Statuses();
-            for (int i = 0; i < status_table.Rows.Count; i++)
-                if (Public.Get_String(status_table.Rows[i]["status"]) == status.Trim()) return i;
+            for (int i = 0; i < statuses.Rows.Count; i++)
+                if (Public.Get_String(statuses.Rows[i]["status"]) == status.Trim()) return i;
             return -1;
         }
 
@@ -372,7 +363,6 @@ namespace voucherlib
             txtTy_Gia.OldValue = txtTy_Gia.Value;
         }
 
-        // The posting date follows the voucher date unless DmCt.M_Ngay_Ct is 1.
         public static void frmVoucher_InitDateVoucher(FADateTime ngayLct, FADateTime ngayCt)
         {
             txtNgay_Ct = ngayCt;
@@ -495,7 +485,7 @@ namespace voucherlib
 
         static void Edit()
         {
-            if (!CallBoolHook("Edit")) return;
+            if (!(bool)CallHook("Edit")) return;
             M_MODE = 'E';
             RefreshState();
             frmVoucherFirstControl.Focus();
@@ -509,7 +499,7 @@ namespace voucherlib
                 if (!(binding.Control is Label)) binding.WriteValue();
             cmPh.EndCurrentEdit();
             EndRowEdits();
-            if (!CallBoolHook("Save"))
+            if (!(bool)CallHook("Save"))
             {
                 if (boVoucher.Exception != null) Msg.Alert(boVoucher.Exception.Message);
                 return;
@@ -538,8 +528,7 @@ namespace voucherlib
 
         static void Delete()
         {
-            if (!CallBoolHook("Delete")) return;
-            M_MODE = 'U';
+            if (!(bool)CallHook("Delete")) return;
             cmPh_PositionChanged(null, null);
         }
 
