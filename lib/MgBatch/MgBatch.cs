@@ -40,7 +40,7 @@ namespace MgBatch
 
     internal static class Detail
     {
-        // Tables "item" and "batch" (or "seri"); null when no line keeps lots (serials), or (at Save) when every line's lots (serials) cover it.
+        // null when no line keeps lots (serials), or (at Save) when every line's lots (serials) cover it.
         internal static DataSet GetItemRows(DataView lines, DataView rows_view, bool serial, bool viewMode)
         {
             DataTable item = GetItems(lines, serial ? "seri_yn" : "lo_yn");
@@ -71,9 +71,8 @@ namespace MgBatch
             if (codes.Count == 0)
                 return null;
             Dictionary<string, string> kept = new Dictionary<string, string>();
-            DataTable dmvt = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, ten_vt FROM dmvt WHERE " + flag + " = 1 AND ma_vt IN ("
-                + string.Join(", ", codes) + ")");
-            foreach (DataRow row in dmvt.Rows)
+            foreach (DataRow row in Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, ten_vt FROM dmvt WHERE " + flag + " = 1 AND ma_vt IN ("
+                + string.Join(", ", codes) + ")").Rows)
                 kept[Public.Get_String(row["ma_vt"])] = Public.Get_String(row["ten_vt"]);
             if (kept.Count == 0)
                 return null;

@@ -22,7 +22,6 @@ namespace MgBatch
 
         public frmDetail2()
         {
-            bool edit = M_MODE == 'A' || M_MODE == 'E';
             Text = SysMessage.Str(Serial ? "M11" : "M12");
             FAButton cmdOk = new FAButton();
             FAButton cmdCancel = new FAButton();
@@ -50,10 +49,10 @@ namespace MgBatch
             grdItem.DataSource = dv;
             grdItem.SetGridDefine(gridid);
             grdItem.AllowEditing = grdItem.AllowAddNew = grdItem.AllowDelete = false;
-            dvCt.RowFilter = "ln_item = " + (dv.Count == 0 ? 0 : Public.Get_Int(dv[0]["ln_item"]));
+            dvCt.RowFilter = "ln_item = " + Public.Get_Int(dv[0]["ln_item"]);
             grdCt.DataSource = dvCt;
             grdCt.SetGridDefine(grididCt);
-            grdCt.AllowEditing = grdCt.AllowAddNew = grdCt.AllowDelete = edit;
+            grdCt.AllowEditing = grdCt.AllowAddNew = grdCt.AllowDelete = M_MODE == 'A' || M_MODE == 'E';
 
             lines = (CurrencyManager)BindingContext[dv];
             lines.PositionChanged += new EventHandler(this.lines_PositionChanged);
@@ -73,8 +72,7 @@ namespace MgBatch
 
         void lines_PositionChanged(object sender, EventArgs e)
         {
-            if (lines.Position >= 0)
-                dvCt.RowFilter = "ln_item = " + Public.Get_Int(dv[lines.Position]["ln_item"]);
+            dvCt.RowFilter = "ln_item = " + Public.Get_Int(dv[lines.Position]["ln_item"]);
         }
 
         void dvCt_TableNewRow(object sender, DataTableNewRowEventArgs e)
