@@ -1,7 +1,6 @@
 // A voucher kind's data: the filters its ReadData applies to the header (Ph) and lines (Ct).
 using System;
 using System.Data;
-using FA.Data;
 
 namespace FA.Business
 {
@@ -19,25 +18,9 @@ namespace FA.Business
 
         public abstract DataSet ReadData();
 
+        // A kind that saves its vouchers overrides it.
         public virtual void SaveData(DataSet ds)
         {
-            Exception = null;
-            AffectedRecords = 0;
-            foreach (DataTable data_table in ds.Tables)
-            {
-                DataTable changes = data_table.GetChanges();
-                if (changes == null) continue;
-                Table table = new Table(data_table.TableName);
-                table.SaveData(changes);
-                if (table.Exception != null)
-                {
-                    Exception = table.Exception;
-                    AffectedRecords = 0;
-                    return;
-                }
-                AffectedRecords += table.AffectedRecords;
-                data_table.AcceptChanges();
-            }
         }
     }
 }
