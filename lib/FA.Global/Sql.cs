@@ -9,8 +9,6 @@ namespace FA.Global
     {
         public static void SQLRetrieve(NpgsqlConnection cn, string sql, string tableName, ref DataSet ds)
         {
-            if (ds == null) ds = new DataSet();
-            if (ds.Tables.Contains(tableName)) ds.Tables[tableName].Clear();
             using (NpgsqlDataAdapter adapter = new NpgsqlDataAdapter(sql, cn))
                 adapter.Fill(ds, tableName);
         }
@@ -24,12 +22,12 @@ namespace FA.Global
 
         public static object GetValue(NpgsqlConnection cn, string table, string field, string where)
         {
-            return SQLExecuteScalar(cn, "SELECT " + field + " FROM " + table + (string.IsNullOrEmpty(where) ? "" : " WHERE " + where) + " LIMIT 1");
+            return SQLExecuteScalar(cn, "SELECT " + field + " FROM " + table + " WHERE " + where + " LIMIT 1");
         }
 
         public static DataRow GetRow(NpgsqlConnection cn, string table, string where)
         {
-            DataTable row_table = SQLRetrieve(cn, "SELECT * FROM " + table + (string.IsNullOrEmpty(where) ? "" : " WHERE " + where) + " LIMIT 1");
+            DataTable row_table = SQLRetrieve(cn, "SELECT * FROM " + table + " WHERE " + where + " LIMIT 1");
             return row_table.Rows.Count == 0 ? null : row_table.Rows[0];
         }
 
