@@ -29,7 +29,7 @@ namespace FA.Data
         public void SetDataRelation(string fields, string asFields, string alias, string keys, string table, string localKeys,
             string localAlias, string filter, string unused, bool sysTable)
         {
-            this.alias = string.IsNullOrEmpty(localAlias) ? TableName : localAlias;
+            this.alias = localAlias;
             string[] key_names = keys.Split(',');
             string[] local_keys = localKeys.Split(',');
             string[] field_names = fields.Split(',');
@@ -83,18 +83,15 @@ namespace FA.Data
                 DataTable schema = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + TableName + " LIMIT 0");
                 List<string> keys = PrimaryKeyColumns();
                 transaction = Public.cn.BeginTransaction();
-                int row_count = 0;
                 foreach (DataRow row in changes.Rows)
                 {
-                    if (row.RowState == DataRowState.Unchanged || row.RowState == DataRowState.Detached) continue;
                     using (NpgsqlCommand cmd = new NpgsqlCommand("", Public.cn, transaction))
                     {
                         cmd.CommandText = RowStatement(cmd, row, schema, keys);
-                        if (cmd.CommandText != "") row_count += cmd.ExecuteNonQuery();
+                        if (cmd.CommandText != "") AffectedRecords += cmd.ExecuteNonQuery();
                     }
                 }
                 transaction.Commit();
-                AffectedRecords = row_count;
             }
             catch (Exception ex)
             {
@@ -147,24 +144,21 @@ namespace FA.Data
             foreach (DataRow key_row in key_table.Rows)
                 keys.Add(Public.Get_String(key_row[0]));
             if (keys.Count == 0)
-            {
-                string message = Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính." : "Table " + TableName + " has no primary key.";
-                throw new InvalidOperationException(message);
-            }
+                throw new InvalidOperationException(Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính."
+                    : "Table " + TableName + " has no primary key.");
             return keys;
         }
 
         static string AddParameter(NpgsqlCommand cmd, DataColumn column, object value)
         {
             string name = "p" + cmd.Parameters.Count;
-            if (value != DBNull.Value && value != null && value.GetType() != column.DataType)
+            if (value != DBNull.Value && value.GetType() != column.DataType)
             {
                 if (column.DataType == typeof(string)) value = Public.Get_String(value);
                 else if (column.DataType == typeof(DateTime)) value = Public.Get_DateTime(value);
                 else if (column.DataType == typeof(bool)) value = Public.Get_Decimal(value) != 0;
                 else value = Convert.ChangeType(Public.Get_Decimal(value), column.DataType);
             }
-            if (value == null) value = DBNull.Value;
             cmd.Parameters.AddWithValue(name, value);
             return "@" + name;
         }
