@@ -37,7 +37,7 @@ namespace FA.Global
             if (M_LAN == null) M_LAN = "V";
             AppPath = AppDomain.CurrentDomain.BaseDirectory;
             if (!AppPath.EndsWith(Path.DirectorySeparatorChar.ToString())) AppPath += Path.DirectorySeparatorChar;
-            Rpts_Path = Path.Combine(AppPath, "Reports") + Path.DirectorySeparatorChar;
+            Rpts_Path = AppPath + "Reports" + Path.DirectorySeparatorChar;
             Options.Load();
         }
 
@@ -55,7 +55,6 @@ namespace FA.Global
 
         public static string Get_String(object value)
         {
-            if (value == null || value == DBNull.Value) return "";
             if (value is DateTime) return ((DateTime)value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
@@ -68,7 +67,6 @@ namespace FA.Global
         public static decimal Get_Decimal(object value)
         {
             if (value == null || value == DBNull.Value) return 0;
-            if (value is bool) return (bool)value ? 1 : 0;
             string text = value as string;
             if (text != null)
             {
