@@ -108,6 +108,14 @@ namespace FA.Form.Control
         public string Display { get; set; }
         public string Value { get; set; }
 
+        internal static FAList NewItem(object display, object value)
+        {
+            FAList item = new FAList();
+            item.Display = FA.Global.Public.Get_String(display);
+            item.Value = FA.Global.Public.Get_String(value);
+            return item;
+        }
+
         public override string ToString()
         {
             return Display;

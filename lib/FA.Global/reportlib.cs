@@ -22,9 +22,7 @@ namespace FA.Global
             reportlib.printForm = printForm;
             Report = new ReportDocument();
             Report.Load(file);
-            if (data.Tables.Count > 0)
-                Report.SetDataSource(data.Tables[data.Tables.Count > 1 ? 1 : 0]);
-            drReportData = null;
+            Report.SetDataSource(data.Tables[1]);
         }
 
         public static void InitComboReport(FACombo combo, string sysId)
@@ -34,7 +32,7 @@ namespace FA.Global
             string title = Public.M_LAN == "V" ? "title_v" : "title_e";
             FAList[] list = new FAList[dtReports.Rows.Count];
             for (int i = 0; i < list.Length; i++)
-                list[i] = Item(dtReports.Rows[i][title], dtReports.Rows[i]["rep_id"]);
+                list[i] = FAList.NewItem(dtReports.Rows[i][title], dtReports.Rows[i]["rep_id"]);
             combo.List = list;
             if (list.Length > 0)
                 combo.SelectedIndex = 0;
@@ -44,18 +42,10 @@ namespace FA.Global
         {
             FAList[] list = new FAList[PrinterSettings.InstalledPrinters.Count];
             for (int i = 0; i < list.Length; i++)
-                list[i] = Item(PrinterSettings.InstalledPrinters[i], PrinterSettings.InstalledPrinters[i]);
+                list[i] = FAList.NewItem(PrinterSettings.InstalledPrinters[i], PrinterSettings.InstalledPrinters[i]);
             combo.List = list;
             if (list.Length > 0)
                 combo.SelectedValue = new PrinterSettings().PrinterName;
-        }
-
-        static FAList Item(object display, object value)
-        {
-            FAList item = new FAList();
-            item.Display = Public.Get_String(display);
-            item.Value = Public.Get_String(value);
-            return item;
         }
 
         public static void SetReportVar(string name, object value)
@@ -73,7 +63,7 @@ namespace FA.Global
                 return;
             char[] comma = { ',' };
             foreach (string field in Public.Get_String(rep["fields_ph"]).Split(comma, StringSplitOptions.RemoveEmptyEntries))
-                if (drReportData != null && drReportData.Table.Columns.Contains(field.Trim()))
+                if (drReportData.Table.Columns.Contains(field.Trim()))
                     SetReportVar(field.Trim(), drReportData[field.Trim()]);
             Report.Fields = Public.Get_String(rep["fields_ct"]).Replace(" ", "").Split(comma, StringSplitOptions.RemoveEmptyEntries);
         }
@@ -95,8 +85,7 @@ namespace FA.Global
 
         public static void PrintReport(int copies)
         {
-            Control[] found = printForm.Controls.Find("cboPrinterList", true);
-            Report.PrintOptions.PrinterName = found.Length > 0 ? found[0].Text : "";
+            Report.PrintOptions.PrinterName = printForm.Controls.Find("cboPrinterList", true)[0].Text;
             try
             {
                 Report.PrintToPrinter(copies, true, 0, 0);

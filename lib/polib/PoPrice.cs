@@ -12,20 +12,12 @@ namespace polib
         {
             combo.List = new FAList[]
             {
-                PriceList("00", Public.M_LAN == "V" ? "Không dùng bảng giá" : "No price list"),
-                PriceList("01", Public.M_LAN == "V" ? "Giá mua của vật tư" : "Item purchase price"),
-                PriceList("02", Public.M_LAN == "V" ? "Giá mua lần cuối" : "Last purchase price"),
-                PriceList("03", Public.M_LAN == "V" ? "Giá net lần cuối" : "Last net price")
+                FAList.NewItem(Public.M_LAN == "V" ? "Không dùng bảng giá" : "No price list", "00"),
+                FAList.NewItem(Public.M_LAN == "V" ? "Giá mua của vật tư" : "Item purchase price", "01"),
+                FAList.NewItem(Public.M_LAN == "V" ? "Giá mua lần cuối" : "Last purchase price", "02"),
+                FAList.NewItem(Public.M_LAN == "V" ? "Giá net lần cuối" : "Last net price", "03")
             };
             combo.SelectedValue = value;
-        }
-
-        static FAList PriceList(string value, string display)
-        {
-            FAList item = new FAList();
-            item.Value = value;
-            item.Display = display;
-            return item;
         }
 
         public static DataRowView GetLastPurchasePrice(string ma_dvcs, string ma_vt)
