@@ -1,4 +1,4 @@
-// A window listing the rows of a BusinessTier (boObject) in grdLookUp, laid out by the grid layout named as its data set, with the
+// A window listing the header rows of a BusinessTier (boObject) in grdLookUp, laid out by the grid layout named as its data set, with the
 // menu and toolbar the caller describes (MenuItemsTexts/ShortCuts/Pics, comma lists) and handlers; ds, dv, drv follow the list.
 using System;
 using System.Data;
@@ -38,8 +38,7 @@ namespace FA.Form
         protected override void OnLoad(EventArgs e)
         {
             ds = boObject.ReadData();
-            DataTable table = ds.Relations.Count > 0 ? ds.Relations[0].ParentTable : ds.Tables[0];
-            dv = new DataView(table);
+            dv = new DataView(ds.Relations[0].ParentTable);
             grdLookUp.SetDataBinding(dv, null);
             grdLookUp.SetGridDefine(ds.DataSetName);
             cm = (CurrencyManager)BindingContext[dv];
@@ -67,7 +66,7 @@ namespace FA.Form
             toolbar.Dock = DockStyle.Top;
             for (int i = 0; i < texts.Length; i++)
             {
-                string picture = Path.Combine(Public.AppPath, "Pics", i < pictures.Length ? pictures[i].Trim() : "");
+                string picture = Path.Combine(Public.AppPath, "Pics", pictures[i].Trim());
                 toolbar.ImageList.Images.Add(File.Exists(picture) ? Image.FromFile(picture) : new Bitmap(16, 16));
                 ToolBarButton button = new ToolBarButton();
                 button.ImageIndex = i;
@@ -78,13 +77,12 @@ namespace FA.Form
                 }
                 else
                 {
-                    Shortcut shortcut = (Shortcut)(i < shortcuts.Length ? Public.Get_Int(shortcuts[i]) : 0);
-                    top.MenuItems.Add(new MenuItem(texts[i], menuEventHandler, shortcut));
+                    top.MenuItems.Add(new MenuItem(texts[i], menuEventHandler, (Shortcut)Public.Get_Int(shortcuts[i])));
                     button.Text = texts[i].Replace("&", "");
                 }
                 toolbar.Buttons.Add(button);
             }
-            if (toolbarButtonClickEventHandler != null) toolbar.ButtonClick += toolbarButtonClickEventHandler;
+            toolbar.ButtonClick += toolbarButtonClickEventHandler;
             Menu = new MainMenu();
             Menu.MenuItems.Add(top);
             Controls.Add(toolbar);
