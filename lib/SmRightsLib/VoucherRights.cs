@@ -8,10 +8,8 @@ namespace SmRightsLib
     {
         public static string GetBranchRights()
         {
-            string sql = Session.Is_Admin
-                ? "SELECT string_agg(trim(ma_dvcs), ',' ORDER BY ma_dvcs) FROM dmdvcs"
-                : "SELECT string_agg(trim(ma_dvcs), ',' ORDER BY ma_dvcs) FROM userdvcs WHERE user_id = " + Session.CurrUserId;
-            return Public.Get_String(Sql.SQLExecuteScalar(Public.syscn, sql));
+            string units = Session.Is_Admin ? "dmdvcs" : "userdvcs WHERE user_id = " + Session.CurrUserId;
+            return Public.Get_String(Sql.SQLExecuteScalar(Public.syscn, "SELECT string_agg(trim(ma_dvcs), ',' ORDER BY ma_dvcs) FROM " + units));
         }
     }
 }
