@@ -16,9 +16,9 @@ namespace FA.Global
 
         static bool Login(string name, string password)
         {
-            string user = Public.Get_String(name).Trim().ToLowerInvariant().Replace("'", "''");
-            DataTable users = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, name, comment, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + user
-                + "' AND password = encode(sha256(convert_to('" + user + ":' || '" + Public.Get_String(password).Replace("'", "''") + "', 'UTF8')), 'hex')");
+            string user = name.Trim().ToLowerInvariant().Replace("'", "''");
+            DataTable users = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + user
+                + "' AND password = encode(sha256(convert_to('" + user + ":' || '" + password.Replace("'", "''") + "', 'UTF8')), 'hex')");
             if (users.Rows.Count == 0)
                 return false;
             DataRow row = users.Rows[0];
