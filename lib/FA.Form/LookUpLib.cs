@@ -95,8 +95,7 @@ namespace FA.Form
             while (start < list.Rows.Count && string.CompareOrdinal(Public.Get_String(list.Rows[start][Setting("key_col")]).Trim(), value) < 0)
                 start++;
             if (start == list.Rows.Count) start = 0;
-            string title = Setting(Public.M_LAN == "V" ? "title" : "title2");
-            return PickList.Choose(title, list.DefaultView, Setting("list_cols").Split(','), start);
+            return PickList.Choose(Setting(Public.M_LAN == "V" ? "title" : "title2"), list.DefaultView, Setting("list_cols").Split(','), start);
         }
     }
 }

@@ -35,7 +35,6 @@ namespace FA.Form
             form.Menu.MenuItems.Add(top);
         }
 
-        // runs the form's method that the item's Tag holds
         void menuItem_Click(object sender, EventArgs e)
         {
             ((MethodInfo)((MenuItem)sender).Tag).Invoke(form, null);

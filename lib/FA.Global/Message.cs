@@ -12,8 +12,7 @@ namespace FA.Global
         internal static Dictionary<string, string> Read(string sysId)
         {
             Dictionary<string, string> texts_by_id = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            string text_column = Public.M_LAN == "V" ? "text_v" : "text_e";
-            string sql = "SELECT id, " + text_column + " AS txt FROM message WHERE sysid = '" + sysId.Replace("'", "''") + "'";
+            string sql = "SELECT id, " + (Public.M_LAN == "V" ? "text_v" : "text_e") + " AS txt FROM message WHERE sysid = '" + sysId.Replace("'", "''") + "'";
             foreach (DataRow row in Sql.SQLRetrieve(Public.syscn, sql).Rows)
                 texts_by_id[Public.Get_String(row["id"]).Trim()] = Public.Get_String(row["txt"]);
             return texts_by_id;
