@@ -40,7 +40,7 @@ namespace FA.Business
         {
             DataRowView ph = Voucher;
             DateTime now = DateTime.Now;
-            if (ph.IsNew || ph.Row.RowState == DataRowState.Added || ph.Row.RowState == DataRowState.Detached)
+            if (ph.IsNew || ph.Row.RowState == DataRowState.Added)
             {
                 ph["user_id0"] = Session.CurrUserId;
                 ph["date0"] = now.Date;

@@ -51,7 +51,7 @@ namespace FA.Form
 
         void PickList_Shown(object sender, EventArgs e)
         {
-            if (start >= 0 && start < grid.Rows.Count) grid.CurrentCell = grid.Rows[start].Cells[0];
+            if (start < grid.Rows.Count) grid.CurrentCell = grid.Rows[start].Cells[0];
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
