@@ -3,6 +3,7 @@ using System;
 using System.Windows.Forms;
 using C1.Win.C1Input;
 using C1.Win.C1List;
+using FA.Global;
 
 namespace FA.Form.Control
 {
@@ -34,7 +35,7 @@ namespace FA.Form.Control
             }
             set
             {
-                string code = FA.Global.Public.Get_String(value);
+                string code = Public.Get_String(value);
                 given_width = code.Length;
                 Text = TrimStart ? code.TrimStart() : code;
             }
@@ -111,8 +112,8 @@ namespace FA.Form.Control
         internal static FAList NewItem(object display, object value)
         {
             FAList item = new FAList();
-            item.Display = FA.Global.Public.Get_String(display);
-            item.Value = FA.Global.Public.Get_String(value);
+            item.Display = Public.Get_String(display);
+            item.Value = Public.Get_String(value);
             return item;
         }
 
@@ -135,8 +136,7 @@ namespace FA.Form.Control
                 Items.Clear();
                 DisplayMember = "Display";
                 ValueMember = "Value";
-                if (value != null)
-                    Items.AddRange(value);
+                Items.AddRange(value);
             }
         }
 

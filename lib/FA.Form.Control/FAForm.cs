@@ -1,15 +1,16 @@
 // FA.Form.Control.FAForm: the form every window of the suite derives from, with the value conversions the forms call unqualified.
 // When it loads, each control whose Tag holds #L=nnn# takes the text Message.Str("nnn") (the SysID's texts in the language M_LAN).
 using System;
+using FA.Global;
 
 namespace FA.Form.Control
 {
     public class FAForm : System.Windows.Forms.Form
     {
-        public static string Get_String(object value) { return FA.Global.Public.Get_String(value); }
-        public static int Get_Int(object value) { return FA.Global.Public.Get_Int(value); }
-        public static decimal Get_Decimal(object value) { return FA.Global.Public.Get_Decimal(value); }
-        public static DateTime Get_DateTime(object value) { return FA.Global.Public.Get_DateTime(value); }
+        public static string Get_String(object value) { return Public.Get_String(value); }
+        public static int Get_Int(object value) { return Public.Get_Int(value); }
+        public static decimal Get_Decimal(object value) { return Public.Get_Decimal(value); }
+        public static DateTime Get_DateTime(object value) { return Public.Get_DateTime(value); }
 
         protected override void OnLoad(EventArgs e)
         {
@@ -28,12 +29,12 @@ namespace FA.Form.Control
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)
             {
-                string tag = FA.Global.Public.Get_String(child.Tag);
+                string tag = Get_String(child.Tag);
                 int start = tag.IndexOf("#L=");
                 int end = start < 0 ? -1 : tag.IndexOf('#', start + 3);
                 if (end > start)
                 {
-                    string text = FA.Global.Message.Str(tag.Substring(start + 3, end - start - 3));
+                    string text = Message.Str(tag.Substring(start + 3, end - start - 3));
                     if (text != "")
                         child.Text = text;
                 }

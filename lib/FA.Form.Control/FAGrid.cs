@@ -12,12 +12,7 @@ namespace FA.Form.Control
         static readonly string[] StyleNames = { "SL", "GIA", "GIA_NT", "TIEN", "TIEN_NT" };
         DataTable define;
 
-        public List<string> RequiredCols { get; private set; }
-
-        public FAGrid()
-        {
-            RequiredCols = new List<string>();
-        }
+        public readonly List<string> RequiredCols = new List<string>();
 
         public static string FormatOf(string name)
         {
