@@ -10,10 +10,7 @@ namespace SoreportLib
     {
         public static void Init_Combobox(ComboBox combo, NpgsqlConnection cn, string name, string sql, string allValue)
         {
-            DataSet data_set = new DataSet();
-            Sql.SQLRetrieve(cn, sql, name, ref data_set);
-            DataTable table = data_set.Tables[name];
-            foreach (DataColumn column in table.Columns) column.ReadOnly = false;
+            DataTable table = Sql.SQLRetrieve(cn, sql);
             foreach (DataRow row in table.Rows) row["id"] = Public.Get_String(row["id"]).Trim();
             if (!string.IsNullOrEmpty(allValue))
             {
