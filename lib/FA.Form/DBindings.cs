@@ -1,7 +1,6 @@
 // Binds every control named <prefix><column> (at any depth of the form) to that column of the view.
 using System.Data;
 using System.Windows.Forms;
-using FA.Global;
 
 namespace FA.Form
 {
@@ -11,7 +10,7 @@ namespace FA.Form
         {
             foreach (System.Windows.Forms.Control child in parent.Controls)
             {
-                string name = Public.Get_String(child.Name);
+                string name = child.Name;
                 if (name.Length > prefix.Length && name.StartsWith(prefix, System.StringComparison.OrdinalIgnoreCase))
                 {
                     string column = name.Substring(prefix.Length);

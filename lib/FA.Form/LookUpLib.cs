@@ -72,7 +72,6 @@ namespace FA.Form
             return where;
         }
 
-        // the row whose key is value, null when none
         DataRowView KeyRow(string value)
         {
             if (value == "") return null;

@@ -61,7 +61,6 @@ namespace FA.Form
             return true;
         }
 
-        // the chosen row of view, null when cancelled
         internal static DataRowView Choose(string title, DataView view, string[] columns, int start)
         {
             using (PickList pick_list = new PickList(title, view, columns, start))

@@ -18,9 +18,8 @@ namespace FA.Global
         // 1 = yes, 2 = no
         public static int Question(string text, int defaultButton)
         {
-            DialogResult answer = MessageBox.Show(text, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
-                defaultButton == 2 ? MessageBoxDefaultButton.Button2 : MessageBoxDefaultButton.Button1);
-            return answer == DialogResult.Yes ? 1 : 2;
+            return MessageBox.Show(text, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
+                defaultButton == 2 ? MessageBoxDefaultButton.Button2 : MessageBoxDefaultButton.Button1) == DialogResult.Yes ? 1 : 2;
         }
     }
 }
