@@ -1,5 +1,5 @@
-// DataTier reads a table, the name columns of joined list tables (SetDataRelation) in sub-selects so that Where, Order
-// and Group see its own columns only, and saves the changed rows in one transaction by primary key. Table: a table by name.
+// DataTier reads a table, the name columns of joined list tables (SetDataRelation) in sub-selects so that Where and Order
+// see its own columns only, and saves the changed rows in one transaction by primary key. Table: a table by name.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -50,7 +50,6 @@ namespace FA.Data
                 sql += ", " + relation;
             sql += " FROM " + TableName + (alias == null ? "" : " " + alias);
             if (!string.IsNullOrEmpty(Where)) sql += " WHERE " + Where;
-            if (!string.IsNullOrEmpty(Group)) sql += " GROUP BY " + Group;
             if (!string.IsNullOrEmpty(Order)) sql += " ORDER BY " + Order;
             if (First >= 0) sql += " LIMIT " + First;
             Adapter = new NpgsqlDataAdapter(sql, Public.cn);
@@ -116,20 +115,17 @@ namespace FA.Data
                 }
                 return "INSERT INTO " + TableName + " (" + columns + ") VALUES (" + values + ")";
             }
-            string set = "";
-            if (row.RowState == DataRowState.Modified)
-            {
-                foreach (DataColumn column in schema.Columns)
-                {
-                    string name = column.ColumnName;
-                    if (!row.Table.Columns.Contains(name) || Equals(row[name, DataRowVersion.Original], row[name])) continue;
-                    set += (set == "" ? "" : ", ") + name + " = " + AddParameter(cmd, column, row[name]);
-                }
-            }
             string where = "";
             foreach (string key in keys)
                 where += (where == "" ? "" : " AND ") + key + " = " + AddParameter(cmd, schema.Columns[key], row[key, DataRowVersion.Original]);
             if (row.RowState == DataRowState.Deleted) return "DELETE FROM " + TableName + " WHERE " + where;
+            string set = "";
+            foreach (DataColumn column in schema.Columns)
+            {
+                string name = column.ColumnName;
+                if (!row.Table.Columns.Contains(name) || Equals(row[name, DataRowVersion.Original], row[name])) continue;
+                set += (set == "" ? "" : ", ") + name + " = " + AddParameter(cmd, column, row[name]);
+            }
             if (set == "") return "";
             return "UPDATE " + TableName + " SET " + set + " WHERE " + where;
         }
