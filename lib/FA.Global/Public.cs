@@ -93,7 +93,7 @@ namespace FA.Global
             if (value == null || value == DBNull.Value) return GetEmptyDate();
             if (value is DateTime) return (DateTime)value;
             DateTime date;
-            string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+            string text = Get_String(value);
             string[] formats = new string[] { "yyyy-MM-dd", "dd/MM/yyyy", "yyyy-MM-dd HH:mm:ss" };
             if (DateTime.TryParseExact(text, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)) return date;
             return DateTime.TryParse(text, ci, DateTimeStyles.None, out date) ? date : GetEmptyDate();
@@ -112,7 +112,7 @@ namespace FA.Global
         // A date as the SQL text yyyy-MM-dd.
         public static string Convert_to_en_US(object value)
         {
-            return Get_DateTime(value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return Get_String(Get_DateTime(value));
         }
 
         public static bool FileExists(string file)
