@@ -33,7 +33,6 @@ namespace FA.Form
                 DataGridViewTextBoxColumn grid_column = new DataGridViewTextBoxColumn();
                 grid_column.DataPropertyName = name;
                 grid_column.HeaderText = name;
-                grid_column.Name = name;
                 grid_column.Width = 110;
                 if (view.Table.Columns[name].DataType == typeof(DateTime)) grid_column.DefaultCellStyle.Format = "dd/MM/yyyy";
                 grid.Columns.Add(grid_column);
