@@ -15,7 +15,6 @@ namespace FA.Global
             MessageBox.Show(text, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
-        // 1 = yes, 2 = no
         public static int Question(string text, int defaultButton)
         {
             return MessageBox.Show(text, Application.ProductName, MessageBoxButtons.YesNo, MessageBoxIcon.Question,

@@ -54,7 +54,6 @@ namespace FA.Global
                 Button cmdOk = Add(new Button(), "cmdOk", "OK", 110, 80);
                 cmdOk.Click += new EventHandler(this.cmdOk_Click);
                 Button cmdCancel = Add(new Button(), "cmdCancel", Public.M_LAN == "V" ? "Hủy" : "Cancel", 205, 80);
-                cmdCancel.DialogResult = DialogResult.Cancel;
                 AcceptButton = cmdOk;
                 CancelButton = cmdCancel;
             }
