@@ -31,7 +31,6 @@ namespace FA.Form
                 else if (method != null) top.MenuItems.Add(text, new EventHandler(this.menuItem_Click)).Tag = method;
             }
             if (top.MenuItems.Count == 0) return;
-            if (form.Menu == null) form.Menu = new MainMenu();
             form.Menu.MenuItems.Add(top);
         }
 

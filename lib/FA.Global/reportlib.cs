@@ -120,7 +120,7 @@ namespace FA.Global
             string words = "";
             for (int i = 2; i >= 0; i--)
             {
-                int group = (int)(decimal.Floor(number / (i == 2 ? 1000000m : i == 1 ? 1000m : 1m)) % 1000);
+                int group = (int)(decimal.Floor(number / (decimal)System.Math.Pow(1000, i)) % 1000);
                 if (group > 0)
                     words += (words == "" ? "" : " ") + Hundreds(group, full || words != "") + vnUnits[i];
             }

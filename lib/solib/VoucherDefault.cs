@@ -14,8 +14,8 @@ namespace solib
 
         public VoucherDefault(string ma_dvcs, string ma_ct)
         {
-            string where = "ma_ct = '" + Quote(ma_ct) + "' AND ma_dvcs IN ('" + Quote(ma_dvcs) + "', '') ORDER BY ma_dvcs DESC";
-            DataRow row = Sql.GetRow(Public.cn, "voucherdefault", where);
+            DataRow row = Sql.GetRow(Public.cn, "voucherdefault", "ma_ct = '" + Quote(ma_ct) + "' AND ma_dvcs IN ('" + Quote(ma_dvcs)
+                + "', '') ORDER BY ma_dvcs DESC");
             if (row == null) return;
             st_recalc = Public.Get_Int(row["st_recalc"]);
             ma_nx = Public.Get_String(row["ma_nx"]).Trim();
