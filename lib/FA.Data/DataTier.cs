@@ -1,5 +1,5 @@
-// DataTier reads a table, the name columns of joined list tables (SetDataRelation) in sub-selects so that Where, Order
-// and Group see its own columns only, and saves the changed rows in one transaction by primary key. Table: a table by name.
+// DataTier reads a table, the name columns of joined list tables (SetDataRelation) in sub-selects so that Where and Order
+// see its own columns only, and saves the changed rows in one transaction by primary key. Table: a table by name.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -29,7 +29,7 @@ namespace FA.Data
         public void SetDataRelation(string fields, string asFields, string alias, string keys, string table, string localKeys,
             string localAlias, string filter, string unused, bool sysTable)
         {
-            this.alias = string.IsNullOrEmpty(localAlias) ? TableName : localAlias;
+            this.alias = localAlias;
             string[] key_names = keys.Split(',');
             string[] local_keys = localKeys.Split(',');
             string[] field_names = fields.Split(',');
@@ -50,7 +50,6 @@ namespace FA.Data
                 sql += ", " + relation;
             sql += " FROM " + TableName + (alias == null ? "" : " " + alias);
             if (!string.IsNullOrEmpty(Where)) sql += " WHERE " + Where;
-            if (!string.IsNullOrEmpty(Group)) sql += " GROUP BY " + Group;
             if (!string.IsNullOrEmpty(Order)) sql += " ORDER BY " + Order;
             if (First >= 0) sql += " LIMIT " + First;
             Adapter = new NpgsqlDataAdapter(sql, Public.cn);
@@ -83,18 +82,15 @@ namespace FA.Data
                 DataTable schema = Sql.SQLRetrieve(Public.cn, "SELECT * FROM " + TableName + " LIMIT 0");
                 List<string> keys = PrimaryKeyColumns();
                 transaction = Public.cn.BeginTransaction();
-                int row_count = 0;
                 foreach (DataRow row in changes.Rows)
                 {
-                    if (row.RowState == DataRowState.Unchanged || row.RowState == DataRowState.Detached) continue;
                     using (NpgsqlCommand cmd = new NpgsqlCommand("", Public.cn, transaction))
                     {
                         cmd.CommandText = RowStatement(cmd, row, schema, keys);
-                        if (cmd.CommandText != "") row_count += cmd.ExecuteNonQuery();
+                        if (cmd.CommandText != "") AffectedRecords += cmd.ExecuteNonQuery();
                     }
                 }
                 transaction.Commit();
-                AffectedRecords = row_count;
             }
             catch (Exception ex)
             {
@@ -119,20 +115,17 @@ namespace FA.Data
                 }
                 return "INSERT INTO " + TableName + " (" + columns + ") VALUES (" + values + ")";
             }
-            string set = "";
-            if (row.RowState == DataRowState.Modified)
-            {
-                foreach (DataColumn column in schema.Columns)
-                {
-                    string name = column.ColumnName;
-                    if (!row.Table.Columns.Contains(name) || Equals(row[name, DataRowVersion.Original], row[name])) continue;
-                    set += (set == "" ? "" : ", ") + name + " = " + AddParameter(cmd, column, row[name]);
-                }
-            }
             string where = "";
             foreach (string key in keys)
                 where += (where == "" ? "" : " AND ") + key + " = " + AddParameter(cmd, schema.Columns[key], row[key, DataRowVersion.Original]);
             if (row.RowState == DataRowState.Deleted) return "DELETE FROM " + TableName + " WHERE " + where;
+            string set = "";
+            foreach (DataColumn column in schema.Columns)
+            {
+                string name = column.ColumnName;
+                if (!row.Table.Columns.Contains(name) || Equals(row[name, DataRowVersion.Original], row[name])) continue;
+                set += (set == "" ? "" : ", ") + name + " = " + AddParameter(cmd, column, row[name]);
+            }
             if (set == "") return "";
             return "UPDATE " + TableName + " SET " + set + " WHERE " + where;
         }
@@ -147,24 +140,21 @@ namespace FA.Data
             foreach (DataRow key_row in key_table.Rows)
                 keys.Add(Public.Get_String(key_row[0]));
             if (keys.Count == 0)
-            {
-                string message = Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính." : "Table " + TableName + " has no primary key.";
-                throw new InvalidOperationException(message);
-            }
+                throw new InvalidOperationException(Public.M_LAN == "V" ? "Bảng " + TableName + " không có khóa chính."
+                    : "Table " + TableName + " has no primary key.");
             return keys;
         }
 
         static string AddParameter(NpgsqlCommand cmd, DataColumn column, object value)
         {
             string name = "p" + cmd.Parameters.Count;
-            if (value != DBNull.Value && value != null && value.GetType() != column.DataType)
+            if (value != DBNull.Value && value.GetType() != column.DataType)
             {
                 if (column.DataType == typeof(string)) value = Public.Get_String(value);
                 else if (column.DataType == typeof(DateTime)) value = Public.Get_DateTime(value);
                 else if (column.DataType == typeof(bool)) value = Public.Get_Decimal(value) != 0;
                 else value = Convert.ChangeType(Public.Get_Decimal(value), column.DataType);
             }
-            if (value == null) value = DBNull.Value;
             cmd.Parameters.AddWithValue(name, value);
             return "@" + name;
         }

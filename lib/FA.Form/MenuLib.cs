@@ -31,11 +31,9 @@ namespace FA.Form
                 else if (method != null) top.MenuItems.Add(text, new EventHandler(this.menuItem_Click)).Tag = method;
             }
             if (top.MenuItems.Count == 0) return;
-            if (form.Menu == null) form.Menu = new MainMenu();
             form.Menu.MenuItems.Add(top);
         }
 
-        // runs the form's method that the item's Tag holds
         void menuItem_Click(object sender, EventArgs e)
         {
             ((MethodInfo)((MenuItem)sender).Tag).Invoke(form, null);

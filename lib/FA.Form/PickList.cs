@@ -33,7 +33,6 @@ namespace FA.Form
                 DataGridViewTextBoxColumn grid_column = new DataGridViewTextBoxColumn();
                 grid_column.DataPropertyName = name;
                 grid_column.HeaderText = name;
-                grid_column.Name = name;
                 grid_column.Width = 110;
                 if (view.Table.Columns[name].DataType == typeof(DateTime)) grid_column.DefaultCellStyle.Format = "dd/MM/yyyy";
                 grid.Columns.Add(grid_column);
@@ -51,7 +50,7 @@ namespace FA.Form
 
         void PickList_Shown(object sender, EventArgs e)
         {
-            if (start >= 0 && start < grid.Rows.Count) grid.CurrentCell = grid.Rows[start].Cells[0];
+            if (start < grid.Rows.Count) grid.CurrentCell = grid.Rows[start].Cells[0];
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
@@ -61,7 +60,6 @@ namespace FA.Form
             return true;
         }
 
-        // the chosen row of view, null when cancelled
         internal static DataRowView Choose(string title, DataView view, string[] columns, int start)
         {
             using (PickList pick_list = new PickList(title, view, columns, start))

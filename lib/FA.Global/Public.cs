@@ -37,7 +37,7 @@ namespace FA.Global
             if (M_LAN == null) M_LAN = "V";
             AppPath = AppDomain.CurrentDomain.BaseDirectory;
             if (!AppPath.EndsWith(Path.DirectorySeparatorChar.ToString())) AppPath += Path.DirectorySeparatorChar;
-            Rpts_Path = Path.Combine(AppPath, "Reports") + Path.DirectorySeparatorChar;
+            Rpts_Path = AppPath + "Reports" + Path.DirectorySeparatorChar;
             Options.Load();
         }
 
@@ -55,7 +55,6 @@ namespace FA.Global
 
         public static string Get_String(object value)
         {
-            if (value == null || value == DBNull.Value) return "";
             if (value is DateTime) return ((DateTime)value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
@@ -68,7 +67,6 @@ namespace FA.Global
         public static decimal Get_Decimal(object value)
         {
             if (value == null || value == DBNull.Value) return 0;
-            if (value is bool) return (bool)value ? 1 : 0;
             string text = value as string;
             if (text != null)
             {
@@ -95,7 +93,7 @@ namespace FA.Global
             if (value == null || value == DBNull.Value) return GetEmptyDate();
             if (value is DateTime) return (DateTime)value;
             DateTime date;
-            string text = Convert.ToString(value, CultureInfo.InvariantCulture);
+            string text = Get_String(value);
             string[] formats = new string[] { "yyyy-MM-dd", "dd/MM/yyyy", "yyyy-MM-dd HH:mm:ss" };
             if (DateTime.TryParseExact(text, formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)) return date;
             return DateTime.TryParse(text, ci, DateTimeStyles.None, out date) ? date : GetEmptyDate();
@@ -114,7 +112,7 @@ namespace FA.Global
         // A date as the SQL text yyyy-MM-dd.
         public static string Convert_to_en_US(object value)
         {
-            return Get_DateTime(value).ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+            return Get_String(Get_DateTime(value));
         }
 
         public static bool FileExists(string file)

@@ -16,9 +16,9 @@ namespace FA.Global
 
         static bool Login(string name, string password)
         {
-            string user = Public.Get_String(name).Trim().ToLowerInvariant().Replace("'", "''");
-            DataTable users = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, name, comment, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + user
-                + "' AND password = encode(sha256(convert_to('" + user + ":' || '" + Public.Get_String(password).Replace("'", "''") + "', 'UTF8')), 'hex')");
+            string user = name.Trim().ToLowerInvariant().Replace("'", "''");
+            DataTable users = Sql.SQLRetrieve(Public.syscn, "SELECT user_id, is_admin, ma_dvcs FROM users WHERE lower(name) = '" + user
+                + "' AND password = encode(sha256(convert_to('" + user + ":' || '" + password.Replace("'", "''") + "', 'UTF8')), 'hex')");
             if (users.Rows.Count == 0)
                 return false;
             DataRow row = users.Rows[0];
@@ -54,7 +54,6 @@ namespace FA.Global
                 Button cmdOk = Add(new Button(), "cmdOk", "OK", 110, 80);
                 cmdOk.Click += new EventHandler(this.cmdOk_Click);
                 Button cmdCancel = Add(new Button(), "cmdCancel", Public.M_LAN == "V" ? "Hủy" : "Cancel", 205, 80);
-                cmdCancel.DialogResult = DialogResult.Cancel;
                 AcceptButton = cmdOk;
                 CancelButton = cmdCancel;
             }
