@@ -89,6 +89,8 @@ namespace Tests
             Public.CreatePublic();
             string id = "";
             object soCt = Sql.SQLExecuteScalar(Public.syscn, "SELECT so_ct FROM dmct WHERE ma_ct = 'PXA'");
+            string others = "SELECT string_agg(ph84::text, '|' ORDER BY stt_rec) FROM ph84 WHERE stt_rec <> '";
+            object othersBefore = Sql.SQLExecuteScalar(Public.cn, others + "'");
             try
             {
                 App.Run(frm =>
@@ -98,6 +100,8 @@ namespace Tests
                     id = vl.curVoucherID;
                     Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
                     Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
+                    App.Enter(Ctl<FADateTime>(frm, "txtNgay_Lct"), new DateTime(2024, 5, 20));
+                    Assert.Equal(id, vl.curVoucherID);
                     App.Enter(frm.txtMa_Kh, "KH01");
                     Assert.Equal("Nguyễn Văn Bình", Public.Get_String(vl.drvPh["ong_ba"]));
                     App.Enter(frm.txtMa_Gd, 5);
@@ -124,10 +128,14 @@ namespace Tests
                     App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                     Assert.Equal('U', vl.M_MODE);
+                    Assert.Equal(id, vl.curVoucherID);
+                    Assert.Equal("KH01", Public.Get_String(frm.txtMa_Kh.Value).Trim());
                 });
+                Assert.Equal(othersBefore, Sql.SQLExecuteScalar(Public.cn, others + id + "'"));
                 DataRow ph = Sql.GetRow(Public.cn, "ph84", "stt_rec = '" + id + "'");
                 Assert.Equal(Public.Get_Int(soCt) + 1, Public.Get_Int(ph["so_ct"]));
                 Assert.Equal("1", Public.Get_String(ph["status"]));
+                Assert.Equal(new DateTime(2024, 5, 20), Public.Get_DateTime(ph["ngay_ct"]));
                 Assert.Equal(500000m, Public.Get_Decimal(ph["t_tien"]));
                 Assert.Equal(10m, Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(sl_xuat) FROM ct70 WHERE ma_vt = 'CHI01' AND stt_rec = '" + id + "'")));
             }

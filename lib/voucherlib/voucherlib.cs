@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Data;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
@@ -89,8 +90,15 @@ namespace voucherlib
             bound = false;
             cmPh = (CurrencyManager)frmVoucher.BindingContext[ListDataViews[0]];
             cmPh.PositionChanged += new EventHandler(cmPh_PositionChanged);
+            ListDataViews[0].ListChanged += new ListChangedEventHandler(PhView_ListChanged);
             cmPh.Position = cmPh.Count - 1;
             cmPh_PositionChanged(null, null);
+        }
+
+        // The current header that moves in the date/number order stays current (Mono's CurrencyManager keeps the position).
+        static void PhView_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.ItemMoved && e.OldIndex == cmPh.Position) cmPh.Position = e.NewIndex;
         }
 
         static void Detail_TableNewRow(object sender, DataTableNewRowEventArgs e)
