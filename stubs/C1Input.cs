@@ -36,8 +36,20 @@ namespace C1.Win.C1Input
 
         public PreValidation PreValidation { get { return pre_validation; } }
         public PostValidation PostValidation { get { return post_validation; } }
-        public FormatTypeEnum FormatType { get; set; }
-        public string CustomFormat { get; set; }
+        FormatTypeEnum format_type;
+        string custom_format;
+
+        public FormatTypeEnum FormatType
+        {
+            get { return format_type; }
+            set { format_type = value; OnFormatChanged(); }
+        }
+
+        public string CustomFormat
+        {
+            get { return custom_format; }
+            set { custom_format = value; OnFormatChanged(); }
+        }
         public bool EmptyAsNull { get; set; }
         public DropDownControlButtonFlags VisibleButtons { get; set; }
         public Color BorderColor { get; set; }
@@ -53,14 +65,19 @@ namespace C1.Win.C1Input
             return value == null || value == DBNull.Value ? "" : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
+        protected virtual void OnFormatChanged() { }
+
         public void BeginInit() { }
         public void EndInit() { }
     }
 
     public class C1NumericEdit : C1TextBox
     {
+        static readonly object Zero = 0m;
+        // The number set or typed (null when empty), kept apart from the text that shows it in the current format;
         // Value hands back the same object while the number is unchanged
-        object last_value;
+        object number;
+        bool showing;
 
         public C1NumericEdit()
         {
@@ -69,41 +86,57 @@ namespace C1.Win.C1Input
 
         public override object Value
         {
-            get
+            get { return number != null ? number : EmptyAsNull ? DBNull.Value : Zero; }
+            set
             {
-                decimal number;
-                object current_value = ParseNumber(Text, out number) ? number : EmptyAsNull ? (object)DBNull.Value : 0m;
-                if (!current_value.Equals(last_value)) last_value = current_value;
-                return last_value;
+                Keep(ToNumber(value));
+                ShowNumber();
             }
-            set { Text = FormatValue(value); }
         }
 
-        static bool ParseNumber(string text, out decimal number)
+        void Keep(object value)
         {
-            return decimal.TryParse(text.Replace(" ", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out number);
+            if (!Equals(value, number)) number = value;
+        }
+
+        static object ToNumber(object value)
+        {
+            decimal parsed;
+            if (value == null || value == DBNull.Value) return null;
+            if (!(value is string)) return Convert.ToDecimal(value, CultureInfo.InvariantCulture);
+            if (!decimal.TryParse(((string)value).Replace(" ", ""), NumberStyles.Any, CultureInfo.InvariantCulture, out parsed)) return null;
+            return parsed;
+        }
+
+        void ShowNumber()
+        {
+            showing = true;
+            Text = FormatValue(number);
+            showing = false;
         }
 
         protected override string FormatValue(object value)
         {
-            decimal number;
-            if (value == null || value == DBNull.Value) return "";
-            if (value is string)
-            {
-                if (!ParseNumber((string)value, out number)) return "";
-            }
-            else
-            {
-                number = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
-            }
+            if (value == null) return "";
             if (FormatType == FormatTypeEnum.CustomFormat && !string.IsNullOrEmpty(CustomFormat))
-                return number.ToString(CustomFormat, CultureInfo.InvariantCulture).Trim();
-            return number.ToString(CultureInfo.InvariantCulture);
+                return ((decimal)value).ToString(CustomFormat, CultureInfo.InvariantCulture).Trim();
+            return ((decimal)value).ToString(CultureInfo.InvariantCulture);
+        }
+
+        protected override void OnFormatChanged()
+        {
+            ShowNumber();
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            if (!showing) Keep(ToNumber(Text));
+            base.OnTextChanged(e);
         }
 
         protected override void OnLeave(EventArgs e)
         {
-            if (Text != "") Text = FormatValue(Value);
+            ShowNumber();
             base.OnLeave(e);
         }
     }

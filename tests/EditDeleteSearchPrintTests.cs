@@ -18,7 +18,7 @@ namespace Tests
         static object Scalar(string sql) { return Sql.SQLExecuteScalar(Public.cn, sql); }
         static void Exec(string sql) { Sql.SQLExecuteNonQuery(Public.cn, sql); }
         static void Connect() { Public.CreateConnetion(); Public.CreatePublic(); }
-        static T Field<T>(Control form, string name) where T : Control { return (T)form.Controls.Find(name, true).Single(); }
+        internal static T Field<T>(Control form, string name) where T : Control { return (T)form.Controls.Find(name, true).Single(); }
 
         // A posted copy of voucher 1 whose lines take from material request DXVT1 and stocktake KK10000000001.
         static void AddCopy()
@@ -264,7 +264,7 @@ namespace Tests
             finally { Exec(undo); }
         }
         // Fills a fresh search dialog of 2024 and presses OK; more answers follow for the dialogs the search opens.
-        static void Search(Action<Form> fill, params DialogResult[] then)
+        internal static void Search(Action<Form> fill, params DialogResult[] then)
         {
             vl.frmSearch = null;
             App.Answer(DialogResult.OK, f =>

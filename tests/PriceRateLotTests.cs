@@ -116,20 +116,33 @@ namespace Tests
         [Fact]
         public void Job10_ARateChangeRecomputesTheLineAmountsAndTotal()
         {
-            Keeping("PXA0000000002", () => App.Run(frm =>
+            Keeping("PXA0000000002", () =>
             {
-                App.Click(2);
-                SetRate(24123.4567m);
-                // prices rounded to M_ROUND_GIA (2), amounts to M_ROUND_TIEN (0)
-                Assert.Equal(new[] { 1.8m, 43422.22m, 90m, 2171111m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
-                Assert.Equal(2171111m, Public.Get_Decimal(vl.drvPh["t_tien"]));
-                Assert.Equal(2171111m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
-                App.WithDialogs(() => App.Click(4));
-                Assert.Equal('U', vl.M_MODE);
-                Assert.Equal("24123.4567 2171111", Db("SELECT ty_gia, t_tien FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
-                Assert.Equal("43422.22 2171111", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
-                Assert.Empty(App.Unexpected);
-            }, "PXA", "PXA0000000002"));
+                Sql.SQLExecuteNonQuery(Public.cn, "UPDATE ct84 SET tien_nt = 90.5 WHERE stt_rec = 'PXA0000000002'; UPDATE ph84 SET t_tien_nt = 90.5 WHERE stt_rec = 'PXA0000000002'");
+                App.Run(frm =>
+                {
+                    FA.Form.Control.FANumericTienNt total = Field<FA.Form.Control.FANumericTienNt>(frm, "txtT_Tien_Nt");
+                    Assert.Equal("9,000,000", total.Text);
+                    // found from the VND voucher 3: the USD total keeps its cents
+                    EditDeleteSearchPrintTests.Search(f =>
+                    {
+                        EditDeleteSearchPrintTests.Field<FA.Form.Control.FATextBox>(f, "txtSo_Ct1").Value = "2";
+                        EditDeleteSearchPrintTests.Field<FA.Form.Control.FATextBox>(f, "txtMa_Kho").Value = "K02";
+                    });
+                    Assert.Equal("90.50", total.Text);
+                    App.Click(2);
+                    SetRate(24123.4567m);
+                    // prices rounded to M_ROUND_GIA (2), amounts to M_ROUND_TIEN (0)
+                    Assert.Equal(new[] { 1.8m, 43422.22m, 90.5m, 2183173m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])));
+                    Assert.Equal(2183173m, Public.Get_Decimal(vl.drvPh["t_tien"]));
+                    Assert.Equal(2183173m, Public.Get_Decimal(Field<FA.Form.Control.FANumericTien>(frm, "txtT_Tien").Value));
+                    App.WithDialogs(() => App.Click(4));
+                    Assert.Equal('U', vl.M_MODE);
+                    Assert.Equal("24123.4567 2183173 90.5", Db("SELECT ty_gia, t_tien, t_tien_nt FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
+                    Assert.Equal("43422.22 2183173", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                    Assert.Empty(App.Unexpected);
+                });
+            });
         }
 
         [Fact]
