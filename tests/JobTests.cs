@@ -40,7 +40,11 @@ namespace Tests
         [Fact]
         public void VoucherWindowLabel_TakesTheTextOfItsTag()
         {
-            App.Run(frm => Assert.Equal("Loại xuất", frm.Controls.Find("faLabel10", true)[0].Text));
+            App.Run(frm =>
+            {
+                Assert.Equal("Loại xuất", frm.Controls.Find("faLabel10", true)[0].Text);
+                Assert.Equal("Trạng thái", frm.Controls.Find("faLabel5", true)[0].Text);
+            });
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 // FA.Form.Control.FAForm: the form every window of the suite derives from, with the value conversions the forms call unqualified.
-// When it loads, each control whose Tag holds #L=nnn# takes the text Message.Str("nnn") (the SysID's texts in the language M_LAN).
+// When it loads, each control whose Tag holds #L=nnn# takes the text Message.Str("nnn") (the SysID's texts in the language M_LAN),
+// and one whose Tag holds #LSnnn# the common text SysMessage.Str("nnn").
 using System;
 using FA.Global;
 
@@ -31,10 +32,12 @@ namespace FA.Form.Control
             {
                 string tag = Get_String(child.Tag);
                 int start = tag.IndexOf("#L=");
+                if (start < 0) start = tag.IndexOf("#LS");
                 int end = start < 0 ? -1 : tag.IndexOf('#', start + 3);
                 if (end > start)
                 {
-                    string text = Message.Str(tag.Substring(start + 3, end - start - 3));
+                    string id = tag.Substring(start + 3, end - start - 3);
+                    string text = tag[start + 2] == 'S' ? SysMessage.Str(id) : Message.Str(id);
                     if (text != "")
                         child.Text = text;
                 }
