@@ -33,11 +33,11 @@ namespace C1.Win.C1Input
     {
         readonly PreValidation pre_validation = new PreValidation();
         readonly PostValidation post_validation = new PostValidation();
+        FormatTypeEnum format_type;
+        string custom_format;
 
         public PreValidation PreValidation { get { return pre_validation; } }
         public PostValidation PostValidation { get { return post_validation; } }
-        FormatTypeEnum format_type;
-        string custom_format;
 
         public FormatTypeEnum FormatType
         {
@@ -50,6 +50,7 @@ namespace C1.Win.C1Input
             get { return custom_format; }
             set { custom_format = value; OnFormatChanged(); }
         }
+
         public bool EmptyAsNull { get; set; }
         public DropDownControlButtonFlags VisibleButtons { get; set; }
         public Color BorderColor { get; set; }

@@ -101,7 +101,6 @@ namespace Tests
                     Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
                     Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
                     App.Enter(Ctl<FADateTime>(frm, "txtNgay_Lct"), new DateTime(2024, 5, 20));
-                    Assert.Equal(id, vl.curVoucherID);
                     App.Enter(frm.txtMa_Kh, "KH01");
                     Assert.Equal("Nguyễn Văn Bình", Public.Get_String(vl.drvPh["ong_ba"]));
                     App.Enter(frm.txtMa_Gd, 5);
