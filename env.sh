@@ -1,4 +1,4 @@
-# Sourced by test.sh and start.sh: installs what the program needs (Debian packages),
+# Sourced by test.sh and start.sh: installs what the program and its tests need (Debian packages),
 # starts PostgreSQL (as the postgres user) and Xvfb with a window manager, and sets the database up.
 set -e
 need=""
@@ -6,6 +6,7 @@ command -v mono >/dev/null || need="$need mono-complete"
 [ -e /usr/lib/libgdiplus.so ] || [ -e /usr/lib/libgdiplus.so.0 ] || ls /usr/lib/*/libgdiplus.so* >/dev/null 2>&1 || need="$need libgdiplus"
 command -v Xvfb >/dev/null || need="$need xvfb"
 command -v openbox >/dev/null || need="$need openbox"
+command -v xdotool >/dev/null || need="$need xdotool"
 if [ -n "$need" ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi

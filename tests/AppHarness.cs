@@ -75,6 +75,20 @@ namespace Tests
             }
         }
 
+        /// <summary>Presses keys on the display as a user does (xdotool, a step at a time), in the window that the window
+        /// manager has activated, and lets the program take them until done.</summary>
+        public static void Press(Form f, Func<bool> done, params string[] steps)
+        {
+            Action pump = () => { Application.DoEvents(); System.Threading.Thread.Sleep(20); };
+            for (int i = 0; i < 100 && Form.ActiveForm != f; i++) pump();
+            foreach (string step in steps)
+            {
+                System.Diagnostics.Process.Start("xdotool", step).WaitForExit();
+                for (int i = 0; i < 10; i++) pump();
+            }
+            for (int i = 0; i < 100 && !done(); i++) pump();
+        }
+
         // Clicks action i of the window's menu: 0 New, 2 Edit, 3 Delete, 4 Save, 5 Cancel, 6 Print, 7 Search, 8 View, 9-12 First … Last, 13 Refresh.
         public static void Click(int action)
         {

@@ -51,11 +51,22 @@ namespace Tests
                     App.Click(2);
                     Assert.Equal('E', vl.M_MODE);
                     Field<FATextBox>(frm, "txtDien_Giai").Value = "Sửa diễn giải";
+                    // Return in the last column adds a blank line; Delete on its row removes it from the grid and the lines
+                    FAGrid g = vl.ListGridDetails[0];
+                    DataGridView d = g;
+                    g.Select(1, g.Cols["so_ct_kk1"].Index);
+                    g.Focus();
+                    App.Press(frm, () => vl.ListDataViews[1].Count == 2, "key Return");
+                    Assert.Equal(2, g.Row);
+                    d.Rows[1].Selected = true;
+                    App.Press(frm, () => vl.ListDataViews[1].Count == 1, "key Delete");
+                    Assert.Equal(new[] { 1, 2 }, new[] { vl.ListDataViews[1].Count, d.Rows.Count });
                     App.Click(4);
                     Assert.Equal('U', vl.M_MODE);
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("Sửa diễn giải", Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'")));
+                Assert.Equal("MAY01", Public.Get_String(Scalar("SELECT string_agg(ma_vt, ' ') FROM ct84 WHERE stt_rec = '" + Id + "'")));
                 // the edited voucher keeps its number and creation date; a draft (status 0) stays out of the stock ledger
                 Assert.Equal(kept, Public.Get_String(Scalar(stamps)));
                 Assert.EndsWith("|0", kept);
