@@ -17,6 +17,7 @@ namespace Tests
     {
         static readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
         public static readonly List<string> Unexpected = new List<string>();
+        static readonly List<Form> answering = new List<Form>();
 
         public static void Run(Action<voucher.voucher> job, params string[] args)
         {
@@ -66,13 +67,16 @@ namespace Tests
         public static void AnswerDialogs()
         {
             Form f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x != voucherlib.voucherlib.frmVoucher && x.Visible && x.Modal);
-            if (f == null) return;
+            // a dialog whose answer is running (and lets the program take keys) is not answered again
+            if (f == null || answering.Contains(f)) return;
+            answering.Add(f);
             if (answers.Count > 0) answers.Dequeue()(f);
             else
             {
                 Unexpected.Add(f.Text + ": " + string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)));
                 f.DialogResult = DialogResult.Cancel;
             }
+            answering.Remove(f);
         }
 
         /// <summary>Presses keys on the display as a user does (xdotool, a step at a time), in the window that the window

@@ -26,7 +26,7 @@ namespace Tests
         [Fact]
         public void Job17_LinesFromAStocktake()
         {
-            string id = null, msg = null, items = null;
+            string id = null, msg = null, items = null, ticked = null, cleared = null;
             try
             {
                 App.Run(frm =>
@@ -47,6 +47,11 @@ namespace Tests
                     {
                         FA.Form.Control.FAGrid g = f.Controls.OfType<FA.Form.Control.FAGrid>().Single();
                         items = string.Join(" ", Enumerable.Range(1, g.Rows.Count - 1).Select(r => g[r, g.Cols["ma_vt"].Index] + "=" + Public.Get_Decimal(g[r, g.Cols["sl_cd"].Index]).ToString("0")));
+                        Func<string> tags = () => string.Join(" ", Enumerable.Range(1, g.Rows.Count - 1).Select(r => Public.Get_Int(g[r, g.Cols["tag"].Index])));
+                        App.Press(f, () => tags() == "1 1", "keydown ctrl", "key a", "keyup ctrl");
+                        ticked = tags();
+                        App.Press(f, () => tags() == "0 0", "keydown ctrl", "key u", "keyup ctrl");
+                        cleared = tags();
                         g[1, g.Cols["tag"].Index] = 1;
                     });
                     App.WithDialogs(frm.RetrieveItemsFromKK);
@@ -59,6 +64,8 @@ namespace Tests
                 Assert.Equal(Message.Str("958"), msg);
                 // the shortages not yet issued (CHI01 counted as booked is left out); the ticked line is saved with its link, price and accounts
                 Assert.Equal("NUT01=5 VAI01=10", items);
+                // Ctrl+A ticks every line of the list, Ctrl+U clears them
+                Assert.Equal("1 1 | 0 0", ticked + " | " + cleared);
                 DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, gia, tien, so_ct_kk1, ln_kk1, ma_td2, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "'");
                 Assert.Equal("NUT01 5 30000 150000 KK2406 3 KK2406 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
                     r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
