@@ -177,6 +177,9 @@ namespace Tests
                     Assert.Empty(App.Unexpected);
                     Assert.Equal(1, vl.ListDataViews[0].Count);
                     Assert.Equal("PXA0000000002", vl.curVoucherID);
+                    // the lines grid, bound and laid out again, keeps the columns in the order of its layout
+                    string define = Public.Get_String(Sql.SQLExecuteScalar(Public.syscn, "SELECT string_agg(field, ' ' ORDER BY ord) FROM grid_define WHERE grid_id = 'ct84'"));
+                    Assert.StartsWith(define + " ", string.Join(" ", ((DataGridView)vl.ListGridDetails[0]).Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Name)));
                     // the cost code is looked for in the lines' cost code (vouchers 1 and 2 have job VV01 and no cost code)
                     Search(f => Field<FATextBox>(f, "txtMa_cp").Value = "VV0");
                     Assert.Equal(1, vl.ListDataViews[0].Count);
