@@ -83,14 +83,19 @@ namespace Tests
         /// manager has activated, and lets the program take them until done.</summary>
         public static void Press(Form f, Func<bool> done, params string[] steps)
         {
-            Action pump = () => { Application.DoEvents(); System.Threading.Thread.Sleep(20); };
-            for (int i = 0; i < 100 && Form.ActiveForm != f; i++) pump();
+            WaitFor(() => Form.ActiveForm == f);
             foreach (string step in steps)
             {
                 System.Diagnostics.Process.Start("xdotool", step).WaitForExit();
-                for (int i = 0; i < 10; i++) pump();
+                WaitFor(() => false, 10);
             }
-            for (int i = 0; i < 100 && !done(); i++) pump();
+            WaitFor(done);
+        }
+
+        /// <summary>Lets the program run until done, for rounds of 20 ms at most (2 s).</summary>
+        public static void WaitFor(Func<bool> done, int rounds = 100)
+        {
+            for (int i = 0; i < rounds && !done(); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
 
         // Clicks action i of the window's menu: 0 New, 2 Edit, 3 Delete, 4 Save, 5 Cancel, 6 Print, 7 Search, 8 View, 9-12 First … Last, 13 Refresh.

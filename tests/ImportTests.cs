@@ -141,7 +141,7 @@ namespace Tests
                     typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list.grdLookUp, new object[] { new KeyEventArgs(Keys.Space) });
                     list.Menu.MenuItems[0].MenuItems[0].PerformClick();
                     // "Thoát ra" closes the active window: the one the window manager activated when the list opened
-                    for (int i = 0; i < 100 && Form.ActiveForm != list; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                    App.WaitFor(() => Form.ActiveForm == list);
                     list.Menu.MenuItems[0].MenuItems[2].PerformClick();
                     Assert.False(list.Visible);
                     Assert.Equal("CHI01:40 VAI01:150", Lines());
