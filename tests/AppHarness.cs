@@ -83,13 +83,38 @@ namespace Tests
         /// manager has activated, and lets the program take them until done.</summary>
         public static void Press(Form f, Func<bool> done, params string[] steps)
         {
-            WaitFor(() => Form.ActiveForm == f);
-            foreach (string step in steps)
+            Application.AddMessageFilter(keyHandling);
+            try
             {
-                System.Diagnostics.Process.Start("xdotool", step).WaitForExit();
-                WaitFor(() => false, 10);
+                WaitFor(() => Form.ActiveForm == f);
+                foreach (string step in steps)
+                {
+                    System.Diagnostics.Process.Start("xdotool", step).WaitForExit();
+                    WaitFor(() => false, 10);
+                }
+                WaitFor(done);
             }
-            WaitFor(done);
+            finally { Application.RemoveMessageFilter(keyHandling); }
+        }
+
+        static readonly KeyHandling keyHandling = new KeyHandling();
+
+        /// <summary>A key pressed goes first to the control's own key handling (its shortcuts), as in the program's message loop:
+        /// Mono's Application.DoEvents, which the tests wait with, leaves that step out.</summary>
+        class KeyHandling : IMessageFilter
+        {
+            public bool PreFilterMessage(ref Message m)
+            {
+                Control c = m.Msg == 0x100 ? Control.FromHandle(m.HWnd) : null;
+                return c != null && c.PreProcessControlMessage(ref m) == PreProcessControlState.MessageProcessed;
+            }
+        }
+
+        /// <summary>The xdotool step that clicks the middle of r (in c's coordinates) on the display.</summary>
+        public static string ClickOn(Control c, System.Drawing.Rectangle r)
+        {
+            System.Drawing.Point p = c.PointToScreen(new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            return "mousemove " + p.X + " " + p.Y + " click 1";
         }
 
         /// <summary>Lets the program run until done, for rounds of 20 ms at most (2 s).</summary>

@@ -152,7 +152,11 @@ namespace Tests
                 App.Enter(frm.txtMa_Kh, "KH02");
                 Cell(g, 1, "so_luong", 5);
                 Assert.Equal(5m, Public.Get_Decimal(Ctl<FANumericSoLuong>(frm, "txtT_So_Luong").Value));
+                // a cell still open when Cancel is chosen ends without its value
+                Assert.True(g.BeginEdit(true));
+                g.EditingControl.Text = "7";
                 App.Click(5);
+                Assert.False(g.IsCurrentCellInEditMode);
                 Assert.Equal('U', vl.M_MODE);
                 Assert.False(vl.dsVoucher.HasChanges());
                 Assert.Equal("KH01", Public.Get_String(frm.txtMa_Kh.Value).Trim());

@@ -194,8 +194,17 @@ namespace Tests
                 Assert.Equal(new[] { -32768, -32764, -32760 }, rows.Select(r => Public.Get_Int(r["ln"])));
                 Assert.All(rows, r => Assert.Equal(new[] { "1", "VAI01", "K01", "1" }, new[] { "ln_item", "ma_vt", "ma_kho", "ok_yn" }.Select(c => Public.Get_String(r[c]))));
                 Assert.Empty(App.Unexpected);
-                App.WithDialogs(() => App.Click(4));
+                // Lưu clicked while a line's cell is open; then, browsing, Ctrl+F2 on a line shows the saved lots
+                DataGridView d = vl.ListGridDetails[0];
+                ToolBarButton save = vl.vlib.ToolBarButtons[4];
+                App.Press(frm, () => d.IsCurrentCellInEditMode, App.ClickOn(d, d.GetCellDisplayRectangle(d.Columns["so_luong"].Index, 1, false)), "type 30");
+                App.WithDialogs(() => App.Press(frm, () => vl.M_MODE == 'U', App.ClickOn(save.Parent, save.Rectangle)));
                 Assert.Equal('U', vl.M_MODE);
+                string shown = null;
+                App.Answer(DialogResult.Cancel, f => shown = string.Join("|", MgBatch.frmDetail2.dvCt.Cast<DataRowView>().Select(r => Public.Get_Decimal(r["so_luong"]).ToString("0.####"))));
+                App.WithDialogs(() => App.Press(frm, () => shown != null, App.ClickOn(d, d.GetCellDisplayRectangle(d.Columns["ma_vt"].Index, 0, false)), "key ctrl+F2"));
+                Assert.Equal("30|10|10", shown);
+                Assert.Equal("50|30", Db("SELECT so_luong FROM ct84 WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                 Assert.Equal("30|10|10", Db("SELECT so_luong FROM ctlo WHERE stt_rec = 'PXA0000000001' ORDER BY ln"));
                 Assert.Equal("30|10|10", Db("SELECT sl_xuat FROM ct70 WHERE stt_rec = 'PXA0000000001' AND ma_vt = 'VAI01' ORDER BY ma_lo"));
                 Assert.Empty(App.Unexpected);
