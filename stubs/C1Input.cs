@@ -68,6 +68,14 @@ namespace C1.Win.C1Input
 
         protected virtual void OnFormatChanged() { }
 
+        // Mono takes hold of the mouse for a click once the field left is validated; when that opened a dialog (a pick list),
+        // the button was let go in the dialog, and the field kept the hold: the next click anywhere came back to it
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (MouseButtons == MouseButtons.None) Capture = false;
+        }
+
         public void BeginInit() { }
         public void EndInit() { }
     }

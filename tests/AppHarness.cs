@@ -46,7 +46,7 @@ namespace Tests
                 ran = busy = true;
                 try { job(frm); }
                 catch (Exception e) { error = e; }
-                finally { busy = false; frm.Close(); }
+                finally { busy = false; WithDialogs(frm.Close); }
             };
             t.Start();
             typeof(voucher.MainApp).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });

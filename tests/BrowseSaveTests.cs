@@ -100,7 +100,13 @@ namespace Tests
                     id = vl.curVoucherID;
                     Assert.Equal("CTY", Public.Get_String(vl.drvPh["ma_dvcs"]).Trim());
                     Assert.Equal(DateTime.Today, Public.Get_DateTime(vl.drvPh["ngay_ct"]));
-                    App.Enter(Ctl<FADateTime>(frm, "txtNgay_Lct"), new DateTime(2024, 5, 20));
+                    // Mã khách left empty by a click on Mã giao dịch opens the customer list; closed, the next click goes where it is made
+                    FADateTime date = Ctl<FADateTime>(frm, "txtNgay_Lct");
+                    App.Answer(DialogResult.Cancel);
+                    App.WithDialogs(() => App.Press(frm, () => frm.txtMa_Gd.Focused, App.ClickOn(frm.txtMa_Gd, frm.txtMa_Gd.ClientRectangle)));
+                    App.Press(frm, () => date.Text == "20/05/2024", App.ClickOn(date, date.ClientRectangle), "key ctrl+a", "type 20/05/2024");
+                    Assert.Equal("20/05/2024", date.Text);
+                    App.Enter(date, new DateTime(2024, 5, 20));
                     App.Enter(frm.txtMa_Kh, "KH01");
                     Assert.Equal("Nguyễn Văn Bình", Public.Get_String(vl.drvPh["ong_ba"]));
                     App.Enter(frm.txtMa_Gd, 5);
