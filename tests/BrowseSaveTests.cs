@@ -19,7 +19,7 @@ namespace Tests
         }
 
         /// <summary>Types value into a cell of the lines grid (BeforeEdit and AfterEdit run).</summary>
-        static void Cell(FAGrid g, int row, string col, object value)
+        internal static void Cell(FAGrid g, int row, string col, object value)
         {
             g.Select(row, g.Cols[col].Index);
             Assert.Equal(g.Cols[col].Index, g.Col);

@@ -158,7 +158,8 @@ namespace Tests
         [Fact]
         public void Job16_CuttingOrderLinesWithTheirKind()
         {
-            string id = null;
+            string id = null, statuses = "";
+            Func<string> status = () => Public.Get_String(Sql.GetValue(Public.cn, "phlhk", "status", "stt_rec = 'LHK0000000001'"));
             try
             {
                 App.Run(frm =>
@@ -169,15 +170,28 @@ namespace Tests
                     App.Answer(DialogResult.OK, f => Pick(f, "LHK01"));
                     App.WithDialogs(frm.RetrieveItemsFromLHK);
                     Assert.Equal("VAI01:40", Lines());
+                    // the order's status follows a save that is done, not one that a cancelled lot window stops, nor a delete answered No
+                    App.Answer(DialogResult.Cancel);
+                    App.WithDialogs(() => App.Click(4));
+                    statuses += vl.M_MODE + status();
                     App.Answer(DialogResult.OK, Lot("L2401", 40));
                     App.WithDialogs(() => App.Click(4));
+                    statuses += " " + vl.M_MODE + status();
+                    App.Answer(DialogResult.No);
+                    App.WithDialogs(() => App.Click(3));
+                    statuses += " " + vl.curVoucherID.Equals(id) + status();
                     Assert.Empty(App.Unexpected);
                 });
+                Assert.Equal("A2 U3 True3", statuses);
                 Assert.Equal("KH02 | VAI01,K01,40,621,1521,HK14,LHK0000000001,1,LHK01",
                     Public.Get_String(Sql.GetValue(Public.cn, "ph84", "ma_kh", "stt_rec = '" + id + "'")) + " | "
                     + Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_kieu, stt_rec_lhk, ln_lhk, so_ct_lhk"));
             }
-            finally { App.Remove(id); }
+            finally
+            {
+                App.Remove(id);
+                Sql.SQLExecuteNonQuery(Public.cn, "UPDATE phlhk SET status = '2' WHERE stt_rec = 'LHK0000000001'");
+            }
         }
     
         [Fact]

@@ -140,6 +140,11 @@ namespace Tests
                     Assert.Equal('U', vl.M_MODE);
                     Assert.Equal("24123.4567 2183173 90.5", Db("SELECT ty_gia, t_tien, t_tien_nt FROM ph84 WHERE stt_rec = 'PXA0000000002'"));
                     Assert.Equal("43422.22 2183173", Db("SELECT gia, tien FROM ct84 WHERE stt_rec = 'PXA0000000002'"));
+                    // a foreign price set to zero zeroes the line's local price and both amounts, and the total
+                    App.Click(2);
+                    BrowseSaveTests.Cell(vl.ListGridDetails[0], 1, "gia_nt", 0);
+                    Assert.Equal(new[] { 0m, 0m, 0m, 0m, 0m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])).Concat(new[] { Public.Get_Decimal(vl.drvPh["t_tien"]) }));
+                    App.Click(5);
                     Assert.Empty(App.Unexpected);
                 });
             });

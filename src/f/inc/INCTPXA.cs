@@ -117,6 +117,7 @@ namespace voucher
             int ln_lhk;
             string ma_cp = string.Empty;
             string ma_cp_fa = "";
+            string lhk_status = "";
             foreach (DataRowView row in voucherlib.voucherlib.ListDataViews[1])
             {
 
@@ -195,13 +196,13 @@ namespace voucher
                     if (hoan_thanh_lhk == 0 || hoan_thanh_lhk1 == 0)
                     {
                         string strSql1 = "update phlhk set status = '4'" + "where stt_rec = '" + QuoteSql(stt_rec_lhk) + "'";
-                        Sql.SQLExecuteNonQuery(Public.cn, strSql1);
+                        lhk_status += strSql1 + ";";
 
                     }
                     if ((hoan_thanh_lhk != 0 && hoan_thanh_lhk1 == 0) || (hoan_thanh_lhk == 0 && hoan_thanh_lhk1 != 0) || (hoan_thanh_lhk1 != 0 && hoan_thanh_lhk != 0))
                     {
                         string strSql1 = "update phlhk set status = '3'" + "where stt_rec = '" + QuoteSql(stt_rec_lhk) + "'";
-                        Sql.SQLExecuteNonQuery(Public.cn, strSql1);
+                        lhk_status += strSql1 + ";";
                     }
                 }
 
@@ -414,6 +415,7 @@ namespace voucher
             if (voucherlib.voucherlib.boVoucher.AffectedRecords > 0)
             {
                 voucherlib.voucherlib.M_MODE = 'U';
+                if (lhk_status != "") Sql.SQLExecuteNonQuery(Public.cn, lhk_status);
             }
             else { return false; }
             voucherlib.voucherlib.SetNotify("");
@@ -472,13 +474,13 @@ namespace voucher
             #endregion
 
             #region kiem tra lệnh hạ khổ
-
+            bool sure = Msg.Question(Options.Str("M_SURE_DELE"), 2) == 1;
             foreach (DataRowView row in voucherlib.voucherlib.ListDataViews[1])
             {
                 string stt_rec_lhk = Public.Get_String(row["stt_rec_lhk"]);
                 int ln_lhk = Public.Get_Int(row["ln_lhk"]);
                 decimal so_luong = Public.Get_Decimal(row["so_luong"]);
-                if (stt_rec_lhk != "")
+                if (sure && stt_rec_lhk != "")
                 {
                     decimal so_luong1_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct74 a left join ph74 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + QuoteSql(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
                     if (so_luong1_lhk != 0)
@@ -496,7 +498,7 @@ namespace voucher
 
 
             #endregion
-            if (Msg.Question(Options.Str("M_SURE_DELE"), 2) == 1)
+            if (sure)
             {
 
                 voucherlib.voucherlib.SetNotify(Options.Str("m_process"));

@@ -60,19 +60,23 @@ namespace voucher
                     {
                         decimal _sl_tp_that = Public.Get_Decimal(Sql.GetValue(Public.cn, "ct87sp", "so_luong", "stt_rec = '" + SqlText(_stt_rec_pd1) + "' AND ln ='" + _ln_pd1_2 + "'"));
                         decimal _so_luong_tp = Public.Get_Decimal(Sql.GetValue(Public.cn, "ct87", "so_luong", "stt_rec = '" + SqlText(_stt_rec_pd1) + "' AND ln_item =" + _ln_pd1_2 + " AND ln =" + _ln_pd1));
-                        drv["so_luong"] = _sl_tp_that == 0 ? 0 : Math.Round(so_luong_sp / _sl_tp_that * _so_luong_tp, Options.Int("M_ROUND_SL"));
+                        drv["so_luong"] = so_luong = _sl_tp_that == 0 ? 0 : Math.Round(so_luong_sp / _sl_tp_that * _so_luong_tp, Options.Int("M_ROUND_SL"));
                     }
                     else if (_stt_rec_pd12 != "")
                     {
                         decimal _sl_tp_ke_hoach = Public.Get_Decimal(Sql.GetValue(Public.cn, "ct87", "so_luong_sp", "stt_rec = '" + SqlText(_stt_rec_pd12) + "' AND ln =" + _ln_pd12 + " AND ln_item =" + _ln_pd12_item));
                         decimal _so_luong_tp = Public.Get_Decimal(Sql.GetValue(Public.cn, "ct87", "so_luong", "stt_rec = '" + SqlText(_stt_rec_pd12) + "' AND  ln =" + _ln_pd12 + " AND ln_item =" + _ln_pd12_item));
-                        drv["so_luong"] = _sl_tp_ke_hoach == 0 ? 0 : Math.Round(so_luong_sp / _sl_tp_ke_hoach * _so_luong_tp, Options.Int("M_ROUND_SL"));
+                        drv["so_luong"] = so_luong = _sl_tp_ke_hoach == 0 ? 0 : Math.Round(so_luong_sp / _sl_tp_ke_hoach * _so_luong_tp, Options.Int("M_ROUND_SL"));
                     }
                     else
                     {
-                        drv["so_luong"] = 0;
+                        drv["so_luong"] = so_luong = 0;
                     }
-                    return;
+                    drv["so_luong1"] = so_luong1 = so_luong * he_so;
+                    drv["tien"] = tien = Math.Round(so_luong * gia, Options.Int("M_ROUND_TIEN"));
+                    drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN_NT"));
+                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0"))) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
+                    break;
                 case "ma_kho":
                     if (ma_kho == Public.Get_String(g.Tag)) return;
                     drv["ton13"] = ton13 = Stock.Get_Ton13(ma_kho, ma_vt, df.st_recalc == 1);
@@ -263,7 +267,7 @@ namespace voucher
                     break;
                 case "gia_nt":
                     if (gia_nt == Public.Get_Decimal(g.Tag)) return;
-                    if (gia_nt * voucherlib.voucherlib.Ty_Gia != 0)
+                    if (voucherlib.voucherlib.Ty_Gia != 0)
                     {
                         drv["gia"] = gia = Math.Round(gia_nt * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_GIA"));
                         drv["tien_nt"] = tien_nt = Math.Round(gia_nt * so_luong, Options.Int("M_ROUND_TIEN_NT"));
