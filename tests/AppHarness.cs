@@ -150,6 +150,14 @@ namespace Tests
                 FA.Global.Sql.SQLExecuteNonQuery(FA.Global.Public.cn, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec.Replace("'", "''") + "'");
         }
 
+        /// <summary>Takes the conversion of item ma_vt's unit dvt out of the unit conversions (a unit that has none), or puts it back (factor 1).</summary>
+        public static void Conversion(string ma_vt, string dvt, bool kept)
+        {
+            FA.Global.Public.CreateConnetion();
+            FA.Global.Sql.SQLExecuteNonQuery(FA.Global.Public.cn, kept ? "INSERT INTO dmqddvt VALUES ('" + ma_vt + "', '" + dvt + "', 1) ON CONFLICT DO NOTHING"
+                : "DELETE FROM dmqddvt WHERE ma_vt = '" + ma_vt + "' AND dvt = '" + dvt + "'");
+        }
+
         /// <summary>Runs action while a timer answers the dialogs it opens.</summary>
         public static void WithDialogs(Action action)
         {

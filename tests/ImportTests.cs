@@ -63,6 +63,7 @@ namespace Tests
         public void Job13_MaterialRequestLinesOfTheKindTheCodeNames()
         {
             string id = null;
+            App.Conversion("CHI01", "cuon", false);
             try
             {
                 App.Run(frm =>
@@ -93,16 +94,18 @@ namespace Tests
                     App.Click(5);
                     Assert.Empty(App.Unexpected);
                 });
-                Assert.Equal("VAI01,m,K01,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,621,1521,DXV0000000001,2,DXV01,,0,,",
-                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, stt_rec_dxv, ln_dxv, so_ct_dxv, stt_rec_pd1, ln_pd1, so_ct_pd1, po_khsx"));
+                // CHI01's unit has no conversion: factor 1, the quantity in the item's unit is the quantity
+                Assert.Equal("VAI01,m,K01,30,1,30,621,1521,DXV0000000001,1,DXV01,PD10000000001,1,LSX01,PO-2406 | CHI01,cuon,K01,10,1,10,621,1521,DXV0000000001,2,DXV01,,0,,",
+                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, he_so, so_luong1, ma_nx, tk_vt, stt_rec_dxv, ln_dxv, so_ct_dxv, stt_rec_pd1, ln_pd1, so_ct_pd1, po_khsx"));
             }
-            finally { App.Remove(id); }
+            finally { App.Remove(id); App.Conversion("CHI01", "cuon", true); }
         }
     
         [Fact]
         public void Job14_SubcontractOrderLinesGoToTheSubcontractorsStore()
         {
             string id = null;
+            App.Conversion("VAI01", "m", false);
             try
             {
                 App.Run(frm =>
@@ -117,16 +120,17 @@ namespace Tests
                     App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
-                Assert.Equal("VAI01,m,K02,40,621,1521,MAY,PD10000000002,1,1,LSX02",
-                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd12, ln_pd12, ln_pd12_item, so_ct_pd12"));
+                Assert.Equal("VAI01,m,K02,40,1,40,621,1521,MAY,PD10000000002,1,1,LSX02",
+                    Saved(id, "ma_vt, dvt, ma_kho, so_luong, he_so, so_luong1, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd12, ln_pd12, ln_pd12_item, so_ct_pd12"));
             }
-            finally { App.Remove(id); }
+            finally { App.Remove(id); App.Conversion("VAI01", "m", true); }
         }
 
         [Fact]
         public void Job15_ProductionOrderLinesOfTheChosenProduct()
         {
             string id = null;
+            App.Conversion("CHI01", "cuon", false);
             try
             {
                 App.Run(frm =>
@@ -149,10 +153,10 @@ namespace Tests
                     App.WithDialogs(() => App.Click(4));
                     Assert.Empty(App.Unexpected);
                 });
-                Assert.Equal("CHI01,K01,40,621,1521,MAY,PD10000000001,2,1,LSX01,100,PO-2406 | VAI01,K01,150,621,1521,CAT,PD10000000001,1,1,LSX01,100,PO-2406",
-                    Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd1, ln_pd1, ln_pd1_2, so_ct_pd1, so_luong_pd1, po_khsx"));
+                Assert.Equal("CHI01,K01,40,1,40,621,1521,MAY,PD10000000001,2,1,LSX01,100,PO-2406 | VAI01,K01,150,1,150,621,1521,CAT,PD10000000001,1,1,LSX01,100,PO-2406",
+                    Saved(id, "ma_vt, ma_kho, so_luong, he_so, so_luong1, ma_nx, tk_vt, ma_thao_tac, stt_rec_pd1, ln_pd1, ln_pd1_2, so_ct_pd1, so_luong_pd1, po_khsx"));
             }
-            finally { App.Remove(id); }
+            finally { App.Remove(id); App.Conversion("CHI01", "cuon", true); }
         }
 
         [Fact]
@@ -160,6 +164,7 @@ namespace Tests
         {
             string id = null, statuses = "";
             Func<string> status = () => Public.Get_String(Sql.GetValue(Public.cn, "phlhk", "status", "stt_rec = 'LHK0000000001'"));
+            App.Conversion("VAI01", "m", false);
             try
             {
                 App.Run(frm =>
@@ -183,13 +188,14 @@ namespace Tests
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("A2 U3 True3", statuses);
-                Assert.Equal("KH02 | VAI01,K01,40,621,1521,HK14,LHK0000000001,1,LHK01",
+                Assert.Equal("KH02 | VAI01,K01,40,1,40,621,1521,HK14,LHK0000000001,1,LHK01",
                     Public.Get_String(Sql.GetValue(Public.cn, "ph84", "ma_kh", "stt_rec = '" + id + "'")) + " | "
-                    + Saved(id, "ma_vt, ma_kho, so_luong, ma_nx, tk_vt, ma_kieu, stt_rec_lhk, ln_lhk, so_ct_lhk"));
+                    + Saved(id, "ma_vt, ma_kho, so_luong, he_so, so_luong1, ma_nx, tk_vt, ma_kieu, stt_rec_lhk, ln_lhk, so_ct_lhk"));
             }
             finally
             {
                 App.Remove(id);
+                App.Conversion("VAI01", "m", true);
                 Sql.SQLExecuteNonQuery(Public.cn, "UPDATE phlhk SET status = '2' WHERE stt_rec = 'LHK0000000001'");
             }
         }

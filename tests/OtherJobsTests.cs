@@ -27,6 +27,7 @@ namespace Tests
         public void Job17_LinesFromAStocktake()
         {
             string id = null, msg = null, items = null, ticked = null, cleared = null;
+            App.Conversion("NUT01", "hop", false);
             try
             {
                 App.Run(frm =>
@@ -66,13 +67,15 @@ namespace Tests
                 Assert.Equal("NUT01=5 VAI01=10", items);
                 // Ctrl+A ticks every line of the list, Ctrl+U clears them
                 Assert.Equal("1 1 | 0 0", ticked + " | " + cleared);
-                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, gia, tien, so_ct_kk1, ln_kk1, ma_td2, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "'");
-                Assert.Equal("NUT01 5 30000 150000 KK2406 3 KK2406 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
+                // NUT01's unit has no conversion: factor 1, the quantity in the item's unit is the quantity
+                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, he_so, so_luong1, gia, tien, so_ct_kk1, ln_kk1, ma_td2, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "'");
+                Assert.Equal("NUT01 5 1 5 30000 150000 KK2406 3 KK2406 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
                     r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
             }
             finally
             {
                 if (id != null) App.Remove(id);
+                App.Conversion("NUT01", "hop", true);
                 Sql.SQLExecuteNonQuery(Public.cn, "UPDATE phkk1 SET status = '1' WHERE stt_rec = 'KK10000000001'");
             }
         }
@@ -97,6 +100,7 @@ namespace Tests
         public void Job18_LinesFromReceipts_Code10AndSubcontractCode9()
         {
             string id = null, msg = null, lines9 = null;
+            App.Conversion("NUT01", "hop", false);
             try
             {
                 App.Run(frm =>
@@ -108,7 +112,7 @@ namespace Tests
                     App.WithDialogs(frm.RetrieveItemsFromPND);
                     PickFirstReceipt();
                     App.WithDialogs(frm.RetrieveItemsFromPNDNG);
-                    lines9 = string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["so_ct_pnd"] + "/" + r["ln_pnd"] + ":" + r["ma_vt"] + "=" + Public.Get_Decimal(r["so_luong"]).ToString("0")));
+                    lines9 = string.Join(" ", vl.ListDataViews[1].Cast<DataRowView>().Select(r => r["so_ct_pnd"] + "/" + r["ln_pnd"] + ":" + r["ma_vt"] + "=" + Public.Get_Decimal(r["so_luong"]).ToString("0") + "/" + Public.Get_Decimal(r["so_luong1"]).ToString("0")));
                     App.Enter(frm.txtMa_Gd, 10);
                     PickFirstReceipt();
                     App.WithDialogs(frm.RetrieveItemsFromPND);
@@ -117,13 +121,14 @@ namespace Tests
                     Assert.Empty(App.Unexpected);
                 });
                 Assert.Equal("Mã giao dịch:9, không có chức năng này! \n Bạn phải chọn giao dịch 10", msg);
-                Assert.Equal("PN2406/1:NUT01=10", lines9);
+                // NUT01's unit has no conversion: the quantity in the item's unit is the quantity
+                Assert.Equal("PN2406/1:NUT01=10/10", lines9);
                 Assert.Equal("KH01", Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_kh FROM ph84 WHERE stt_rec = '" + id + "'")).Trim());
-                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, stt_rec_pnd, so_ct_pnd, ln_pnd, ma_kho, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "' ORDER BY ln");
-                Assert.Equal("NUT01 20 PND0000000001 PN2405 1 K01 1521 811|CHI01 30 PND0000000001 PN2405 2 K01 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
+                DataTable t = Sql.SQLRetrieve(Public.cn, "SELECT ma_vt, so_luong, so_luong1, stt_rec_pnd, so_ct_pnd, ln_pnd, ma_kho, tk_vt, ma_nx FROM ct84 WHERE stt_rec = '" + id + "' ORDER BY ln");
+                Assert.Equal("NUT01 20 20 PND0000000001 PN2405 1 K01 1521 811|CHI01 30 30 PND0000000001 PN2405 2 K01 1521 811", string.Join("|", t.Rows.Cast<DataRow>().Select(r => string.Join(" ",
                     r.ItemArray.Select(v => v is decimal ? ((decimal)v).ToString("0") : Public.Get_String(v).Trim())))));
             }
-            finally { if (id != null) App.Remove(id); }
+            finally { if (id != null) App.Remove(id); App.Conversion("NUT01", "hop", true); }
         }
 
         /// <summary>Waits for the program of that name the test process started, gives its arguments and ends it.</summary>
@@ -215,7 +220,7 @@ namespace Tests
             object[][] cells = {
                 new object[] { "ma_vt", "dvt", "ma_kho", "so_luong", "px_gia_dd", "gia", "tien", "ma_vv", "tk_vt", "ma_nx", "ma_bp", "ma_cp" },
                 new object[] { "VAI01", "cuon", "K01", 2, 0, 2000000, 4000000, "VV01", "1521", "621", "SX", null },
-                new object[] { "NUT01", "hop", "K01", 3, 0, 30000, 90000, null, "1521", "621", null, null } };
+                new object[] { "NUT01", "thung", "K01", 3, 0, 30000, 90000, null, "1521", "621", null, null } };
             NPOI.XSSF.UserModel.XSSFWorkbook book = new NPOI.XSSF.UserModel.XSSFWorkbook();
             NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
             for (int r = 0; r < cells.Length; r++)
@@ -231,6 +236,9 @@ namespace Tests
             {
                 App.Run(frm =>
                 {
+                    Sql.SQLExecuteNonQuery(Public.cn, "UPDATE dmvt SET ma_cd_gt = 'CAT' WHERE ma_vt = 'VAI01'");
+                    // no Office in this machine's registry: no version
+                    Assert.Equal("", FA.Business.Excel.getExcelVersion());
                     App.Click(0);
                     System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 200 };
                     t.Tick += delegate
@@ -260,13 +268,18 @@ namespace Tests
                     try { frm.RetrieveItemsFromExcel(); } finally { t.Stop(); }
                     FA.Form.Control.FAGrid g = vl.ListGridDetails[0];
                     lines = string.Join("|", Enumerable.Range(1, g.Rows.Count - 1).Where(r => Public.Get_String(g[r, g.Cols["ma_vt"].Index]) != "").Select(r => string.Join(" ",
-                        new[] { "ma_vt", "ten_vt", "dvt", "so_luong", "gia", "tien", "ton13", "ma_vv", "ma_bp" }.Select(c => g[r, g.Cols[c].Index] is decimal ? ((decimal)g[r, g.Cols[c].Index]).ToString("0") : Public.Get_String(g[r, g.Cols[c].Index]).Trim()))));
+                        new[] { "ma_vt", "ten_vt", "dvt", "so_luong", "he_so", "so_luong1", "gia", "tien", "ton13", "ma_vv", "ma_bp", "ma_cd_gt" }.Select(c => g[r, g.Cols[c].Index] is decimal ? ((decimal)g[r, g.Cols[c].Index]).ToString("0") : Public.Get_String(g[r, g.Cols[c].Index]).Trim()))));
                     App.Click(5);
                 });
             }
-            finally { File.Delete(file); }
+            finally
+            {
+                File.Delete(file);
+                Sql.SQLExecuteNonQuery(Public.cn, "UPDATE dmvt SET ma_cd_gt = '' WHERE ma_vt = 'VAI01'");
+            }
             Assert.Equal("Sheet1$", sheets);
-            Assert.Equal("VAI01 Vải cotton trắng khổ 1m6 cuon 2 2000000 4000000 250 VV01 SX|NUT01 Nút áo 4 lỗ hop 3 30000 90000 100  ", lines);
+            // a unit with no conversion (NUT01 thung): factor 1, the quantity in the item's unit is the quantity; the stage is the item's
+            Assert.Equal("VAI01 Vải cotton trắng khổ 1m6 cuon 2 50 100 2000000 4000000 250 VV01 SX CAT|NUT01 Nút áo 4 lỗ thung 3 1 3 30000 90000 100   ", lines);
         }
     }
 }

@@ -45,6 +45,7 @@ namespace FA.Business
         {
             Microsoft.Win32.RegistryKey softwareKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office");
             string result = string.Empty;
+            if (softwareKey == null) return result;
             foreach (string subKeyName in softwareKey.GetSubKeyNames())
             {
                 switch (subKeyName)

@@ -113,7 +113,7 @@ namespace voucher
                         newRow["dvt"] = dvImp1[i]["dvt"];
                         newRow["ma_version"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvt", "ma_version", "ma_vt = '" + SqlText(dvImp1[i]["ma_vt"]) + "'"));
                         decimal Heso_dvt = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so", "ma_vt ='" + SqlText(dvImp1[i]["ma_vt"]) + "' and dvt = '" + SqlText(dvImp1[i]["dvt"]) + "'"));
-                        newRow["he_so"] = Heso_dvt == 0 ? 1 : Heso_dvt;
+                        newRow["he_so"] = Heso_dvt = Heso_dvt == 0 ? 1 : Heso_dvt;
 
                         string sma_kho = Public.Get_String(dvImp1[i]["ma_kho"]);
                         newRow["ma_kho"] = sma_kho;
@@ -274,7 +274,7 @@ namespace voucher
 					newRow["ma_version"] = dvImp1[j]["ma_version_vt"];
 
 					decimal Heso_dvt = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so", "ma_vt ='" + SqlText(ma_vt) + "' and dvt = '" + SqlText(dvImp1[j]["dvt"]) + "'"));
-					newRow["he_so"] = Heso_dvt == 0 ? 1 : Heso_dvt;
+					newRow["he_so"] = Heso_dvt = Heso_dvt == 0 ? 1 : Heso_dvt;
 
 					string sma_kho = Public.Get_String(Sql.GetValue(Public.cn, "dmvt", "ma_kho", "ma_vt = '" + SqlText(ma_vt) + "'"));
 					if (sma_kho.Equals(string.Empty)) sma_kho = Public.Get_String(dvImp1[j]["ma_kho"]);
@@ -406,7 +406,7 @@ namespace voucher
 					newRow["ma_version"] = dvImp1[j]["ma_version_vt"];
 
 					decimal Heso_dvt = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so", "ma_vt ='" + SqlText(ma_vt) + "' and dvt = '" + SqlText(dvImp1[j]["dvt"]) + "'"));
-					newRow["he_so"] = Heso_dvt == 0 ? 1 : Heso_dvt;
+					newRow["he_so"] = Heso_dvt = Heso_dvt == 0 ? 1 : Heso_dvt;
 
 					string sma_kho = Public.Get_String(Sql.GetValue(Public.cn, "dmvt", "ma_kho", "ma_vt = '" + SqlText(ma_vt) + "'"));
 					if (sma_kho.Equals(string.Empty)) sma_kho = Public.Get_String(dvImp1[j]["ma_kho"]);

@@ -279,6 +279,7 @@ namespace voucher
 
 				// then go to an appropriate loai vt record
 				dvImp1.RowFilter = " stt_rec = '" + lStt_rec + "' AND ln_item = " + lLn;
+				if (dvImp1.Count == 0) continue;
 
 				DateTime dtCtuPhx = Public.Get_DateTime(voucherlib.voucherlib.drvPh["ngay_ct"]);
 				DateTime dtLSX = Public.Get_DateTime(dvImp1[0]["ngay_ct"]);
@@ -319,7 +320,7 @@ namespace voucher
 
 					decimal hsqddvt = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so","ma_vt ='" + SqlEscape(ma_vt) + "' and dvt = '" + SqlEscape(dvImp1[j]["dvt"]) + "'"));
 
-					rCt["he_so"] = hsqddvt == 0 ? 1m : hsqddvt;
+					rCt["he_so"] = hsqddvt = hsqddvt == 0 ? 1m : hsqddvt;
 					
 					string lMa_kho = Public.Get_String(Sql.GetValue(Public.cn,"dmvt","ma_kho","ma_vt = '"+SqlEscape(ma_vt)+"'"));
 					if (lMa_kho.Equals(string.Empty)) lMa_kho = Public.Get_String(dvImp1[j]["ma_kho"]);

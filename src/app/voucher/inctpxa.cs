@@ -236,7 +236,7 @@ namespace voucher
                     newrow["ten_vt1"] = dvImp1[j]["ten_vt"];
                     newrow["ma_version"] = dvImp1[j]["ma_version_vt"];
                     decimal heso = Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so", "ma_vt ='" + ma_vt.Replace("'", "''") + "' and dvt = '" + Get_String(dvImp1[j]["dvt"]).Replace("'", "''") + "'"));
-                    newrow["he_so"] = heso == 0 ? 1 : heso;
+                    newrow["he_so"] = heso = heso == 0 ? 1 : heso;
 
                     string ma_kho = Get_String(dvImp1[j]["ma_kho_vt"]);
                     string ma_kho2 = Get_String(dvImp1[j]["ma_kho"]);

@@ -65,6 +65,7 @@ namespace voucher
                 conn = new OleDbConnection(FA.Business.Excel.getExcelStrCnn(txtFileName.Text.ToString()));
                 conn.Open();
                 DataTable sheetname = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
+                conn.Close();
 
                 InitSheet(sheetname);
             }

@@ -62,7 +62,7 @@ namespace voucher
                     r["dvt"] = dvImp1[j]["dvt"];
                     r["ma_version"] = dvImp1[j]["ma_version_vt"];
                     decimal he_so = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so", "ma_vt ='" + SqlText(ma_vt) + "' and dvt = '" + SqlText(dvImp1[j]["dvt"]) + "'"));
-                    r["he_so"] = he_so == 0 ? 1 : he_so;
+                    r["he_so"] = he_so = he_so == 0 ? 1 : he_so;
                     string sql = "SELECT ma_kho FROM dmkho WHERE gia_cong_ncc_yn = 1  limit 1";
                     string ma_kho = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, sql));
                     r["ma_kho"] = ma_kho;
@@ -195,7 +195,7 @@ namespace voucher
                     r["ma_version"] = dvImp1[j]["ma_version_vt"];
                     r["ma_kieu"] = dvImp1[j]["ma_kieu"];
                     decimal he_so = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so", "ma_vt ='" + SqlText(ma_vt) + "' and dvt = '" + SqlText(dvImp1[j]["dvt"]) + "'"));
-                    r["he_so"] = he_so == 0 ? 1 : he_so;
+                    r["he_so"] = he_so = he_so == 0 ? 1 : he_so;
                     string ma_kho = Public.Get_String(dvImp1[j]["ma_kho_vt"]);
                     r["ma_kho"] = ma_kho;
                     decimal so_luong = Public.Get_Decimal(dvImp1[j]["so_luong"]);
@@ -307,7 +307,7 @@ namespace voucher
                     r0["dvt"] = Public.Get_String(r["dvt"]);
                     r0["ma_kho"] = Public.Get_String(r["ma_kho"]); ;
                     r0["so_luong"] = Public.Get_Decimal(r["so_luong"]);
-                    r0["he_so"] = (he_so == 0 ? 1 : he_so);
+                    r0["he_so"] = he_so = (he_so == 0 ? 1 : he_so);
                     r0["so_luong1"] = Public.Get_Decimal(r["so_luong"]) * he_so;
                     r0["ma_nx"] = Public.Get_String(r["ma_nx"]);
                     r0["tk_vt"] = Public.Get_String(r["tk_vt"]);
@@ -315,7 +315,7 @@ namespace voucher
                     r0["ma_bp"] = Public.Get_String(r["ma_bp"]);
                     r0["ma_cp"] = Public.Get_String(r["ma_cp"]);
                     r0["ma_version"] = Public.Get_String(FA.Global.Sql.GetValue(Public.cn, "dmvt", "ma_version", "ma_vt = '" + SqlText(ma_vt.Trim()) + "' and status <> '0'"));
-                    r0["ma_cd_gt"] = Public.Get_String(FA.Global.Sql.GetValue(Public.cn, "dmvt", "ma_cd_gt", "ma_vt = '" + SqlText(ma_vv.Trim()) + "' and status <> '0'"));
+                    r0["ma_cd_gt"] = Public.Get_String(FA.Global.Sql.GetValue(Public.cn, "dmvt", "ma_cd_gt", "ma_vt = '" + SqlText(ma_vt.Trim()) + "' and status <> '0'"));
                     r0["ma_vt1"] = ma_vt;
                     r0["ten_vt1"] = ten_vt;
                     r0["ton13"] = solib.Stock.Get_Ton13(ma_kho, Public.Get_String(ma_vt), df.st_recalc == 1 ? true : false);
