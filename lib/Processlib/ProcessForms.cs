@@ -42,7 +42,10 @@ namespace Processlib
             frm.AcceptButton = btnOk;
             frm.CancelButton = btnCancel;
             if (frm.ShowDialog() != DialogResult.OK)
+            {
+                frm.Dispose();
                 return false;
+            }
             if (Public.Get_DateTime(txtNgay_Ct1.Value) != Public.GetEmptyDate())
                 filter += " AND ngay_ct >= '" + Public.Convert_to_en_US(txtNgay_Ct1.Value) + "'";
             if (Public.Get_DateTime(txtNgay_Ct2.Value) != Public.GetEmptyDate())
@@ -50,6 +53,7 @@ namespace Processlib
             string ma_kh = Public.Get_String(txtMa_kh.Value).Trim();
             if (Ma_Kh_Visible && ma_kh != "")
                 filter += " AND ma_kh LIKE '%" + ma_kh.Replace("'", "''") + "%'";
+            frm.Dispose();
             return true;
         }
 
@@ -114,6 +118,7 @@ namespace Processlib
                 header_row.EndEdit();
             foreach (DataRowView line_row in ct)
                 line_row.EndEdit();
+            frm.Dispose();
             ct.RowFilter = "";
             return chosen;
         }

@@ -212,7 +212,7 @@ namespace voucherlib
                 MenuItems[i] = new MenuItem(texts[i], new EventHandler(this.MenuItem_Click), shortcuts[i]);
                 MenuItems[i].Tag = i;
                 voucher_menu.MenuItems.Add(MenuItems[i]);
-                if (i == 9 || i == 13) voucher_menu.MenuItems.Add("-");
+                if (i == 8 || i == 13) voucher_menu.MenuItems.Add("-");
                 ToolBarButtons[i] = new ToolBarButton(texts[i].Replace("&", ""));
                 ToolBarButtons[i].Tag = i;
                 tool_bar.Buttons.Add(ToolBarButtons[i]);
