@@ -242,6 +242,67 @@ namespace Tests
             }
         }
     
+        // A lot code of 17 characters fails the lines' save (ct84.ma_lo holds 16) after the header was written; a ledger that refuses (postis made to fail) fails the posting.
+        [Fact]
+        public void SaveFailures_APartSaveIsNotPosted_SavingAgainWritesEachRowOnce()
+        {
+            Public.CreateConnetion();
+            Public.CreatePublic();
+            string id = null, tooLong = "LO-2024-05-06-A01";
+            object soCt = Sql.SQLExecuteScalar(Public.syscn, "SELECT so_ct FROM dmct WHERE ma_ct = 'PXA'");
+            Func<string> ledger = () => Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT string_agg(ma_kh, ' ') FROM ct70 WHERE stt_rec = 'PXA0000000001'"));
+            string failing = "ALTER FUNCTION postis(text) RENAME TO postis_kept; CREATE FUNCTION postis(text) RETURNS void LANGUAGE plpgsql AS $$BEGIN RAISE EXCEPTION 'closed'; END$$";
+            string restore = "DO $$BEGIN IF to_regprocedure('postis_kept(text)') IS NOT NULL THEN DROP FUNCTION postis(text); ALTER FUNCTION postis_kept(text) RENAME TO postis; END IF; END$$";
+            PriceRateLotTests.Keeping("PXA0000000001", () =>
+            {
+                try
+                {
+                    App.Run(frm =>
+                    {
+                        FAGrid g = vl.ListGridDetails[0];
+                        App.Click(9);
+                        App.Click(2);
+                        App.Enter(frm.txtMa_Kh, "KH01");
+                        Cell(g, 2, "ma_lo", tooLong);
+                        Assert.Contains("(16)", TrySave());
+                        Assert.Equal("NV01 NV01", ledger());
+                        Cell(g, 2, "ma_lo", "");
+                        // saved again a second later, as a user does: the header's time stamp (to the second) is written again
+                        System.Threading.Thread.Sleep(1000);
+                        App.WithDialogs(() => App.Click(4));
+                        Assert.Equal('U', vl.M_MODE);
+                        Assert.Equal("KH01 KH01", ledger());
+
+                        App.Click(0);
+                        id = vl.curVoucherID;
+                        App.Enter(frm.txtMa_Kh, "KH01");
+                        App.Enter(frm.txtma_loainx, "XKH");
+                        Ctl<FACombo>(frm, "cboAction").SelectedIndex = 1;
+                        int row = NewLine();
+                        Cell(g, row, "ma_vt", "CHI01");
+                        Cell(g, row, "so_luong", 2);
+                        Cell(g, row, "ma_lo", tooLong);
+                        Assert.Contains("(16)", TrySave());
+                        Cell(g, row, "ma_lo", "");
+                        Sql.SQLExecuteNonQuery(Public.cn, failing);
+                        Assert.Equal(Options.Str("M_SURE_POST"), TrySave());
+                        Assert.Equal('A', vl.M_MODE);
+                        Sql.SQLExecuteNonQuery(Public.cn, restore);
+                        App.Enter(Ctl<FATextBox>(frm, "txtDien_Giai"), "Ghi sổ lại");
+                        App.WithDialogs(() => App.Click(4));
+                        Assert.Equal('U', vl.M_MODE);
+                        Assert.Empty(App.Unexpected);
+                    });
+                    Assert.Equal(2m, Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(sl_xuat) FROM ct70 WHERE stt_rec = '" + id + "'")));
+                }
+                finally
+                {
+                    Sql.SQLExecuteNonQuery(Public.cn, restore);
+                    Drop(id, soCt);
+                }
+            });
+        }
+
         [Fact]
         public void GridRules_PriceListQuantityPriceAmountFollowEachOther_TotalsFollowLines()
         {

@@ -37,7 +37,7 @@ namespace Tests
         static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
 
         /// <summary>Runs a job that saves the voucher, then puts its rows back as they were (kept in temporary tables of a connection of its own).</summary>
-        static void Keeping(string sttRec, Action job)
+        internal static void Keeping(string sttRec, Action job)
         {
             Public.CreateConnetion();
             using (Npgsql.NpgsqlConnection keep = (Npgsql.NpgsqlConnection)((ICloneable)Public.cn).Clone())
@@ -144,6 +144,11 @@ namespace Tests
                     App.Click(2);
                     BrowseSaveTests.Cell(vl.ListGridDetails[0], 1, "gia_nt", 0);
                     Assert.Equal(new[] { 0m, 0m, 0m, 0m, 0m }, new[] { "gia_nt", "gia", "tien_nt", "tien" }.Select(c => Public.Get_Decimal(Line(1)[c])).Concat(new[] { Public.Get_Decimal(vl.drvPh["t_tien"]) }));
+                    App.Click(5);
+                    // so does a foreign amount set to zero for the local amount and the total
+                    App.Click(2);
+                    BrowseSaveTests.Cell(vl.ListGridDetails[0], 1, "tien_nt", 0);
+                    Assert.Equal(new[] { 0m, 0m }, new[] { Public.Get_Decimal(Line(1)["tien"]), Public.Get_Decimal(vl.drvPh["t_tien"]) });
                     App.Click(5);
                     Assert.Empty(App.Unexpected);
                 });

@@ -153,10 +153,12 @@ namespace FA.Business
                         if (ctserialTable != null) ctserialDt.SaveData(ctserialTable);
                         if (ctloTable != null) ctloDt.SaveData(ctloTable);
                         if (ctvitriTable != null) ctvitriDt.SaveData(ctvitriTable);
-                        if (PostIS.Post() == false)
-                        {
-                            AffectedRecords = 0; return;
-                        }
+                        // A table written is accepted at once, so that saving again after another table or the posting failed writes it once
+                        if (dtr.Exception == null) dsDataSet.Tables["ph84"].AcceptChanges();
+                        if (dds.Exception == null) dsDataSet.Tables["ct84"].AcceptChanges();
+                        if (ctserialDt.Exception == null) dsDataSet.Tables["Ctserial"].AcceptChanges();
+                        if (ctloDt.Exception == null) dsDataSet.Tables["Ctlo"].AcceptChanges();
+                        if (ctvitriDt.Exception == null) dsDataSet.Tables["Ctvitri"].AcceptChanges();
                         // Save data on Ct
                         if (dds.Exception != null)
                         {
@@ -167,7 +169,6 @@ namespace FA.Business
                         {
                             AffectedRecords = dds.AffectedRecords;
                         }
-                        dsDataSet.Tables["ct84"].AcceptChanges();
 
                         //Save data on Ctserial
                         if (ctserialDt.Exception != null)
@@ -179,7 +180,6 @@ namespace FA.Business
                         {
                             AffectedRecords = ctserialDt.AffectedRecords;
                         }
-                        dsDataSet.Tables["Ctserial"].AcceptChanges();
 
                         //Save data on Ctlo
                         if (ctloDt.Exception != null)
@@ -191,7 +191,6 @@ namespace FA.Business
                         {
                             AffectedRecords = ctloDt.AffectedRecords;
                         }
-                        dsDataSet.Tables["Ctlo"].AcceptChanges();
 
                         //Save data on Ctvitri
                         if (ctvitriDt.Exception != null)
@@ -203,7 +202,6 @@ namespace FA.Business
                         {
                             AffectedRecords = ctvitriDt.AffectedRecords;
                         }
-                        dsDataSet.Tables["Ctvitri"].AcceptChanges();
 
                         // Save data on Ph
                         if (dtr.Exception != null)
@@ -212,7 +210,11 @@ namespace FA.Business
                             throw dtr.Exception;
                         }
                         AffectedRecords = dtr.AffectedRecords;
-                        dsDataSet.Tables["ph84"].AcceptChanges();
+                        // Posted only once every table is written
+                        if (PostIS.Post() == false)
+                        {
+                            AffectedRecords = 0; return;
+                        }
                     }
                 }
             }

@@ -248,6 +248,7 @@ namespace voucher
                     break;
                 case "so_luong1":
                     if (so_luong1 == Public.Get_Decimal(g.Tag)) return;
+                    if (he_so == 0) drv["he_so"] = he_so = 1;
                     drv["so_luong"] = so_luong = so_luong1 / he_so;
                     if (_stt_rec_dxv != "")
                     {
@@ -286,7 +287,7 @@ namespace voucher
                     break;
                case "tien_nt":
                     if (tien_nt == Public.Get_Decimal(g.Tag)) return;
-                    if (tien_nt * voucherlib.voucherlib.Ty_Gia != 0)
+                    if (voucherlib.voucherlib.Ty_Gia != 0)
                     {
                         drv["tien"] = tien = Math.Round(tien_nt * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_TIEN"));
                     }
