@@ -46,7 +46,9 @@ namespace FA.Business
             Microsoft.Win32.RegistryKey softwareKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Office");
             string result = string.Empty;
             if (softwareKey == null) return result;
-            foreach (string subKeyName in softwareKey.GetSubKeyNames())
+            string[] subKeyNames = softwareKey.GetSubKeyNames();
+            softwareKey.Close();
+            foreach (string subKeyName in subKeyNames)
             {
                 switch (subKeyName)
                 {
@@ -98,8 +100,9 @@ namespace FA.Business
                 objAdapter1.Fill(d1);
                 return d1.Tables[0].Copy();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.Message, "Import", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
         }

@@ -165,7 +165,9 @@ namespace voucher
                     }
                 }
                 UpdateTotal();
+                winListItems.Dispose();
             }            
+            oFrm.Dispose();
         }
 
         static private void grdKeyup2(Object sender, System.Windows.Forms.KeyEventArgs e)

@@ -326,7 +326,10 @@ namespace voucher
 
             frm.StartPosition = FormStartPosition.CenterParent;
             if (frm.ShowDialog() != DialogResult.OK)
+            {
+                frm.Dispose();
                 return;
+            }
 
             string Filterhd = "";
             if (Get_DateTime(frm.txtNgay_Ct1.Value) != Public.GetEmptyDate())
@@ -345,6 +348,7 @@ namespace voucher
             {
                 Filterhd = Filterhd + " AND ma_kh like '%" + Get_String(frm.txtMa_kh.Value).Replace("'", "''") + "%'";
             }
+            frm.Dispose();
 
             string dataFilter = " select a.* ,b.ma_vv as ma_vv_ct, c.qc_yn as qc_yn, c.ma_kho as ma_kho_vt, c.ma_version as ma_version_vt, b.ma_thao_tac as ma_thao_tac, ten_thao_tac from ("
                                 + "SELECT  0 as tag, ''::VARCHAR AS ma_dvcs, a.stt_rec, a.ln,a.ln_item, MAX(a.so_ct) AS so_ct, MAX(a.ngay_ct) AS ngay_ct, MAX(a.ma_vt) AS ma_vt, MAX(b.ten_vt) AS ten_vt, MAX(a.dvt) AS dvt, MAX(b.tk_vt) AS tk_vt, MAX(b.tk_gv) AS tk_gv, "

@@ -269,6 +269,7 @@ namespace voucher
                 proccess.StartInfo.Arguments = String.Format("{0} {1} {2}", pList);
 
                 proccess.Start();
+                proccess.Dispose();
             }
 
         }
@@ -298,6 +299,7 @@ namespace voucher
                 proccess.StartInfo.Arguments = String.Format("{0} {1}", pList);
 
                 proccess.Start();
+                proccess.Dispose();
             }
         }
 
@@ -337,6 +339,7 @@ namespace voucher
                 proccess.StartInfo.Arguments = String.Format("{0} {1} {2} {3}", pList);
 
                 proccess.Start();
+                proccess.Dispose();
             }
         }
 
