@@ -19,9 +19,9 @@ namespace voucher
             this.txtMa_dvcs.Value = FA.Global.Session.DfUnit;
             
             string _branch = SmRightsLib.VoucherRights.GetBranchRights();
-            string _lockFilter = string.Format("inlist(ma_dvcs,'{0}')", _branch);
+            string _branchFilter = string.Format("inlist(ma_dvcs,'{0}')", _branch);
 
-            LookUpLib _LookUp = new LookUpLib(this.txtMa_dvcs, lblTen_dvcs, false, true, _lockFilter, "dmdvcs");
+            LookUpLib _LookUp = new LookUpLib(this.txtMa_dvcs, lblTen_dvcs, false, true, _branchFilter, "dmdvcs");
             LookUpLib _LookUp2 = new LookUpLib(this.txtMa_phan_xuong, lblTen_phan_xuong, false, true, "bp_me_yn = 1", "dmbp");
             this.Text = FA.Global.Message.Str("918");
         }

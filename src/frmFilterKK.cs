@@ -44,7 +44,7 @@ namespace voucher
 		}
 
 		
-		private void frmDataFilter_Load(object sender, System.EventArgs e)
+		private void frmFilterKK_Load(object sender, System.EventArgs e)
 		{
 			this.Text = FA.Global.Message.Str("977");
 
@@ -399,7 +399,7 @@ namespace voucher
 			this.Controls.Add(this.faGroupBox2);
 			this.Name = "frmFilterKK";
 			this.Text = "Lọc số liệu kiểm kê";
-			this.Load += new System.EventHandler(this.frmDataFilter_Load);
+			this.Load += new System.EventHandler(this.frmFilterKK_Load);
 			((System.ComponentModel.ISupportInitialize)(this.txtMa_ky_kk)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.faLabel3)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.txtMa_kho)).EndInit();

@@ -140,7 +140,7 @@ namespace voucher
             this.Controls.Add(this.faGroupBox1);
             this.Name = "frmOpenExcel";
             this.Text = "Open file";
-            this.Load += new System.EventHandler(this.frmImpFile_Load);
+            this.Load += new System.EventHandler(this.frmOpenExcel_Load);
             ((System.ComponentModel.ISupportInitialize)(this.faLabel3)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.faLabel2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.txtFileName)).EndInit();

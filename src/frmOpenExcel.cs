@@ -34,16 +34,16 @@ namespace voucher
                 cboVersion_name.Focus();
             }
             else
-                GetExelFile();
+                GetExcelFile();
         }
 
-        private void frmImpFile_Load(object sender, EventArgs e)
+        private void frmOpenExcel_Load(object sender, EventArgs e)
         {
             voucher._OK = 0;
-            GetExelVersion();
+            GetExcelVersion();
         }
 
-        void GetExelFile()
+        void GetExcelFile()
         {
             OpenFileDialog op = new OpenFileDialog();
             string versionid = Public.Get_String(cboVersion_name.SelectedValue);
@@ -70,7 +70,7 @@ namespace voucher
                 InitSheet(sheetname);
             }
         }
-        void GetExelVersion()
+        void GetExcelVersion()
         {
             try
             {

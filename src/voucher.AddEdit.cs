@@ -126,13 +126,13 @@ namespace voucher {
                     Msg.Alert("Phiếu xuất kho tự động. Không sửa được!");
                     return false;
                 } else {
-                    string leftcode = String.Empty;
+                    string sql = String.Empty;
 
                     //Ktra CT74
                     foreach (DataRowView rowView in voucherlib.voucherlib.ListDataViews[1]) {
-                        leftcode = "select trim(so_ct) from ct74 where stt_rec in(select stt_rec from ph74 where status in('1', '2')) and stt_rec_pxa = '" +
+                        sql = "select trim(so_ct) from ct74 where stt_rec in(select stt_rec from ph74 where status in('1', '2')) and stt_rec_pxa = '" +
                                Public.Get_String(rowView["stt_rec"]).Replace("'", "''") + "' and ln_pxa = " + Public.Get_Int(rowView["ln"]) + " LIMIT 1";
-                        string so_ct = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, leftcode));
+                        string so_ct = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, sql));
 
                         string tb = FA.Global.Message.Str("986");
                         tb = string.Format(tb, so_ct);
@@ -142,8 +142,8 @@ namespace voucher {
                         }
                     }
 
-                    leftcode = "select tk_no from dmloainx where ma_loainx = '" + Public.Get_String(voucherlib.voucherlib.drvPh["ma_loainx"]).Replace("'", "''") + "'";
-                    tk_no = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, leftcode));
+                    sql = "select tk_no from dmloainx where ma_loainx = '" + Public.Get_String(voucherlib.voucherlib.drvPh["ma_loainx"]).Replace("'", "''") + "'";
+                    tk_no = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, sql));
 
                     df = new VoucherDefault(Public.Get_String(voucherlib.voucherlib.drvPh["ma_dvcs"]), voucherlib.voucherlib.Ma_Ct);
                     return true;

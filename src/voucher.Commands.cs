@@ -262,14 +262,14 @@ namespace voucher
             //Kiểm tra trong thư mục Appl có file không thì mới mở form
             if (FA.Global.Public.FileExists(FA.Global.Public.AppPath + file_name))
             {
-                Process proccess = new Process();
+                Process process = new Process();
 
-                proccess.StartInfo.FileName = FA.Global.Public.AppPath + file_name;
-                proccess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                proccess.StartInfo.Arguments = String.Format("{0} {1} {2}", pList);
+                process.StartInfo.FileName = FA.Global.Public.AppPath + file_name;
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                process.StartInfo.Arguments = String.Format("{0} {1} {2}", pList);
 
-                proccess.Start();
-                proccess.Dispose();
+                process.Start();
+                process.Dispose();
             }
 
         }
@@ -292,14 +292,14 @@ namespace voucher
             //Kiểm tra trong thư mục Appl có file không thì mới mở form
             if (FA.Global.Public.FileExists(FA.Global.Public.AppPath + file_name))
             {
-                Process proccess = new Process();
+                Process process = new Process();
 
-                proccess.StartInfo.FileName = FA.Global.Public.AppPath + file_name;
-                proccess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                proccess.StartInfo.Arguments = String.Format("{0} {1}", pList);
+                process.StartInfo.FileName = FA.Global.Public.AppPath + file_name;
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                process.StartInfo.Arguments = String.Format("{0} {1}", pList);
 
-                proccess.Start();
-                proccess.Dispose();
+                process.Start();
+                process.Dispose();
             }
         }
 
@@ -332,14 +332,14 @@ namespace voucher
             //Kiểm tra trong thư mục Appl có file không thì mới mở form
             if (Public.FileExists(Public.AppPath + file_name))
             {
-                Process proccess = new Process();
+                Process process = new Process();
 
-                proccess.StartInfo.FileName = Public.AppPath + file_name;
-                proccess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                proccess.StartInfo.Arguments = String.Format("{0} {1} {2} {3}", pList);
+                process.StartInfo.FileName = Public.AppPath + file_name;
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                process.StartInfo.Arguments = String.Format("{0} {1} {2} {3}", pList);
 
-                proccess.Start();
-                proccess.Dispose();
+                process.Start();
+                process.Dispose();
             }
         }
 
@@ -374,15 +374,15 @@ namespace voucher
             //Kiểm tra trong thư mục Appl có file không thì mới mở form
             if (Public.FileExists(Public.AppPath + file_name))
             {
-                Process proccess = new Process();
+                Process process = new Process();
 
-                proccess.StartInfo.FileName = Public.AppPath + file_name;
-                proccess.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
-                proccess.StartInfo.Arguments = String.Format("{0} {1} {2}", pList);
+                process.StartInfo.FileName = Public.AppPath + file_name;
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Normal;
+                process.StartInfo.Arguments = String.Format("{0} {1} {2}", pList);
 
-                proccess.Start();
+                process.Start();
 
-                proccess.WaitForExit();
+                process.WaitForExit();
             }
         }
 
@@ -423,8 +423,8 @@ namespace voucher
                 {
                     foreach (DataRowView row in serialview)
                     {
-                        var t_stt_rec3 = Public.Get_String(row["stt_rec"]);
-                        if (t_stt_rec3 == voucherlib.voucherlib.curVoucherID)
+                        var t_stt_rec = Public.Get_String(row["stt_rec"]);
+                        if (t_stt_rec == voucherlib.voucherlib.curVoucherID)
                         {
                             row.Delete();
                         }
@@ -435,7 +435,7 @@ namespace voucher
                 }
 
 
-                int nxt2 = 2;
+                int nxt = 2;
 
                 int ln = -32768;
 
@@ -444,27 +444,27 @@ namespace voucher
                 DataRow[] drs = sub2.Table.Select("stt_rec = '" + voucherlib.voucherlib.curVoucherID + "'");
                 foreach (DataRow row1 in drs)
                 {
-                    DataRow ht3 = voucherlib.voucherlib.dsVoucher.Tables["Ctserial"].NewRow();
-                    ht3["stt_rec"] = voucherlib.voucherlib.curVoucherID;
-                    ht3["ln_item"] = row1["ln_item"];
-                    ht3["ln"] = ln;
-                    ht3["nxt"] = nxt2;
-                    ht3["ma_gd"] = voucherlib.voucherlib.drvPh["ma_gd"];
-                    ht3["ma_dvcs"] = voucherlib.voucherlib.drvPh["ma_dvcs"];
-                    ht3["ma_kh"] = voucherlib.voucherlib.drvPh["ma_kh"];
-                    ht3["ma_ct"] = voucherlib.voucherlib.drvPh["ma_ct"];
-                    ht3["so_ct"] = voucherlib.voucherlib.drvPh["so_ct"];
-                    ht3["ngay_ct"] = voucherlib.voucherlib.drvPh["ngay_ct"];
-                    ht3["so_luong"] = 1;
+                    DataRow drSerial = voucherlib.voucherlib.dsVoucher.Tables["Ctserial"].NewRow();
+                    drSerial["stt_rec"] = voucherlib.voucherlib.curVoucherID;
+                    drSerial["ln_item"] = row1["ln_item"];
+                    drSerial["ln"] = ln;
+                    drSerial["nxt"] = nxt;
+                    drSerial["ma_gd"] = voucherlib.voucherlib.drvPh["ma_gd"];
+                    drSerial["ma_dvcs"] = voucherlib.voucherlib.drvPh["ma_dvcs"];
+                    drSerial["ma_kh"] = voucherlib.voucherlib.drvPh["ma_kh"];
+                    drSerial["ma_ct"] = voucherlib.voucherlib.drvPh["ma_ct"];
+                    drSerial["so_ct"] = voucherlib.voucherlib.drvPh["so_ct"];
+                    drSerial["ngay_ct"] = voucherlib.voucherlib.drvPh["ngay_ct"];
+                    drSerial["so_luong"] = 1;
                     string t_ma_vt = Public.Get_String(row1["ma_vt"]);
-                    ht3["ma_vt"] = t_ma_vt;
-                    ht3["dvt"] = Public.Get_String(row1["dvt"]);
-                    ht3["ma_kho"] = Public.Get_String(row1["ma_kho"]);
+                    drSerial["ma_vt"] = t_ma_vt;
+                    drSerial["dvt"] = Public.Get_String(row1["dvt"]);
+                    drSerial["ma_kho"] = Public.Get_String(row1["ma_kho"]);
                     string t_so_seri_vt = Public.Get_String(row1["so_seri_vt"]);
-                    ht3["so_seri_vt"] = t_so_seri_vt;
+                    drSerial["so_seri_vt"] = t_so_seri_vt;
                     if (string.Compare(t_so_seri_vt, string.Empty) != 0)
                     {
-                        voucherlib.voucherlib.dsVoucher.Tables["Ctserial"].Rows.Add(ht3);
+                        voucherlib.voucherlib.dsVoucher.Tables["Ctserial"].Rows.Add(drSerial);
                         ln += 4;
                     }
                 }
@@ -485,13 +485,13 @@ namespace voucher
 
         public void DeleteItemSeri(int pln_item)
         {
-            DataView t_view1 = new DataView(voucherlib.voucherlib.dsVoucher.Tables["Ctserial"]);
-            t_view1.RowFilter = "stt_rec = '" + voucherlib.voucherlib.curVoucherID + "'";
-            foreach (DataRowView row in t_view1)
+            DataView t_view = new DataView(voucherlib.voucherlib.dsVoucher.Tables["Ctserial"]);
+            t_view.RowFilter = "stt_rec = '" + voucherlib.voucherlib.curVoucherID + "'";
+            foreach (DataRowView row in t_view)
             {
                 var t_ln_item = Public.Get_Int(row["ln_item"]);
-                var t_stt_rec3 = Public.Get_String(row["stt_rec"]);
-                if (t_ln_item == pln_item && t_stt_rec3 == voucherlib.voucherlib.curVoucherID)
+                var t_stt_rec = Public.Get_String(row["stt_rec"]);
+                if (t_ln_item == pln_item && t_stt_rec == voucherlib.voucherlib.curVoucherID)
                 {
                     row.Delete();
                 }

@@ -260,16 +260,16 @@ namespace voucher
                     if (Get_String(dvImp1[j]["ma_vv_ct"]) != "")
                         newrow["ma_cd_gt"] = Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT max(ma_cd_gt) FROM dmvt WHERE ma_vv = '" + Get_String(dvImp1[j]["ma_vv_ct"]).Replace("'", "''") + "' group by ma_vv"));
 
-                    var row_ph87 = FA.Global.Sql.GetRow(FA.Global.Public.cn, "dmloainx", "ma_loainx = '" + ma_loainx.Replace("'", "''") + "'");
-                    if (row_ph87 != null)
+                    var drLoainx = FA.Global.Sql.GetRow(FA.Global.Public.cn, "dmloainx", "ma_loainx = '" + ma_loainx.Replace("'", "''") + "'");
+                    if (drLoainx != null)
                     {
-                        if (!Get_String(row_ph87["tk_no"]).Equals(""))
+                        if (!Get_String(drLoainx["tk_no"]).Equals(""))
                         {
-                            newrow["ma_nx"] = Get_String(row_ph87["tk_no"]);
+                            newrow["ma_nx"] = Get_String(drLoainx["tk_no"]);
                         }
-                        if (!Get_String(row_ph87["tk_co"]).Equals(""))
+                        if (!Get_String(drLoainx["tk_co"]).Equals(""))
                         {
-                            newrow["tk_vt"] = Get_String(row_ph87["tk_co"]);
+                            newrow["tk_vt"] = Get_String(drLoainx["tk_co"]);
                         }
                     }
 

@@ -311,9 +311,9 @@ namespace voucher
         {
             if (voucherlib.voucherlib.frmSearch == null)
             {
-                search or = new search();
-                or.Text = SysMessage.Str("122");
-                voucherlib.voucherlib.frmSearch = or;
+                search frm = new search();
+                frm.Text = SysMessage.Str("122");
+                voucherlib.voucherlib.frmSearch = frm;
                 voucherlib.voucherlib.frmSearch.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
                 voucherlib.voucherlib.frmSearch.MaximizeBox = false;
                 voucherlib.voucherlib.frmSearch.MinimizeBox = false;

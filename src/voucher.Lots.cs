@@ -253,11 +253,6 @@ namespace voucher
             }
 	    }
 
-        private static string SqlQuote(string value)
-        {
-            return value == null ? string.Empty : value.Replace("'", "''");
-        }
-
         private static string EscapeLikeValue(string value)
         {
             if (string.IsNullOrEmpty(value))
@@ -278,7 +273,7 @@ namespace voucher
         public bool Check_PXA()
         {
             string sql = "SELECT 1 FROM phtksx " +
-                            "WHERE stt_rec_pxa = '" + SqlQuote(voucherlib.curVoucherID) + "'";
+                            "WHERE stt_rec_pxa = '" + SqlText(voucherlib.curVoucherID) + "'";
             Int32 sl = Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, sql));
             if (sl == 1)
                 return false;
@@ -289,7 +284,7 @@ namespace voucher
 
         public bool Check_QC1()
         {
-            string sql = "SELECT 1 FROM ctqc a left join phqc b ON a.stt_rec = b.stt_rec WHERE b.status <> '0' AND stt_rec_pxa = '" + SqlQuote(voucherlib.curVoucherID) + "'";
+            string sql = "SELECT 1 FROM ctqc a left join phqc b ON a.stt_rec = b.stt_rec WHERE b.status <> '0' AND stt_rec_pxa = '" + SqlText(voucherlib.curVoucherID) + "'";
             Int32 sl = Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, sql));
             if (sl == 1)
                 return false;
@@ -300,7 +295,7 @@ namespace voucher
 
         public bool Check_DXV()
         {
-            string sql = "SELECT 1 FROM ctdxnvl a left join phdxnvl b ON a.stt_rec = b.stt_rec WHERE b.status <> '0' AND stt_rec_pxa = '" + SqlQuote(voucherlib.curVoucherID) + "'";
+            string sql = "SELECT 1 FROM ctdxnvl a left join phdxnvl b ON a.stt_rec = b.stt_rec WHERE b.status <> '0' AND stt_rec_pxa = '" + SqlText(voucherlib.curVoucherID) + "'";
             Int32 sl = Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, sql));
             if (sl == 1)
                 return false;
@@ -311,7 +306,7 @@ namespace voucher
 
         public bool Check_NL1()
         {
-            string sql = "SELECT 1 FROM ctnl1 a left join phnl b ON a.stt_rec = b.stt_rec WHERE b.status <> '0' AND stt_rec_pxa = '" + SqlQuote(voucherlib.curVoucherID) + "'";
+            string sql = "SELECT 1 FROM ctnl1 a left join phnl b ON a.stt_rec = b.stt_rec WHERE b.status <> '0' AND stt_rec_pxa = '" + SqlText(voucherlib.curVoucherID) + "'";
             Int32 sl = Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, sql));
             if (sl == 1)
                 return false;

@@ -13,11 +13,6 @@ namespace voucher
 {
     public partial class voucher:FA.Form.Control.FAForm
     {
-        private static string QuoteSql(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         #region --Save() Button
         public bool Save()
         {
@@ -63,7 +58,7 @@ namespace voucher
 
 
                     ngay_ct = Public.Get_DateTime(voucherlib.voucherlib.drvPh["ngay_ct"]);
-                    ngay_ct2 = Public.Get_DateTime(Sql.GetValue(Public.cn, "ph87", "ngay_ct", "stt_rec ='" + QuoteSql(stt_rec_pd1) + "'"));
+                    ngay_ct2 = Public.Get_DateTime(Sql.GetValue(Public.cn, "ph87", "ngay_ct", "stt_rec ='" + SqlText(stt_rec_pd1) + "'"));
 
                     if (ngay_ct < ngay_ct2)
                     {
@@ -86,7 +81,7 @@ namespace voucher
                         dieu_kien_cu = string.Format(dieu_kien_cu, ma_vv, Public.Convert_to_en_US(Public.GetEmptyDate()), Public.Convert_to_en_US(ngay_ct));
                         dieu_kien_moi = string.Format(dieu_kien_moi, ma_vv, Public.Convert_to_en_US(Public.GetEmptyDate()), Public.Convert_to_en_US(ngay_ct));
                         string dieu_kien = "(" + dieu_kien_cu + " OR " + dieu_kien_moi + ")";
-                        string squery = "SELECT COUNT(1) FROM ct87 WHERE ma_vt = '" + QuoteSql(ma_vt) + "' AND stt_rec ='" + QuoteSql(stt_rec_pd1) + "' and ma_vv='" + QuoteSql(ma_vv) + "'";
+                        string squery = "SELECT COUNT(1) FROM ct87 WHERE ma_vt = '" + SqlText(ma_vt) + "' AND stt_rec ='" + SqlText(stt_rec_pd1) + "' and ma_vv='" + SqlText(ma_vv) + "'";
 
                         int count_row = Public.Get_Int(Sql.SQLExecuteScalar(Public.cn, squery));
 
@@ -143,7 +138,7 @@ namespace voucher
                     return false;
                 }
 
-                if ((Public.Get_Int(Sql.GetValue(Public.cn, "dmvt", "ma_cp_yn", "ma_vt = '" + QuoteSql(ma_vt) + "'")) == 1) && string.IsNullOrEmpty(ma_cp))
+                if ((Public.Get_Int(Sql.GetValue(Public.cn, "dmvt", "ma_cp_yn", "ma_vt = '" + SqlText(ma_vt) + "'")) == 1) && string.IsNullOrEmpty(ma_cp))
                 {
                     if (ma_gd == 2 || ma_gd == 9 || ma_gd == 11)
                     {
@@ -153,18 +148,18 @@ namespace voucher
                 if (stt_rec_dxv != "")
                 {
 
-                    if (Public.Get_DateTime(voucherlib.voucherlib.drvPh["ngay_ct"]) < Public.Get_DateTime(Sql.GetValue(Public.cn, "phdxnvl", "ngay_ct", "stt_rec = '" + QuoteSql(stt_rec_dxv) + "'")))
+                    if (Public.Get_DateTime(voucherlib.voucherlib.drvPh["ngay_ct"]) < Public.Get_DateTime(Sql.GetValue(Public.cn, "phdxnvl", "ngay_ct", "stt_rec = '" + SqlText(stt_rec_dxv) + "'")))
                     {
                         Msg.Alert("Ngày chứng từ phiếu xuất kho không được nhỏ hơn ngày chứng từ phiếu yêu cầu xuất NVL !");
                         return false;
                     }
-                    string strSql = "SELECT sum(so_luong) from ctdxnvl where stt_rec = '" + QuoteSql(stt_rec_dxv) + "' and ln = " + ln_dxv;
+                    string strSql = "SELECT sum(so_luong) from ctdxnvl where stt_rec = '" + SqlText(stt_rec_dxv) + "' and ln = " + ln_dxv;
 
                     decimal so_luong_dxv = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, strSql));
-                    strSql = "SELECT sum(a.so_luong) from ct84 a left join ph84 b on a.stt_rec = b.stt_rec where b.status <> '0' and a.stt_rec_dxv = '" + QuoteSql(stt_rec_dxv) + "' and a.ln_dxv = " + ln_dxv +
-                               " and a.stt_rec <> '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "'";
+                    strSql = "SELECT sum(a.so_luong) from ct84 a left join ph84 b on a.stt_rec = b.stt_rec where b.status <> '0' and a.stt_rec_dxv = '" + SqlText(stt_rec_dxv) + "' and a.ln_dxv = " + ln_dxv +
+                               " and a.stt_rec <> '" + SqlText(voucherlib.voucherlib.curVoucherID) + "'";
                     decimal so_luong_pct = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, strSql));
-                    so_luong_pct = so_luong_pct + Public.Get_Decimal(voucherlib.voucherlib.ListDataTables[1].Compute("SUM(so_luong)", "stt_rec = '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' and stt_rec_dxv = '" + QuoteSql(stt_rec_dxv) + "' and ln_dxv = " + ln_dxv + ""));
+                    so_luong_pct = so_luong_pct + Public.Get_Decimal(voucherlib.voucherlib.ListDataTables[1].Compute("SUM(so_luong)", "stt_rec = '" + SqlText(voucherlib.voucherlib.curVoucherID) + "' and stt_rec_dxv = '" + SqlText(stt_rec_dxv) + "' and ln_dxv = " + ln_dxv + ""));
                     if (so_luong_pct > so_luong_dxv)
                     {
                         MessageBox.Show("Số lượng vật tư " + ma_vt + " không được lớn hơn số lượng trên phiếu xuất yêu cầu NVL !");
@@ -175,8 +170,8 @@ namespace voucher
 
                 if (stt_rec_lhk != "")
                 {
-                    decimal so_luong_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ctlhk a WHERE a.stt_rec = '" + QuoteSql(stt_rec_lhk) + "'"));
-                    decimal so_luong1_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct84 a left join ph84 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + QuoteSql(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
+                    decimal so_luong_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ctlhk a WHERE a.stt_rec = '" + SqlText(stt_rec_lhk) + "'"));
+                    decimal so_luong1_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct84 a left join ph84 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + SqlText(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + SqlText(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
 
 
                     so_luong1_lhk = so_luong1_lhk + so_luong;
@@ -187,28 +182,28 @@ namespace voucher
                         return false;
                     }
 
-                    decimal so_luong_lhk1 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ctlhk1 a WHERE a.stt_rec = '" + QuoteSql(stt_rec_lhk) + "'"));
-                    decimal so_luong1_lhk1 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct74 a left join ph74 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + QuoteSql(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
+                    decimal so_luong_lhk1 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ctlhk1 a WHERE a.stt_rec = '" + SqlText(stt_rec_lhk) + "'"));
+                    decimal so_luong1_lhk1 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct74 a left join ph74 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + SqlText(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + SqlText(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
 
 
                     decimal hoan_thanh_lhk1 = so_luong_lhk1 - so_luong1_lhk1;
 
                     if (hoan_thanh_lhk == 0 || hoan_thanh_lhk1 == 0)
                     {
-                        string strSql1 = "update phlhk set status = '4'" + "where stt_rec = '" + QuoteSql(stt_rec_lhk) + "'";
+                        string strSql1 = "update phlhk set status = '4'" + "where stt_rec = '" + SqlText(stt_rec_lhk) + "'";
                         lhk_status += strSql1 + ";";
 
                     }
                     if ((hoan_thanh_lhk != 0 && hoan_thanh_lhk1 == 0) || (hoan_thanh_lhk == 0 && hoan_thanh_lhk1 != 0) || (hoan_thanh_lhk1 != 0 && hoan_thanh_lhk != 0))
                     {
-                        string strSql1 = "update phlhk set status = '3'" + "where stt_rec = '" + QuoteSql(stt_rec_lhk) + "'";
+                        string strSql1 = "update phlhk set status = '3'" + "where stt_rec = '" + SqlText(stt_rec_lhk) + "'";
                         lhk_status += strSql1 + ";";
                     }
                 }
 
                 ma_nx = Public.Get_String(row["ma_nx"]);
                 ma_vv = Public.Get_String(row["ma_vv"]);
-                tk_vv = Public.Get_Int(Sql.GetValue(Public.cn, "dmtk0", "vv_yn", "tk = '" + QuoteSql(ma_nx) + "'"));
+                tk_vv = Public.Get_Int(Sql.GetValue(Public.cn, "dmtk0", "vv_yn", "tk = '" + SqlText(ma_nx) + "'"));
                 if (tk_vv == 1 && string.IsNullOrEmpty(ma_vv))
                 {
                     Msg.Alert(string.Format(FA.Global.Message.Str("M01"), ma_nx, Public.M_LAN == "V" ? "Vụ việc" : "Job"));
@@ -216,7 +211,7 @@ namespace voucher
                 }
 
                 ma_cp = Public.Get_String(row["ma_cp"]);
-                tk_cp = Public.Get_Int(Sql.GetValue(Public.cn, "dmtk0", "cp_yn", "tk = '" + QuoteSql(ma_nx) + "'"));
+                tk_cp = Public.Get_Int(Sql.GetValue(Public.cn, "dmtk0", "cp_yn", "tk = '" + SqlText(ma_nx) + "'"));
                 if (tk_cp == 1 && string.IsNullOrEmpty(ma_cp))
                 {
                     Msg.Alert(string.Format(FA.Global.Message.Str("M01"), ma_nx, Public.M_LAN == "V" ? "Chi phí" : "Cost"));
@@ -224,7 +219,7 @@ namespace voucher
                 }
 
                 ma_bp = Public.Get_String(row["ma_bp"]);
-                tk_bp = Public.Get_Int(Sql.GetValue(Public.cn, "dmtk0", "bp_yn", "tk = '" + QuoteSql(ma_nx) + "'"));
+                tk_bp = Public.Get_Int(Sql.GetValue(Public.cn, "dmtk0", "bp_yn", "tk = '" + SqlText(ma_nx) + "'"));
                 if (tk_bp == 1 && string.IsNullOrEmpty(ma_bp))
                 {
                     Msg.Alert(string.Format(FA.Global.Message.Str("M01"), ma_nx, Public.M_LAN == "V" ? "Bộ phận" : "Part"));
@@ -263,7 +258,7 @@ namespace voucher
                 foreach (DataRowView row in voucherlib.voucherlib.ListDataViews[1])
                 {
                     ma_vt = Public.Get_String(row["ma_vt"]);
-                    int theo_doi_ton_kho = Public.Get_Int((Sql.SQLExecuteScalar(Public.cn, "select vt_ton_kho from dmvt where ma_vt = '" + QuoteSql(ma_vt) + "'")));
+                    int theo_doi_ton_kho = Public.Get_Int((Sql.SQLExecuteScalar(Public.cn, "select vt_ton_kho from dmvt where ma_vt = '" + SqlText(ma_vt) + "'")));
 
                     if (theo_doi_ton_kho == 0)
                     {
@@ -286,23 +281,23 @@ namespace voucher
 
                     DateTime ngay_ct0 = Public.Get_DateTime(((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Lct.Value);
 
-                    so_luong = Public.Get_Decimal(voucherlib.voucherlib.ListDataTables[1].Compute("sum(total)", "stt_rec = '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "'" +
-                                             " AND ma_vt = '" + QuoteSql(ma_vt) + "' AND ma_kho = '" + QuoteSql(ma_kho) + "'"));
+                    so_luong = Public.Get_Decimal(voucherlib.voucherlib.ListDataTables[1].Compute("sum(total)", "stt_rec = '" + SqlText(voucherlib.voucherlib.curVoucherID) + "'" +
+                                             " AND ma_vt = '" + SqlText(ma_vt) + "' AND ma_kho = '" + SqlText(ma_kho) + "'"));
 
                     decimal ton_kho = FA.Global.Math.Round(solib.Stock.Get_Ton13(ma_kho, ma_vt, (df.st_recalc == 1)), Options.Int("M_ROUND_SL"));
                     decimal ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(ton_cuoi) FROM INCD1 ('" + Public.Convert_to_en_US(ngay_ct0) + "', '" + Public.Convert_to_en_US(ngay_ct0)
-                                                     + "', 'ma_vt in (select ma_vt from dmvt where ma_vt = ' || CHR(39) || '" + QuoteSql(QuoteSql(ma_vt)) + "' || CHR(39) || ' )', '1=1', 'ma_kho in (select ma_kho from dmkho where ma_kho = ' || CHR(39) || '" + QuoteSql(QuoteSql(ma_kho)) + "' || CHR(39) ||')', '1=1', '')"));
+                                                     + "', 'ma_vt in (select ma_vt from dmvt where ma_vt = ' || CHR(39) || '" + SqlText(SqlText(ma_vt)) + "' || CHR(39) || ' )', '1=1', 'ma_kho in (select ma_kho from dmkho where ma_kho = ' || CHR(39) || '" + SqlText(SqlText(ma_kho)) + "' || CHR(39) ||')', '1=1', '')"));
 
 
                     DataView dv_lo = new DataView(voucherlib.voucherlib.dsVoucher.Tables["Ctlo"]);
-                    dv_lo.RowFilter = "ma_vt = '" + QuoteSql(ma_vt) + "'" + "  and stt_rec = '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "'";
+                    dv_lo.RowFilter = "ma_vt = '" + SqlText(ma_vt) + "'" + "  and stt_rec = '" + SqlText(voucherlib.voucherlib.curVoucherID) + "'";
                     DataTable dt_add_lo = dv_lo.ToTable();
 
                     foreach (DataRow dr in dt_add_lo.Rows)
                     {
                         string strSql3 = "SELECT sum(ton_cuoi) FROM incdlo ('" + Public.Convert_to_en_US(DateTime.Now) + "', '"
-                                                     + Public.Convert_to_en_US(DateTime.Now) + "', 'ma_vt in (select ma_vt from dmvt where ma_vt = ' || CHR(39) || '" + QuoteSql(QuoteSql(ma_vt)) + "' || CHR(39) || ' )', '1=1', 'ma_kho in (select ma_kho from dmkho where ma_kho = ' || CHR(39) || '" + QuoteSql(QuoteSql(ma_kho)) + "' || CHR(39) ||')', '1=1', '3', '0')"
-                                                     + " where ma_lo = '" + QuoteSql(dr["ma_lo"]) + "'";
+                                                     + Public.Convert_to_en_US(DateTime.Now) + "', 'ma_vt in (select ma_vt from dmvt where ma_vt = ' || CHR(39) || '" + SqlText(SqlText(ma_vt)) + "' || CHR(39) || ' )', '1=1', 'ma_kho in (select ma_kho from dmkho where ma_kho = ' || CHR(39) || '" + SqlText(SqlText(ma_kho)) + "' || CHR(39) ||')', '1=1', '3', '0')"
+                                                     + " where ma_lo = '" + SqlText(dr["ma_lo"]) + "'";
 
 
 
@@ -310,12 +305,12 @@ namespace voucher
 
 
                         string strSql4 = "SELECT sum(ton_cuoi) FROM incdlo ('" + Public.Convert_to_en_US(ngay_ct0) + "', '"
-                                                     + Public.Convert_to_en_US(ngay_ct0) + "', 'ma_vt in (select ma_vt from dmvt where ma_vt = ' || CHR(39) || '" + QuoteSql(QuoteSql(ma_vt)) + "' || CHR(39) || ' )', '1=1', 'ma_kho in (select ma_kho from dmkho where ma_kho = ' || CHR(39) || '" + QuoteSql(QuoteSql(ma_kho)) + "' || CHR(39) ||')', '1=1', '3', '0')"
-                                                     + " where ma_lo = '" + QuoteSql(dr["ma_lo"]) + "'";
+                                                     + Public.Convert_to_en_US(ngay_ct0) + "', 'ma_vt in (select ma_vt from dmvt where ma_vt = ' || CHR(39) || '" + SqlText(SqlText(ma_vt)) + "' || CHR(39) || ' )', '1=1', 'ma_kho in (select ma_kho from dmkho where ma_kho = ' || CHR(39) || '" + SqlText(SqlText(ma_kho)) + "' || CHR(39) ||')', '1=1', '3', '0')"
+                                                     + " where ma_lo = '" + SqlText(dr["ma_lo"]) + "'";
 
 
 
-                        decimal slt_lo1 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "select sum(so_luong) from ctlo where ma_vt = '" + QuoteSql(dr["ma_vt"]) + "'" + "and ma_lo = '" + QuoteSql(dr["ma_lo"]) + "'" + " and stt_rec = '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' "));
+                        decimal slt_lo1 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "select sum(so_luong) from ctlo where ma_vt = '" + SqlText(dr["ma_vt"]) + "'" + "and ma_lo = '" + SqlText(dr["ma_lo"]) + "'" + " and stt_rec = '" + SqlText(voucherlib.voucherlib.curVoucherID) + "' "));
 
                         decimal ton_lo2 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, strSql4));
 
@@ -380,7 +375,7 @@ namespace voucher
 
                     if (voucherlib.voucherlib.M_MODE == 'E')
                     {
-                        decimal ton_kho_cu = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(so_luong*he_so) FROM ct84 WHERE stt_rec = '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' AND ma_vt = '" + QuoteSql(ma_vt) + "' AND ma_kho = '" + QuoteSql(ma_kho) + "'"));
+                        decimal ton_kho_cu = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(so_luong*he_so) FROM ct84 WHERE stt_rec = '" + SqlText(voucherlib.voucherlib.curVoucherID) + "' AND ma_vt = '" + SqlText(ma_vt) + "' AND ma_kho = '" + SqlText(ma_kho) + "'"));
                         if (so_luong - ton_kho_cu > ton_kho && so_luong > ton_kho_cu)
                         {
                             Msg.Alert(string.Format(FA.Global.Message.Str("985"), ma_vt, ton_kho.ToString(Options.Str("FORMAT_SL"))));
@@ -459,7 +454,7 @@ namespace voucher
 
             foreach (DataRowView row in voucherlib.voucherlib.ListDataViews[1])
             {
-                string strsql = "select trim(so_ct) from ct74 where stt_rec in(select stt_rec from ph74 where status in('1', '2')) and stt_rec_pxa = '" + QuoteSql(Public.Get_String(row["stt_rec"])) + "' and ln_pxa = " + Public.Get_Int(row["ln"]) + " LIMIT 1";
+                string strsql = "select trim(so_ct) from ct74 where stt_rec in(select stt_rec from ph74 where status in('1', '2')) and stt_rec_pxa = '" + SqlText(Public.Get_String(row["stt_rec"])) + "' and ln_pxa = " + Public.Get_Int(row["ln"]) + " LIMIT 1";
 
 
                 string so_ct_pnb = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, strsql));
@@ -482,15 +477,15 @@ namespace voucher
                 decimal so_luong = Public.Get_Decimal(row["so_luong"]);
                 if (sure && stt_rec_lhk != "")
                 {
-                    decimal so_luong1_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct74 a left join ph74 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + QuoteSql(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
+                    decimal so_luong1_lhk = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT sum(a.so_luong) FROM ct74 a left join ph74 b ON a.stt_rec = b.stt_rec WHERE a.stt_rec_lhk = '" + SqlText(stt_rec_lhk) + "' AND a.ln_lhk = " + ln_lhk + " AND a.stt_rec <> '" + SqlText(voucherlib.voucherlib.curVoucherID) + "' AND b.status <> '0'"));
                     if (so_luong1_lhk != 0)
                     {
-                        string strSql1 = "update phlhk set status = '3'" + "where stt_rec = '" + QuoteSql(stt_rec_lhk) + "'";
+                        string strSql1 = "update phlhk set status = '3'" + "where stt_rec = '" + SqlText(stt_rec_lhk) + "'";
                         Sql.SQLExecuteNonQuery(Public.cn, strSql1);
                     }
                     else
                     {
-                        string strSql1 = "update phlhk set status = '2' where stt_rec = '" + QuoteSql(stt_rec_lhk) + "'";
+                        string strSql1 = "update phlhk set status = '2' where stt_rec = '" + SqlText(stt_rec_lhk) + "'";
                         Sql.SQLExecuteNonQuery(Public.cn, strSql1);
                     }
                 }
@@ -503,10 +498,10 @@ namespace voucher
 
                 voucherlib.voucherlib.SetNotify(Options.Str("m_process"));
 
-                string strSql = "select updatestatus('phdxnvl','ctdxnvl','so_luong','ph84','ct84','so_luong','stt_rec_dxv','ln_dxv','" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "','DEL','3','4','2');" +
+                string strSql = "select updatestatus('phdxnvl','ctdxnvl','so_luong','ph84','ct84','so_luong','stt_rec_dxv','ln_dxv','" + SqlText(voucherlib.voucherlib.curVoucherID) + "','DEL','3','4','2');" +
 
-                "select updatestatus('ph87','ct87','so_luong','ph84','ct84','so_luong','stt_rec_pd1','ln_pd1','" + QuoteSql(voucherlib.voucherlib.curVoucherID) + "','DEL','4','4','3');" +
-                "select updatestatusKK1('"+QuoteSql(voucherlib.voucherlib.curVoucherID) 
+                "select updatestatus('ph87','ct87','so_luong','ph84','ct84','so_luong','stt_rec_pd1','ln_pd1','" + SqlText(voucherlib.voucherlib.curVoucherID) + "','DEL','4','4','3');" +
+                "select updatestatusKK1('"+SqlText(voucherlib.voucherlib.curVoucherID) 
                         +"', 'ct84', 'DEL');";
                         
                 Sql.SQLExecuteNonQuery(Public.cn, strSql);

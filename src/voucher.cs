@@ -46,7 +46,7 @@ namespace voucher
 		private FA.Form.Control.FALabel faLabel11;
 
 		public static FA.Form.frmList formMain;
-		public static FA.Form.Control.FAGrid gridLooUp1;
+		public static FA.Form.Control.FAGrid gridLookUp1;
 		public static solib.VoucherDefault df;
 		public static DataSet dsImp;
 		public static DataTable dtImp;
@@ -184,12 +184,12 @@ namespace voucher
 
             frmList.boObject =  pd1;
             frmList.FormList = formMain;
-            frmList.FormList.Load += new EventHandler(this.FomImport_LoadPD1);
+            frmList.FormList.Load += new EventHandler(this.FormImport_LoadPD1);
             formMain.Show();
 
         }
 		
-		public void FomImport_LoadPD1(object sender, System.EventArgs e)
+		public void FormImport_LoadPD1(object sender, System.EventArgs e)
 		{
             dsImp = frmList.ds;
 
@@ -216,23 +216,23 @@ namespace voucher
 			//
 			// Grid phieu
 			//
-            gridLooUp1 = new FA.Form.Control.FAGrid();
-            gridLooUp1.Location = new Point(0, frmList.FormList.grdLookUp.Size.Height+25);
-			gridLooUp1.Size = frmList.FormList.grdLookUp.Size;
-			gridLooUp1.AutoResize = false;
-            frmList.FormList.Controls.Add(gridLooUp1);
+            gridLookUp1 = new FA.Form.Control.FAGrid();
+            gridLookUp1.Location = new Point(0, frmList.FormList.grdLookUp.Size.Height+25);
+			gridLookUp1.Size = frmList.FormList.grdLookUp.Size;
+			gridLookUp1.AutoResize = false;
+            frmList.FormList.Controls.Add(gridLookUp1);
 			
             dtImp1 = dsImp.Tables["ctxx"];
             dtct = dtImp1.Copy();
 			dvImp1 = new DataView(dtImp1);
-			gridLooUp1.SetDataBinding(dvImp1, null);
-			gridLooUp1.SetGridDefine("ctqtsx12");
-            gridLooUp1.AllowEditing = true;
+			gridLookUp1.SetDataBinding(dvImp1, null);
+			gridLookUp1.SetGridDefine("ctqtsx12");
+            gridLookUp1.AllowEditing = true;
 
-			for (int i = 2; i < gridLooUp1.Cols.Count - 2;i++)
+			for (int i = 2; i < gridLookUp1.Cols.Count - 2;i++)
 			{
-				if (String.Compare(gridLooUp1.Cols[i].Name.ToUpper(), "SO_LUONG") !=0)
-					gridLooUp1.Cols[i].AllowEditing = false;
+				if (String.Compare(gridLookUp1.Cols[i].Name.ToUpper(), "SO_LUONG") !=0)
+					gridLookUp1.Cols[i].AllowEditing = false;
 			}
 
 
@@ -316,13 +316,13 @@ namespace voucher
 
                     rCt["dvt"] = dvImp1[j]["dvt"];
 
-					rCt["ma_version"] = Public.Get_String(Sql.GetValue(Public.cn,"dmvt","ma_version","ma_vt = '"+SqlEscape(dvImp1[j]["ma_vt"])+"'"));
+					rCt["ma_version"] = Public.Get_String(Sql.GetValue(Public.cn,"dmvt","ma_version","ma_vt = '"+SqlText(dvImp1[j]["ma_vt"])+"'"));
 
-					decimal hsqddvt = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so","ma_vt ='" + SqlEscape(ma_vt) + "' and dvt = '" + SqlEscape(dvImp1[j]["dvt"]) + "'"));
+					decimal hsqddvt = Public.Get_Decimal(Sql.GetValue(Public.cn, "dmqddvt", "he_so","ma_vt ='" + SqlText(ma_vt) + "' and dvt = '" + SqlText(dvImp1[j]["dvt"]) + "'"));
 
 					rCt["he_so"] = hsqddvt = hsqddvt == 0 ? 1m : hsqddvt;
 					
-					string lMa_kho = Public.Get_String(Sql.GetValue(Public.cn,"dmvt","ma_kho","ma_vt = '"+SqlEscape(ma_vt)+"'"));
+					string lMa_kho = Public.Get_String(Sql.GetValue(Public.cn,"dmvt","ma_kho","ma_vt = '"+SqlText(ma_vt)+"'"));
 					if (lMa_kho.Equals(string.Empty)) lMa_kho = Public.Get_String(dvImp1[j]["ma_kho"]);
 					
 					rCt["ma_kho"] = lMa_kho;
@@ -330,18 +330,18 @@ namespace voucher
                     rCt["ton13"] = solib.Stock.Get_Ton13(lMa_kho, ma_vt, df.st_recalc == 1 ? true : false);
 
 
-					string ma_vv = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_vv FROM ct87 WHERE stt_rec = '" + SqlEscape(Public.Get_String(dvImp1[j]["stt_rec"])) + "' AND ln = " + Public.Get_Int(dvImp1[j]["ln"]) + " and ln_item = " + Public.Get_Int(dvImp1[j]["ln_item"])));
+					string ma_vv = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_vv FROM ct87 WHERE stt_rec = '" + SqlText(Public.Get_String(dvImp1[j]["stt_rec"])) + "' AND ln = " + Public.Get_Int(dvImp1[j]["ln"]) + " and ln_item = " + Public.Get_Int(dvImp1[j]["ln_item"])));
 					rCt["ma_vv"] = ma_vv;
 
-					rCt["ten_vv"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvv", "ten_vv", "ma_vv = '" + SqlEscape(ma_vv) + "'"));
-					rCt["ma_cd_gt"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT max(ma_cd_gt) FROM dmvt WHERE ma_vv = '" + SqlEscape(ma_vv) + "' group by ma_vv"));
+					rCt["ten_vv"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvv", "ten_vv", "ma_vv = '" + SqlText(ma_vv) + "'"));
+					rCt["ma_cd_gt"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT max(ma_cd_gt) FROM dmvt WHERE ma_vv = '" + SqlText(ma_vv) + "' group by ma_vv"));
 
                     rCt["tk_vt"] = dvImp1[j]["tk_vt"];
                     rCt["ma_thao_tac"] = dvImp1[j]["ma_thao_tac"];
-					rCt["ten_thao_tac"] = Public.Get_String(Sql.GetValue(Public.cn, "mfdmthaotac","ten_thao_tac", "ma_thao_tac = '" + SqlEscape(rCt["ma_thao_tac"]) + "'"));
+					rCt["ten_thao_tac"] = Public.Get_String(Sql.GetValue(Public.cn, "mfdmthaotac","ten_thao_tac", "ma_thao_tac = '" + SqlText(rCt["ma_thao_tac"]) + "'"));
 
 					rCt["ma_nx"] = pma_nx;
-					DataRow rDM = Sql.GetRow(Public.cn, "dmloainx", "ma_loainx = '" + SqlEscape(newma_loainx) + "'");
+					DataRow rDM = Sql.GetRow(Public.cn, "dmloainx", "ma_loainx = '" + SqlText(newma_loainx) + "'");
 					if (rDM != null)
 					{
 						if (!Public.Get_String(rDM["tk_no"]).Equals(""))
@@ -376,11 +376,6 @@ namespace voucher
 			UpdateTotal();
         }
         #endregion
-
-		private static string SqlEscape(object value)
-		{
-			return Convert.ToString(value).Replace("'", "''");
-		}
 
 		private void grdLookUp_AfterEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
 		{
@@ -503,7 +498,7 @@ namespace voucher
 			{
 				dvImp1[j]["tag"] = lType;
 			}
-			gridLooUp1.Refresh();
+			gridLookUp1.Refresh();
 		}
 
 		public static void SelectRowsCt(string stt_rec,int lType)
@@ -514,7 +509,7 @@ namespace voucher
 			{
 				dvSelect[j]["tag"] = lType;
 			}
-			gridLooUp1.Refresh();
+			gridLookUp1.Refresh();
 		}
 
 		private static void cm_PositionChanged(object sender, System.EventArgs e)

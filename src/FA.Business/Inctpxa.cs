@@ -22,7 +22,7 @@ namespace FA.Business
             DataTable ctTable;
             DataTier ctdt;
             DataTier ctSerialdt;
-            DataTable ctSeriallTable;
+            DataTable ctSerialTable;
             DataTier ctlodt;
             DataTable ctloTable;
             DataTable ctvitriTable;
@@ -61,8 +61,8 @@ namespace FA.Business
                 ctSerialdt = new Table("Ctserial");
                 if (phdt.First >= 0) ctSerialdt.Where = " stt_rec IN ( SELECT stt_rec FROM ph84 WHERE " + PhWhere + " ORDER BY " + phdt.Order + " LIMIT " + phdt.First + ")";
                 else ctSerialdt.Where = " stt_rec IN ( SELECT stt_rec FROM ph84 WHERE " + PhWhere + " ORDER BY " + phdt.Order + ")";
-                ctSeriallTable = ctSerialdt.ReadData();
-                ctSeriallTable.PrimaryKey = new DataColumn[] { ctSeriallTable.Columns["Stt_Rec"], ctSeriallTable.Columns["Ln_Item"], ctSeriallTable.Columns["Ln"] };
+                ctSerialTable = ctSerialdt.ReadData();
+                ctSerialTable.PrimaryKey = new DataColumn[] { ctSerialTable.Columns["Stt_Rec"], ctSerialTable.Columns["Ln_Item"], ctSerialTable.Columns["Ln"] };
 
 
                 //create data on ctLoTable
@@ -83,12 +83,12 @@ namespace FA.Business
 
                 allds.Tables.Add(ctTable);
                 allds.Tables.Add(phTable);
-                allds.Tables.Add(ctSeriallTable);
+                allds.Tables.Add(ctSerialTable);
                 allds.Tables.Add(ctloTable);
                 allds.Tables.Add(ctvitriTable);
 
                 r_phct = new DataRelation("Ph_Ct", phTable.Columns["stt_rec"], ctTable.Columns["stt_rec"]);
-                r_phseri = new DataRelation("Ph_Seri", phTable.Columns["stt_rec"], ctSeriallTable.Columns["stt_rec"]);
+                r_phseri = new DataRelation("Ph_Seri", phTable.Columns["stt_rec"], ctSerialTable.Columns["stt_rec"]);
                 r_phlo = new DataRelation("Ph_Lo", phTable.Columns["stt_rec"], ctloTable.Columns["stt_rec"]);
                 r_phvitri = new DataRelation("Ph_Vitri", phTable.Columns["stt_rec"], ctvitriTable.Columns["stt_rec"]);
 
