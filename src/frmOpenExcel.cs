@@ -62,7 +62,7 @@ namespace voucher
             {
                 txtFileName.Text = op.FileName;
                 OleDbConnection conn = new OleDbConnection();
-                conn = new OleDbConnection(FA.Business.Excel.getExcelStrCnn(txtFileName.Text.ToString()));
+                conn = new OleDbConnection(FA.Business.Excel.getExcelStrCnn(txtFileName.Text));
                 conn.Open();
                 DataTable sheetname = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
                 conn.Close();

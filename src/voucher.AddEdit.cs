@@ -23,40 +23,40 @@ namespace voucher {
             voucherlib.voucherlib.vlib.frmVoucher_Refresh_Menu(voucherlib.voucherlib.vlib.curMenuItemEnableState, voucherlib.voucherlib.vlib.MenuItems, voucherlib.voucherlib.vlib.ToolBarButtons);
             int j;
             if (!voucherlib.voucherlib.CheckRights("edit")) {
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Kh).ReadOnly = true;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtOng_Ba).Enabled = false;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtDien_Giai).Enabled = false;
-                ((FANumeric)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Gd).Enabled = false;
-                ((FATextBoxPadL)((voucher)voucherlib.voucherlib.frmVoucher).txtSo_Ct).ReadOnly = true;
-                ((FADateTime)((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Lct).Enabled = false;
-                ((FADateTime)((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Ct).Enabled = voucherlib.voucherlib.boDmct.M_Ngay_Ct == 1 && false;
-                ((FANumericTyGia)((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia).Enabled = voucherlib.voucherlib.Ma_Nt != Options.Str("M_MA_NT0") && false;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Nt).Enabled = false;
-                ((FACombo)((voucher)voucherlib.voucherlib.frmVoucher).cboAction).Enabled = false;
-                ((FACombo)((voucher)voucherlib.voucherlib.frmVoucher).txbMa_bang_gia).Enabled = false;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtma_loainx).Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Kh.ReadOnly = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtOng_Ba.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtDien_Giai.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Gd.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtSo_Ct.ReadOnly = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Lct.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Ct.Enabled = voucherlib.voucherlib.boDmct.M_Ngay_Ct == 1 && false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia.Enabled = voucherlib.voucherlib.Ma_Nt != Options.Str("M_MA_NT0") && false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Nt.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).cboAction.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txbMa_bang_gia.Enabled = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtma_loainx.Enabled = false;
                 for (j = 0; j < voucherlib.voucherlib.ListGridDetails.Length; j++) {
-                    ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[j]).AllowAddNew = false;
-                    ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[j]).AllowEditing = false;
-                    ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[j]).AllowDelete = false;
+                    voucherlib.voucherlib.ListGridDetails[j].AllowAddNew = false;
+                    voucherlib.voucherlib.ListGridDetails[j].AllowEditing = false;
+                    voucherlib.voucherlib.ListGridDetails[j].AllowDelete = false;
                 }
             } else {
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Kh).ReadOnly = false;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtOng_Ba).Enabled = true;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtDien_Giai).Enabled = true;
-                ((FANumeric)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Gd).Enabled = true;
-                ((FATextBoxPadL)((voucher)voucherlib.voucherlib.frmVoucher).txtSo_Ct).ReadOnly = false;
-                ((FADateTime)((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Lct).Enabled = true;
-                ((FADateTime)((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Ct).Enabled = voucherlib.voucherlib.boDmct.M_Ngay_Ct == 1 && true;
-                ((FANumericTyGia)((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia).Enabled = voucherlib.voucherlib.Ma_Nt != Options.Str("M_MA_NT0") && true;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Nt).Enabled = true;
-                ((FACombo)((voucher)voucherlib.voucherlib.frmVoucher).cboAction).Enabled = true;
-                ((FACombo)((voucher)voucherlib.voucherlib.frmVoucher).txbMa_bang_gia).Enabled = true;
-                ((FATextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtma_loainx).Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Kh.ReadOnly = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtOng_Ba.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtDien_Giai.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Gd.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtSo_Ct.ReadOnly = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Lct.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtNgay_Ct.Enabled = voucherlib.voucherlib.boDmct.M_Ngay_Ct == 1 && true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia.Enabled = voucherlib.voucherlib.Ma_Nt != Options.Str("M_MA_NT0") && true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Nt.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).cboAction.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txbMa_bang_gia.Enabled = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtma_loainx.Enabled = true;
                 for (j = 0; j < voucherlib.voucherlib.ListGridDetails.Length; j++) {
-                    ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[j]).AllowAddNew = true;
-                    ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[j]).AllowEditing = true;
-                    ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[j]).AllowDelete = true;
+                    voucherlib.voucherlib.ListGridDetails[j].AllowAddNew = true;
+                    voucherlib.voucherlib.ListGridDetails[j].AllowEditing = true;
+                    voucherlib.voucherlib.ListGridDetails[j].AllowDelete = true;
                 }
             }
             Hide_Col_Yn();
@@ -66,34 +66,34 @@ namespace voucher {
             if (voucherlib.voucherlib.drvPh == null || voucherlib.voucherlib.cmPh.Count <= 0) return;
 
             if (Public.Get_String(voucherlib.voucherlib.drvPh["ma_nt"]) == Options.Str("M_MA_NT0")) {
-                ((FANumericTyGia)((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia).Enabled = false;
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia_nt"].Style = ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Styles["GIA"];
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia_nt"].Caption = FA.Global.Message.Str("024");
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia.Enabled = false;
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia_nt"].Style = voucherlib.voucherlib.ListGridDetails[0].Styles["GIA"];
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia_nt"].Caption = FA.Global.Message.Str("024");
 
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien_nt"].Style = ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Styles["TIEN"];
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien_nt"].Caption = FA.Global.Message.Str("018");
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien_nt"].Style = voucherlib.voucherlib.ListGridDetails[0].Styles["TIEN"];
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien_nt"].Caption = FA.Global.Message.Str("018");
 
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia"].Visible = false;
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien"].Visible = false;
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia"].Visible = false;
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien"].Visible = false;
 
-                ((FANumericTienNt)((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien_Nt).CustomFormat = Options.Str("FORMAT_TIEN");
-                ((FANumericTien)((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien).Visible = false;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien_Nt.CustomFormat = Options.Str("FORMAT_TIEN");
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien.Visible = false;
             } else {
-                ((FANumericTyGia)((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia).Enabled = true;
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia_nt"].Style = ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Styles["GIA_NT"];
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia_nt"].Caption = FA.Global.Message.Str("025").Replace("{0}", Public.Get_String(voucherlib.voucherlib.drvPh["ma_nt"]));
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtTy_Gia.Enabled = true;
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia_nt"].Style = voucherlib.voucherlib.ListGridDetails[0].Styles["GIA_NT"];
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia_nt"].Caption = FA.Global.Message.Str("025").Replace("{0}", Public.Get_String(voucherlib.voucherlib.drvPh["ma_nt"]));
 
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien_nt"].Style = ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Styles["TIEN_NT"];
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien_nt"].Caption = FA.Global.Message.Str("019").Replace("{0}", Public.Get_String(voucherlib.voucherlib.drvPh["ma_nt"]));
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien_nt"].Style = voucherlib.voucherlib.ListGridDetails[0].Styles["TIEN_NT"];
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien_nt"].Caption = FA.Global.Message.Str("019").Replace("{0}", Public.Get_String(voucherlib.voucherlib.drvPh["ma_nt"]));
 
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia"].Visible = true;
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["gia"].Caption = FA.Global.Message.Str("024");
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia"].Visible = true;
+                voucherlib.voucherlib.ListGridDetails[0].Cols["gia"].Caption = FA.Global.Message.Str("024");
 
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien"].Visible = true;
-                ((C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).Cols["tien"].Caption = FA.Global.Message.Str("018");
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien"].Visible = true;
+                voucherlib.voucherlib.ListGridDetails[0].Cols["tien"].Caption = FA.Global.Message.Str("018");
 
-                ((FANumericTienNt)((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien_Nt).CustomFormat = Options.Str("FORMAT_TIEN_NT");
-                ((FANumericTien)((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien).Visible = true;
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien_Nt.CustomFormat = Options.Str("FORMAT_TIEN_NT");
+                ((voucher)voucherlib.voucherlib.frmVoucher).txtT_Tien.Visible = true;
             }
         }
         public void AddNew()
@@ -101,10 +101,10 @@ namespace voucher {
             df = new VoucherDefault(Public.Get_String(voucherlib.voucherlib.drvPh["ma_dvcs"]), voucherlib.voucherlib.Ma_Ct);
 
             int ma_gd = Public.Get_Int(voucherlib.voucherlib.drvPh["ma_gd"]);
-            string ten_gd = Public.Get_String(Sql.GetValue(Public.syscn,"dmmagd","ten_gd","ma_ct = '" + Public.Get_String(voucherlib.voucherlib.Ma_Ct).Replace("'", "''") + "' AND ma_gd = " + ma_gd));
+            string ten_gd = Public.Get_String(Sql.GetValue(Public.syscn,"dmmagd","ten_gd","ma_ct = '" + voucherlib.voucherlib.Ma_Ct.Replace("'", "''") + "' AND ma_gd = " + ma_gd));
 
-            voucherlib.voucherlib.drvPh["ma_gd"] = ((FANumeric)((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Gd).Value = ma_gd;
-            voucherlib.voucherlib.drvPh["ten_gd"] = ((FALabel)((voucher)voucherlib.voucherlib.frmVoucher).txtTen_gd).Value = ten_gd;
+            voucherlib.voucherlib.drvPh["ma_gd"] = ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Gd.Value = ma_gd;
+            voucherlib.voucherlib.drvPh["ten_gd"] = ((voucher)voucherlib.voucherlib.frmVoucher).txtTen_gd.Value = ten_gd;
         }
         public bool Edit()
         {

@@ -138,7 +138,7 @@ namespace voucher
                 t_tien_nt = Math.Round(t_gia_nt * t_so_luong, Options.Int("M_ROUND_TIEN_NT"));
                 t_tien = Math.Round(t_tien_nt * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_TIEN"));
 
-                if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(FA.Global.Options.Str("M_MA_NT0")))
+                if (voucherlib.voucherlib.Ma_Nt == FA.Global.Options.Str("M_MA_NT0"))
                 {
                     t_gia = t_gia_nt;
                     t_tien = t_tien_nt = Math.Round(t_gia_nt * t_so_luong, Options.Int("M_ROUND_TIEN"));

@@ -75,7 +75,7 @@ namespace voucher
                     r["ma_cd_gt"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT max(ma_cd_gt) FROM dmvt WHERE ma_vv = '" + SqlText(dvImp1[j]["ma_vv_ct"]) + "' group by ma_vv"));
                     r["ma_thao_tac"] = dvImp1[j]["ma_thao_tac"];
                     r["ten_thao_tac"] = Public.Get_String(Sql.GetValue(Public.cn, "mfdmthaotac", "ten_thao_tac", "ma_thao_tac = '" + SqlText(r["ma_thao_tac"]) + "'"));
-                    r["ton13"] = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT * FROM get_ton13_gc(" + Public.Get_Int(DateTime.Now.Year) + "::integer, '" + SqlText(ma_vt) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_Kh) + "')"));
+                    r["ton13"] = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT * FROM get_ton13_gc(" + DateTime.Now.Year + "::integer, '" + SqlText(ma_vt) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_Kh) + "')"));
 
                     DataRow drLoainx = Sql.GetRow(Public.cn, "dmloainx", "ma_loainx = '" + SqlText(ma_loainx) + "'");
                     if (drLoainx != null)
@@ -90,7 +90,7 @@ namespace voucher
                         }
                     }
 
-                    decimal ton13 = solib.Stock.Get_Ton13(ma_kho, ma_vt, df.st_recalc == 1 ? true : false);
+                    decimal ton13 = solib.Stock.Get_Ton13(ma_kho, ma_vt, df.st_recalc == 1);
                     if (he_so != 0)
                     {
                         ton13 = FAMath.Round(ton13 / he_so, Options.Int("M_ROUND_SL"));
@@ -218,7 +218,7 @@ namespace voucher
                         }
                     }
 
-                    decimal ton13 = solib.Stock.Get_Ton13(ma_kho, ma_vt, df.st_recalc == 1 ? true : false);
+                    decimal ton13 = solib.Stock.Get_Ton13(ma_kho, ma_vt, df.st_recalc == 1);
                     if (he_so != 0)
                     {
                         ton13 = FAMath.Round(ton13 / he_so, Options.Int("M_ROUND_SL"));
@@ -318,14 +318,14 @@ namespace voucher
                     r0["ma_cd_gt"] = Public.Get_String(FA.Global.Sql.GetValue(Public.cn, "dmvt", "ma_cd_gt", "ma_vt = '" + SqlText(ma_vt.Trim()) + "' and status <> '0'"));
                     r0["ma_vt1"] = ma_vt;
                     r0["ten_vt1"] = ten_vt;
-                    r0["ton13"] = solib.Stock.Get_Ton13(ma_kho, Public.Get_String(ma_vt), df.st_recalc == 1 ? true : false);
+                    r0["ton13"] = solib.Stock.Get_Ton13(ma_kho, Public.Get_String(ma_vt), df.st_recalc == 1);
                     r0["px_gia_dd"] = Public.Get_Int(r["px_gia_dd"]);
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(FA.Global.Options.Str("M_MA_NT0")))
+                    if (voucherlib.voucherlib.Ma_Nt == FA.Global.Options.Str("M_MA_NT0"))
                     {
                         r0["gia"] = r0["gia_nt"] = FAMath.Round(gia, Options.Int("M_ROUND_GIA"));
                         r0["tien"] = r0["tien_nt"] = FAMath.Round(tien, Options.Int("M_ROUND_TIEN"));
                     }
-                    if (voucherlib.voucherlib.Ma_Nt != Public.Get_String(FA.Global.Options.Str("M_MA_NT0")))
+                    if (voucherlib.voucherlib.Ma_Nt != FA.Global.Options.Str("M_MA_NT0"))
                     {
                         r0["gia_nt"] = FAMath.Round(gia, Options.Int("M_ROUND_GIA_NT"));
                         r0["gia"] = FAMath.Round(gia * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_GIA"));

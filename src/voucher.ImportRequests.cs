@@ -183,7 +183,7 @@ namespace voucher
             {
                 if (Get_Int(dvImp[i]["tag"]) == 0)
                     continue;
-                string ma_loainx = Get_String(((C1.Win.C1Input.C1TextBox)((voucher)voucherlib.voucherlib.frmVoucher).txtma_loainx).Value);
+                string ma_loainx = Get_String(((voucher)voucherlib.voucherlib.frmVoucher).txtma_loainx.Value);
                 string stt_rec = Get_String(dvImp[i]["stt_rec"]);
                 string so_ct = Get_String(dvImp[i]["so_ct"]);
                 if (voucherlib.voucherlib.ListDataViews[1].Count != 0)

@@ -44,7 +44,7 @@ namespace voucher
                 gridImport.Left = gridImport.Top = 0;
                 gridImport.Width = this.Width - 5;
                 gridImport.Height = this.Height - 80;
-                gridImport.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Right);		
+                gridImport.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Bottom | AnchorStyles.Right;		
                 gridImport.KeyActionEnter = KeyActionEnum.MoveAcross;
                 gridImport.KeyActionTab = KeyActionEnum.MoveAcross;
                 gridImport.KeyUp += new System.Windows.Forms.KeyEventHandler(grdKeyup2);
@@ -54,7 +54,7 @@ namespace voucher
                 btnOk.Left = 2;
                 btnOk.Width = 75;
                 btnOk.Text = "&Ok";
-                btnOk.Anchor = (AnchorStyles)(AnchorStyles.Left | AnchorStyles.Bottom);
+                btnOk.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
                 btnOk.DialogResult = DialogResult.OK;
 
                 Button btnCancel = new Button();
@@ -62,7 +62,7 @@ namespace voucher
                 btnCancel.Left = btnOk.Left + btnOk.Width + 1;
                 btnCancel.Width = 75;
                 btnCancel.Text = "&Cancel";
-                btnCancel.Anchor = (AnchorStyles)(AnchorStyles.Left | AnchorStyles.Bottom);
+                btnCancel.Anchor = AnchorStyles.Left | AnchorStyles.Bottom;
                 btnCancel.DialogResult = DialogResult.Cancel;
 
                 winListItems.Controls.Add(gridImport);
@@ -121,7 +121,7 @@ namespace voucher
                         newRow["tk_vt"] = dvImp1[i]["tk_vt"];
                         newRow["ma_nx"] = sma_nx;
 
-                        newRow["ton13"] = Stock.Get_Ton13(sma_kho, ma_vt, df.st_recalc == 1 ? true : false);
+                        newRow["ton13"] = Stock.Get_Ton13(sma_kho, ma_vt, df.st_recalc == 1);
 
                         DataRow rTK = Sql.GetRow(Public.cn, "dmloainx", "ma_loainx = '" + SqlText(sma_loainx) + "'");
                         if (rTK != null)
@@ -146,7 +146,7 @@ namespace voucher
 						decimal   gia     = Math.Round(gia_nt * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_GIA"));
 						decimal   tien    = Math.Round(sl_nhap * gia, Options.Int("M_ROUND_TIEN"));
 
-                        if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0")))
+                        if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0"))
                         {
 							gia     = gia_nt;
 							tien    = tien_nt = Math.Round(sl_nhap * gia_nt, Options.Int("M_ROUND_TIEN"));
@@ -290,7 +290,7 @@ namespace voucher
 					newRow["ma_nx"] = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_nx FROM ct74 WHERE stt_rec = '" + SqlText(curStt_rec) + "' and ln = " + Public.Get_Int(dvImp1[j]["ln"])));
 
                     newRow["ma_vv"] = dvImp1[j]["ma_vv"];
-					newRow["ten_vv"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvv", "ten_vv", "ma_vv = '" + SqlText(Public.Get_String(dvImp1[j]["ma_vv"])) + "'"));
+					newRow["ten_vv"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvv", "ten_vv", "ma_vv = '" + SqlText(dvImp1[j]["ma_vv"]) + "'"));
 
 					DataRow rTK = Sql.GetRow(Public.cn, "dmloainx", "ma_loainx = '" + SqlText(sma_loainx) + "'");
 					if (rTK != null)
@@ -306,7 +306,7 @@ namespace voucher
 						}
 					}
 
-					decimal ton13 = Stock.Get_Ton13(sma_kho, ma_vt, df.st_recalc == 1 ? true : false);
+					decimal ton13 = Stock.Get_Ton13(sma_kho, ma_vt, df.st_recalc == 1);
 					if(Heso_dvt != 0) {
 						ton13 = Math.Round(ton13 / Heso_dvt, Options.Int("M_ROUND_SL"));
 					}
@@ -436,7 +436,7 @@ namespace voucher
 						}
 					}
 
-					decimal ton13 = Stock.Get_Ton13(sma_kho, ma_vt, df.st_recalc == 1 ? true : false);
+					decimal ton13 = Stock.Get_Ton13(sma_kho, ma_vt, df.st_recalc == 1);
 					if(Heso_dvt != 0) {
 						ton13 = Math.Round(ton13 / Heso_dvt, Options.Int("M_ROUND_SL"));
 					}

@@ -17,7 +17,7 @@ namespace voucher
         void GridCt_AfterEdit(object sender, C1.Win.C1FlexGrid.RowColEventArgs e)
         {
             FA.Form.Control.FAGrid g = sender as FA.Form.Control.FAGrid;
-            DataRowView drv = ((C1FlexGridBase)g).Rows[e.Row].DataSource as DataRowView;
+            DataRowView drv = g.Rows[e.Row].DataSource as DataRowView;
             string ma_vt = Public.Get_String(drv["ma_vt"]);
             string _ma_vt = Public.Get_String(drv["ma_vt1"]);
             string _ma_lo = Public.Get_String(drv["ma_lo"]);
@@ -75,14 +75,14 @@ namespace voucher
                     drv["so_luong1"] = so_luong1 = so_luong * he_so;
                     drv["tien"] = tien = Math.Round(so_luong * gia, Options.Int("M_ROUND_TIEN"));
                     drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN_NT"));
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0"))) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
+                    if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0")) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
                     break;
                 case "ma_kho":
                     if (ma_kho == Public.Get_String(g.Tag)) return;
                     drv["ton13"] = ton13 = Stock.Get_Ton13(ma_kho, ma_vt, df.st_recalc == 1);
                     if (ma_gd == 6)
                     {
-                        drv["ton13"] = ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn,"SELECT * FROM get_ton13_gc(" + Public.Get_Int(DateTime.Now.Year) + "::integer, '" + SqlText(ma_vt) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_kh) + "')"));
+                        drv["ton13"] = ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn,"SELECT * FROM get_ton13_gc(" + DateTime.Now.Year + "::integer, '" + SqlText(ma_vt) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_kh) + "')"));
                     }
                     if (he_so != 0) drv["ton13"] = ton13 = Math.Round(ton13 / he_so, Options.Int("M_ROUND_SL"));
                     if (Public.Get_Int(voucherlib.voucherlib.ListDataTables[1].Compute("COUNT(ma_vt)", "stt_rec = '" + voucherlib.voucherlib.curVoucherID + "'")) > 1)
@@ -97,7 +97,7 @@ namespace voucher
                                 drv1["ton13"] = ton13 = Stock.Get_Ton13(ma_kho, Public.Get_String(drv1["ma_vt"]), df.st_recalc == 1);
                                 if (ma_gd == 6)
                                 {
-                                    drv1["ton13"] = ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT * FROM get_ton13_gc(" + Public.Get_Int(DateTime.Now.Year) + "::integer, '" + SqlText(Public.Get_String(drv1["ma_vt"])) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_kh) + "')"));
+                                    drv1["ton13"] = ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT * FROM get_ton13_gc(" + DateTime.Now.Year + "::integer, '" + SqlText(drv1["ma_vt"]) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_kh) + "')"));
                                 }
                                 if (Public.Get_Decimal(drv1["he_so"]) != 0)
                                 {
@@ -137,7 +137,7 @@ namespace voucher
                     else drv["ton13"] = ton13 = Stock.Get_Ton13(ma_kho, ma_vt);
                     if (ma_gd == 6)
                     {
-                        drv["ton13"] = ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT * FROM get_ton13_gc(" + Public.Get_Int(DateTime.Now.Year) + "::integer, '" + SqlText(ma_vt) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_kh) + "')"));
+                        drv["ton13"] = ton13 = Public.Get_Decimal(Sql.SQLExecuteScalar(Public.cn, "SELECT * FROM get_ton13_gc(" + DateTime.Now.Year + "::integer, '" + SqlText(ma_vt) + "', '" + SqlText(ma_kho) + "', '" + SqlText(ma_kh) + "')"));
                     }
                     string bang_gia = Public.Get_String(txbMa_bang_gia.SelectedValue);
                     if (bang_gia == "01")
@@ -165,7 +165,7 @@ namespace voucher
                     }
                     tien_nt = Math.Round(gia_nt * so_luong, Options.Int("M_ROUND_TIEN_NT"));
                     tien = Math.Round(tien_nt * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_TIEN"));
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0")))
+                    if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0"))
                     {
                         gia = gia_nt;
                         tien_nt = Math.Round(gia_nt * so_luong, Options.Int("M_ROUND_TIEN"));
@@ -244,7 +244,7 @@ namespace voucher
                     drv["so_luong1"] = so_luong1 = so_luong * he_so;
                     drv["tien"] = tien = Math.Round(so_luong * gia, Options.Int("M_ROUND_TIEN"));
                     drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN_NT"));
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0"))) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
+                    if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0")) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
                     break;
                 case "so_luong1":
                     if (so_luong1 == Public.Get_Decimal(g.Tag)) return;
@@ -264,7 +264,7 @@ namespace voucher
                     drv["so_luong1"] = so_luong1 = so_luong * he_so;
                     drv["tien"] = tien = Math.Round(so_luong * gia, Options.Int("M_ROUND_TIEN"));
                     drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN_NT"));
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0"))) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
+                    if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0")) drv["tien_nt"] = tien_nt = Math.Round(so_luong * gia_nt, Options.Int("M_ROUND_TIEN"));
                     break;
                 case "gia_nt":
                     if (gia_nt == Public.Get_Decimal(g.Tag)) return;
@@ -274,7 +274,7 @@ namespace voucher
                         drv["tien_nt"] = tien_nt = Math.Round(gia_nt * so_luong, Options.Int("M_ROUND_TIEN_NT"));
                         drv["tien"] = tien = Math.Round(gia * so_luong, Options.Int("M_ROUND_TIEN"));
                     }
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0")))
+                    if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0"))
                     {
                         drv["gia"] = gia = gia_nt;
                         drv["tien_nt"] = tien_nt = Math.Round(gia_nt * so_luong, Options.Int("M_ROUND_TIEN"));
@@ -291,7 +291,7 @@ namespace voucher
                     {
                         drv["tien"] = tien = Math.Round(tien_nt * voucherlib.voucherlib.Ty_Gia, Options.Int("M_ROUND_TIEN"));
                     }
-                    if (voucherlib.voucherlib.Ma_Nt == Public.Get_String(Options.Str("M_MA_NT0"))) drv["tien"] = tien = tien_nt;
+                    if (voucherlib.voucherlib.Ma_Nt == Options.Str("M_MA_NT0")) drv["tien"] = tien = tien_nt;
                     break;
                 case "tien":
                     break;

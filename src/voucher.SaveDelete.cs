@@ -454,7 +454,7 @@ namespace voucher
 
             foreach (DataRowView row in voucherlib.voucherlib.ListDataViews[1])
             {
-                string strsql = "select trim(so_ct) from ct74 where stt_rec in(select stt_rec from ph74 where status in('1', '2')) and stt_rec_pxa = '" + SqlText(Public.Get_String(row["stt_rec"])) + "' and ln_pxa = " + Public.Get_Int(row["ln"]) + " LIMIT 1";
+                string strsql = "select trim(so_ct) from ct74 where stt_rec in(select stt_rec from ph74 where status in('1', '2')) and stt_rec_pxa = '" + SqlText(row["stt_rec"]) + "' and ln_pxa = " + Public.Get_Int(row["ln"]) + " LIMIT 1";
 
 
                 string so_ct_pnb = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, strsql));

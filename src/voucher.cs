@@ -111,10 +111,10 @@ namespace voucher
 			voucherlib.voucherlib.ListGridDetails[0].BringToFront();
 			voucherlib.voucherlib.SetDBindings();
 			voucherlib.voucherlib.cmPh_PositionChanged(null, null);
-			((C1.Win.C1FlexGrid.C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_AfterEdit);
-			((C1.Win.C1FlexGrid.C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).BeforeDeleteRow += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_BeforeDeleteRow);
-			((C1.Win.C1FlexGrid.C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).BeforeEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_BeforeEdit);
-			((C1.Win.C1FlexGrid.C1FlexGridBase)voucherlib.voucherlib.ListGridDetails[0]).AfterDeleteRow += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_AfterDeleteRow);
+			voucherlib.voucherlib.ListGridDetails[0].AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_AfterEdit);
+			voucherlib.voucherlib.ListGridDetails[0].BeforeDeleteRow += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_BeforeDeleteRow);
+			voucherlib.voucherlib.ListGridDetails[0].BeforeEdit += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_BeforeEdit);
+			voucherlib.voucherlib.ListGridDetails[0].AfterDeleteRow += new C1.Win.C1FlexGrid.RowColEventHandler(this.GridCt_AfterDeleteRow);
 			ContextMenu mnu = new ContextMenu();
 			MenuItem itm1 = new MenuItem(SysMessage.Str("M11"), new EventHandler(this.ShowDetailSerial), Shortcut.CtrlF1);
 			MenuItem itm2 = new MenuItem(SysMessage.Str("M12"), new EventHandler(this.ShowDetailBatch), Shortcut.CtrlF2);
@@ -327,10 +327,10 @@ namespace voucher
 					
 					rCt["ma_kho"] = lMa_kho;
 					
-                    rCt["ton13"] = solib.Stock.Get_Ton13(lMa_kho, ma_vt, df.st_recalc == 1 ? true : false);
+                    rCt["ton13"] = solib.Stock.Get_Ton13(lMa_kho, ma_vt, df.st_recalc == 1);
 
 
-					string ma_vv = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_vv FROM ct87 WHERE stt_rec = '" + SqlText(Public.Get_String(dvImp1[j]["stt_rec"])) + "' AND ln = " + Public.Get_Int(dvImp1[j]["ln"]) + " and ln_item = " + Public.Get_Int(dvImp1[j]["ln_item"])));
+					string ma_vv = Public.Get_String(Sql.SQLExecuteScalar(Public.cn, "SELECT ma_vv FROM ct87 WHERE stt_rec = '" + SqlText(dvImp1[j]["stt_rec"]) + "' AND ln = " + Public.Get_Int(dvImp1[j]["ln"]) + " and ln_item = " + Public.Get_Int(dvImp1[j]["ln_item"])));
 					rCt["ma_vv"] = ma_vv;
 
 					rCt["ten_vv"] = Public.Get_String(Sql.GetValue(Public.cn, "dmvv", "ten_vv", "ma_vv = '" + SqlText(ma_vv) + "'"));
@@ -358,7 +358,7 @@ namespace voucher
                     rCt["so_luong"] = sl;
                     rCt["so_luong1"] = sl * hsqddvt;
 
-                    decimal slton = solib.Stock.Get_Ton13(lMa_kho, ma_vt, df.st_recalc == 1 ? true : false);
+                    decimal slton = solib.Stock.Get_Ton13(lMa_kho, ma_vt, df.st_recalc == 1);
 					if (hsqddvt != 0)
 					{
 						slton = FA.Global.Math.Round(slton/hsqddvt, Options.Int("M_ROUND_SL"));
@@ -432,7 +432,7 @@ namespace voucher
 
 		private void Main_tbFile_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
 		{
-			ToolBarButton tlBtn = (ToolBarButton) e.Button;
+			ToolBarButton tlBtn = e.Button;
 			switch (tlBtn.ImageIndex)
 			{
 				case 0:     // chon					
