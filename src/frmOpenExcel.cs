@@ -61,8 +61,7 @@ namespace voucher
             if (op.ShowDialog() == DialogResult.OK)
             {
                 txtFileName.Text = op.FileName;
-                OleDbConnection conn = new OleDbConnection();
-                conn = new OleDbConnection(FA.Business.Excel.getExcelStrCnn(txtFileName.Text));
+                OleDbConnection conn = new OleDbConnection(FA.Business.Excel.getExcelStrCnn(txtFileName.Text));
                 conn.Open();
                 DataTable sheetname = conn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, null);
                 conn.Close();

@@ -165,8 +165,6 @@ namespace voucher
                 if (lookUpLib.drvReturn != null)
                 {
                     ma_kh = Public.Get_String(lookUpLib.drvReturn["ma_kh"]);
-                    string ma_so_thue = Public.Get_String(lookUpLib.drvReturn["ma_so_thue"]);
-                    string dia_chi = Public.Get_String(lookUpLib.drvReturn["dia_chi"]);
                     string ten_kh = Public.Get_String(lookUpLib.drvReturn["ten_kh"]);
                     string ong_ba = Public.Get_String(lookUpLib.drvReturn["ong_ba"]);
                     voucherlib.voucherlib.drvPh["ma_kh"] = ((voucher)voucherlib.voucherlib.frmVoucher).txtMa_Kh.Value = ma_kh;
@@ -204,8 +202,6 @@ namespace voucher
         {
             if (voucherlib.voucherlib.drvPh != null && voucherlib.voucherlib.cmPh.Count > 0)
             {
-                int ma_gd = Public.Get_Int(voucherlib.voucherlib.drvPh["ma_gd"]);
-
                 if (((voucher)voucherlib.voucherlib.frmVoucher).txbHide_col_yn.Checked)
                 {
                     //set visible TRUE
@@ -254,7 +250,7 @@ namespace voucher
             string ma_kho = Public.Get_String(drV1["ma_kho"]);
             if (ma_kho == "") ma_kho = "#";
             string ngay_ct = Public.Convert_to_en_US(voucherlib.voucherlib.drvPh["ngay_ct"]);
-            if (ngay_ct == "1900-01-01") ngay_ct = "#";
+            if (ngay_ct == Public.Convert_to_en_US(Public.GetEmptyDate())) ngay_ct = "#";
 
             object[] pList = { ma_vt, ma_kho, ngay_ct };
             String file_name = "insd5.exe";
@@ -284,7 +280,7 @@ namespace voucher
             if (ma_vt == "") return;
 
             string ngay_ct = Public.Convert_to_en_US(voucherlib.voucherlib.drvPh["ngay_ct"]);
-            if (ngay_ct == "1900-01-01") ngay_ct = "#";
+            if (ngay_ct == Public.Convert_to_en_US(Public.GetEmptyDate())) ngay_ct = "#";
 
             object[] pList = { ma_vt, ngay_ct };
             String file_name = "insd6.exe";
@@ -437,7 +433,7 @@ namespace voucher
 
                 int nxt = 2;
 
-                int ln = -32768;
+                int ln = short.MinValue;
 
 
                 sub2.RowFilter = "stt_rec = '" + voucherlib.voucherlib.curVoucherID + "'";

@@ -94,7 +94,7 @@ namespace voucher
 
                     dvImp1.RowFilter = "tag = 1";
                     //Initializing factors
-                    int curLn = -32768;
+                    int curLn = short.MinValue;
                     if (voucherlib.voucherlib.ListDataViews[1].Count != 0)                       curLn = Public.Get_Int(voucherlib.voucherlib.ListDataViews[1][voucherlib.voucherlib.ListDataViews[1].Count - 1]["ln"]) + 4;
                     for (int i = 0; i < dvImp1.Count; i++)
                     {
@@ -234,7 +234,7 @@ namespace voucher
 			catch(Exception ex){Msg.Alert(ex.Message,"Has an error!");}
 			dvImp.RowFilter = "1=1";
 
-			int curLn = -32768;
+			int curLn = short.MinValue;
 
 			for(int i=0; i<dvImp.Count; i++) {
 
@@ -365,7 +365,7 @@ namespace voucher
 			catch(Exception ex){Msg.Alert(ex.Message,"Has an error!");}
 			dvImp.RowFilter = "1=1";
 
-			int curLn = -32768;
+			int curLn = short.MinValue;
 
 			for(int i=0; i<dvImp.Count; i++) {
 

@@ -20,12 +20,10 @@ namespace voucher
             DataRowView drv = g.Rows[e.Row].DataSource as DataRowView;
             string ma_vt = Public.Get_String(drv["ma_vt"]);
             string _ma_vt = Public.Get_String(drv["ma_vt1"]);
-            string _ma_lo = Public.Get_String(drv["ma_lo"]);
             string dvt = Public.Get_String(drv["dvt"]);
             decimal he_so = Public.Get_Decimal(drv["he_so"]);
             string ma_kho = Public.Get_String(drv["ma_kho"]);
             string ma_vv = Public.Get_String(drv["ma_vv"]);
-            string ma_cd_gt = Public.Get_String(drv["ma_cd_gt"]);
             string ma_bp = Public.Get_String(drv["ma_bp"]);
             string ma_cp = Public.Get_String(drv["ma_cp"]);
             decimal so_luong = Public.Get_Decimal(drv["so_luong"]);
@@ -34,7 +32,6 @@ namespace voucher
             decimal gia_nt = Public.Get_Decimal(drv["gia_nt"]);
             decimal tien = Public.Get_Decimal(drv["tien"]);
             decimal tien_nt = Public.Get_Decimal(drv["tien_nt"]);
-            decimal so_luong_pd1 = Public.Get_Decimal(drv["so_luong_pd1"]);
             decimal ton13 = Public.Get_Decimal(drv["ton13"]);
             string _stt_rec_dxv = Public.Get_String(drv["stt_rec_dxv"]);
             int _ln_dxv = Public.Get_Int(drv["ln_dxv"]);

@@ -423,7 +423,6 @@ namespace voucher
         public bool Delete()
         {
             #region---Không cho sửa xóa các chứng từ tồn kho tự động----
-            string so_ct = Public.Get_String(voucherlib.voucherlib.drvPh["so_ct_pnd_auto"]);
             if (!Check_PXA())
             {
                 if (!Session.Is_Admin)

@@ -258,7 +258,7 @@ namespace voucher
             {
             }
 			
-			int lLastLine = -32768;
+			int lLastLine = short.MinValue;
 
             dvImp = frmList.dv;
 			dvImp.RowFilter = "1=1";

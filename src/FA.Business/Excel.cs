@@ -19,11 +19,7 @@ namespace FA.Business
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                FileFlags fileFlags;
-                if (false == true)
-                    fileFlags = FileFlags.None;
-                else
-                    fileFlags = FileFlags.IncludeFixedCells;
+                FileFlags fileFlags = FileFlags.IncludeFixedCells;
 
                 _flex.SaveGrid(saveFileDialog.FileName, FileFormatEnum.Excel,fileFlags);
                 MessageBox.Show("Export completed", "Export", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -32,8 +28,7 @@ namespace FA.Business
 
         public static string getExcelStrCnn(string _file_name)
         {
-            string strCnn = "";
-            strCnn = ConnectionString + " Data Source = " + _file_name;
+            string strCnn = ConnectionString + " Data Source = " + _file_name;
             if (ConnectionString == string.Empty)
             {
                 strCnn =  @"Provider=Microsoft.Jet.OLEDB.4.0;Extended Properties=Excel 8.0;Data Source=" + _file_name;
@@ -86,11 +81,9 @@ namespace FA.Business
 
         public static System.Data.DataTable Import(string fileName, string sheet_name)
         {
-            System.Data.DataTable d = new System.Data.DataTable();
             try
             {
-                System.Data.OleDb.OleDbConnection excelConnection = new System.Data.OleDb.OleDbConnection();
-                excelConnection = new System.Data.OleDb.OleDbConnection(getExcelStrCnn(fileName));
+                System.Data.OleDb.OleDbConnection excelConnection = new System.Data.OleDb.OleDbConnection(getExcelStrCnn(fileName));
                 excelConnection.Open();
                 System.Data.OleDb.OleDbCommand objCom = new System.Data.OleDb.OleDbCommand("Select * FROM [" + sheet_name + "]", excelConnection);
                 System.Data.OleDb.OleDbDataAdapter objAdapter1 = new System.Data.OleDb.OleDbDataAdapter();

@@ -234,8 +234,8 @@ namespace FA.Business
         {
             string sSQL = " SELECT 0 as tag, * FROM inthkk1('{0}','{1}','{2}','{3}','{4}','{5}','{6}','{7}') a";
             sSQL = string.Format(sSQL, EscapeSql(pma_ky_kk), EscapeSql(pma_kho), "", EscapeSql(pnh_vt1), EscapeSql(pnh_vt2), EscapeSql(pnh_vt3), "", "");
-            sSQL += string.Format(" WHERE sl_giam > 0 and sl_cl <> 0 AND NOT EXISTS (select 1 from ct84 where a.stt_rec = ct84.stt_rec_kk1 and a.ma_vt = ct84.ma_vt)");
-            sSQL += string.Format(" ORDER BY ma_kho, ma_vt ");
+            sSQL += " WHERE sl_giam > 0 and sl_cl <> 0 AND NOT EXISTS (select 1 from ct84 where a.stt_rec = ct84.stt_rec_kk1 and a.ma_vt = ct84.ma_vt)";
+            sSQL += " ORDER BY ma_kho, ma_vt ";
 
             DataSet dsKK1List = new DataSet();
             FA.Global.Sql.SQLRetrieve(FA.Global.Public.cn, sSQL, "inbcthkk1", ref dsKK1List);

@@ -35,18 +35,16 @@ namespace FA.Business
             DataTable xuongCtTable = null;
             DataTable xuongPhTable = null;
 
-            string SQLCT = " select a.* from mfctpd1c('{0}', '{1}', '{2}', '{3}', '{4}') a order by a.so_ct, a.ma_vt"; ;
+            string SQLCT = " select a.* from mfctpd1c('{0}', '{1}', '{2}', '{3}', '{4}') a order by a.so_ct, a.ma_vt";
             SQLCT = string.Format(SQLCT, EscapeSql(Ma_dvcs), FA.Global.Public.Convert_to_en_US(Ngay_Ct1), FA.Global.Public.Convert_to_en_US(Ngay_Ct2), EscapeSql(_so_lenh_sx), EscapeSql(_ma_phan_xuong));
-            DataSet _dsCT = new DataSet();
             FA.Global.Sql.SQLRetrieve(FA.Global.Public.cn, SQLCT, "ctxx", ref dsXuong);
             xuongCtTable = dsXuong.Tables["ctxx"];
 
             string sSQL = " select 1 from mfctpd1c('{0}', '{1}', '{2}', '{3}', '{4}')";
             sSQL = string.Format(sSQL, EscapeSql(Ma_dvcs), FA.Global.Public.Convert_to_en_US(Ngay_Ct1), FA.Global.Public.Convert_to_en_US(Ngay_Ct2), EscapeSql(_so_lenh_sx), EscapeSql(_ma_phan_xuong));
 
-            string SQL = string.Format(" SELECT * FROM mfctpd1cph() a", sSQL);
+            string SQL = " SELECT * FROM mfctpd1cph() a";
             SQL += string.Format(" WHERE exists ({0} b where a.stt_rec = b.stt_rec and a.ln = b.ln_item)", sSQL);
-            DataSet _dsPH = new DataSet();
             FA.Global.Sql.SQLRetrieve(FA.Global.Public.cn, SQL, "phxx", ref dsXuong);
             xuongPhTable = dsXuong.Tables["phxx"];
             DataRelation r_phct;
