@@ -164,7 +164,7 @@ namespace C1.Win.C1Input
                 DateTime date;
                 string[] date_formats = new string[] { DateFormat, "d/M/yyyy", "yyyy-MM-dd" };
                 if (DateTime.TryParseExact(Text.Trim(), date_formats, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)) return date;
-                return EmptyAsNull ? (object)DBNull.Value : null;
+                return EmptyAsNull ? DBNull.Value : null;
             }
             set { Text = FormatValue(value); }
         }

@@ -12,14 +12,14 @@ using Xunit;
 namespace Tests
 {
     /// <summary>Runs the program the way a user starts it: MainApp.Main(args), the login answered as admin,
-    /// then the job's steps inside the voucher window's message loop; the window is closed after them.</summary>
+    /// then the test's steps inside the voucher window's message loop; the window is closed after them.</summary>
     static class App
     {
         static readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
         public static readonly List<string> Unexpected = new List<string>();
         static readonly List<Form> answering = new List<Form>();
 
-        public static void Run(Action<voucher.voucher> job, params string[] args)
+        public static void Run(Action<voucher.voucher> steps, params string[] args)
         {
             if (args.Length == 0) args = new[] { "PXA" };
             voucher.MainApp.IsInitComponent = false;
@@ -44,7 +44,7 @@ namespace Tests
                 voucher.voucher frm = voucherlib.voucherlib.frmVoucher as voucher.voucher;
                 if (ran || frm == null || !frm.Visible) { AnswerDialogs(); return; }
                 ran = busy = true;
-                try { job(frm); }
+                try { steps(frm); }
                 catch (Exception e) { error = e; }
                 finally { busy = false; WithDialogs(frm.Close); }
             };

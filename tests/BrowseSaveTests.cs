@@ -10,7 +10,7 @@ using vl = voucherlib.voucherlib;
 
 namespace Tests
 {
-    /// <summary>Jobs 2 (browse), 3 (new voucher and save) and 6 (cancel) through MainApp.Main, and the rules they rest on.</summary>
+    /// <summary>Browse, a new voucher and its save, and cancel through MainApp.Main, and the rules they rest on.</summary>
     public class BrowseSaveTests
     {
         static T Ctl<T>(Form frm, string name) where T : Control
@@ -43,7 +43,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job02_BrowseMovesHeaderAndLines_FindFiltersLines_CheckShowsLinkColumns()
+        public void BrowseMovesHeaderAndLines_FindFiltersLines_CheckShowsLinkColumns()
         {
             App.Run(frm =>
             {
@@ -83,7 +83,7 @@ namespace Tests
         }
     
         [Fact]
-        public void Job03_NewVoucherWithLookupsAndLine_IsNumberedSavedAndPosted()
+        public void NewVoucherWithLookupsAndLine_IsNumberedSavedAndPosted()
         {
             Public.CreateConnetion();
             Public.CreatePublic();
@@ -148,7 +148,7 @@ namespace Tests
         }
     
         [Fact]
-        public void Job06_CancelDropsTheUnsavedEditOrNewVoucher()
+        public void CancelDropsTheUnsavedEditOrNewVoucher()
         {
             App.Run(frm =>
             {

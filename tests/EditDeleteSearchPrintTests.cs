@@ -10,7 +10,7 @@ using vl = voucherlib.voucherlib;
 
 namespace Tests
 {
-    /// <summary>Jobs 4, 5, 7 and 8 (edit, delete, search, print) through MainApp.Main, and the rules they rest on.</summary>
+    /// <summary>Edit, delete, search and print through MainApp.Main, and the rules they rest on.</summary>
     public class EditDeleteSearchPrintTests
     {
         const string Id = "PXA0000000003", Copy = "PXA0000000099";
@@ -38,7 +38,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job04_EditAVoucherAndSaveIt()
+        public void EditAVoucherAndSaveIt()
         {
             Connect();
             string before = Public.Get_String(Scalar("SELECT dien_giai FROM ph84 WHERE stt_rec = '" + Id + "'"));
@@ -75,7 +75,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job05_DeleteAVoucher_TheSourceDocumentsStatusesFollow()
+        public void DeleteAVoucher_TheSourceDocumentsStatusesFollow()
         {
             Connect();
             AddCopy();
@@ -165,7 +165,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job07_SearchByHeaderAndLineFields()
+        public void SearchByHeaderAndLineFields()
         {
             Connect();
             Exec("UPDATE ct84 SET ma_cp = 'VV02' WHERE stt_rec = '" + Id + "'");
@@ -179,7 +179,7 @@ namespace Tests
                     Assert.Equal("PXA0000000002", vl.curVoucherID);
                     // the lines grid, bound and laid out again, keeps the columns in the order of its layout
                     string define = Public.Get_String(Sql.SQLExecuteScalar(Public.syscn, "SELECT string_agg(field, ' ' ORDER BY ord) FROM grid_define WHERE grid_id = 'ct84'"));
-                    Assert.StartsWith(define + " ", string.Join(" ", ((DataGridView)vl.ListGridDetails[0]).Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Name)));
+                    Assert.StartsWith(define + " ", string.Join(" ", vl.ListGridDetails[0].Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).Select(c => c.Name)));
                     // the cost code is looked for in the lines' cost code (vouchers 1 and 2 have job VV01 and no cost code)
                     Search(f => Field<FATextBox>(f, "txtMa_cp").Value = "VV0");
                     Assert.Equal(1, vl.ListDataViews[0].Count);
@@ -190,7 +190,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job08_PrintAVoucher_PreviewAndPrinter()
+        public void PrintAVoucher_PreviewAndPrinter()
         {
             Connect();
             App.Run(frm =>

@@ -9,7 +9,7 @@ using vl = voucherlib.voucherlib;
 
 namespace Tests
 {
-    /// <summary>Jobs 13–16: lines taken from material requests, production orders and cutting orders (menu "Chức năng").</summary>
+    /// <summary>Lines taken from material requests, production orders and cutting orders (menu "Chức năng").</summary>
     public class ImportTests
     {
         // A new voucher for ma_kh, of transaction code ma_gd and issue type XSX, typed the way a user types them.
@@ -60,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job13_MaterialRequestLinesOfTheKindTheCodeNames()
+        public void MaterialRequestLinesOfTheKindTheCodeNames()
         {
             string id = null;
             App.Conversion("CHI01", "cuon", false);
@@ -102,7 +102,7 @@ namespace Tests
         }
     
         [Fact]
-        public void Job14_SubcontractOrderLinesGoToTheSubcontractorsStore()
+        public void SubcontractOrderLinesGoToTheSubcontractorsStore()
         {
             string id = null;
             App.Conversion("VAI01", "m", false);
@@ -127,7 +127,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job15_ProductionOrderLinesOfTheChosenProduct()
+        public void ProductionOrderLinesOfTheChosenProduct()
         {
             string id = null;
             App.Conversion("CHI01", "cuon", false);
@@ -160,7 +160,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job16_CuttingOrderLinesWithTheirKind()
+        public void CuttingOrderLinesWithTheirKind()
         {
             string id = null, statuses = "";
             Func<string> status = () => Public.Get_String(Sql.GetValue(Public.cn, "phlhk", "status", "stt_rec = 'LHK0000000001'"));

@@ -9,7 +9,7 @@ using vl = voucherlib.voucherlib;
 
 namespace Tests
 {
-    /// <summary>Jobs 9-12: price list (Ctrl+P), exchange rate, serials (Ctrl+F1) and lots (Ctrl+F2) of the lines.</summary>
+    /// <summary>Price list (Ctrl+P), exchange rate, serials (Ctrl+F1) and lots (Ctrl+F2) of the lines.</summary>
     public class PriceRateLotTests
     {
         static DataRowView Line(int ln)
@@ -36,8 +36,8 @@ namespace Tests
 
         static readonly string[] Tables = { "ph84", "ct84", "ctlo", "ctserial", "ct70" };
 
-        /// <summary>Runs a job that saves the voucher, then puts its rows back as they were (kept in temporary tables of a connection of its own).</summary>
-        internal static void Keeping(string sttRec, Action job)
+        /// <summary>Runs steps that save the voucher, then puts its rows back as they were (kept in temporary tables of a connection of its own).</summary>
+        internal static void Keeping(string sttRec, Action steps)
         {
             Public.CreateConnetion();
             using (Npgsql.NpgsqlConnection keep = (Npgsql.NpgsqlConnection)((ICloneable)Public.cn).Clone())
@@ -45,7 +45,7 @@ namespace Tests
                 keep.Open();
                 foreach (string t in Tables)
                     Sql.SQLExecuteNonQuery(keep, "CREATE TEMP TABLE kept_" + t + " AS SELECT * FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
-                try { job(); }
+                try { steps(); }
                 finally
                 {
                     foreach (string t in Tables.Reverse()) Sql.SQLExecuteNonQuery(keep, "DELETE FROM " + t + " WHERE stt_rec = '" + sttRec + "'");
@@ -60,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job09_CtrlPOnThePriceListReplacesTheLinePrices()
+        public void CtrlPOnThePriceListReplacesTheLinePrices()
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {
@@ -114,7 +114,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job10_ARateChangeRecomputesTheLineAmountsAndTotal()
+        public void ARateChangeRecomputesTheLineAmountsAndTotal()
         {
             Keeping("PXA0000000002", () =>
             {
@@ -156,7 +156,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job11_CtrlF1OnTheLinesEditsTheirSerials()
+        public void CtrlF1OnTheLinesEditsTheirSerials()
         {
             App.Run(frm =>
             {
@@ -164,8 +164,7 @@ namespace Tests
                 App.Click(2);
                 App.Answer(DialogResult.OK, f =>
                 {
-                    DataView seri = MgSerial.frmDetail2.dvCt;
-                    seri[0]["so_seri_vt"] = "SN-NEW";
+                    MgSerial.frmDetail2.dvCt[0]["so_seri_vt"] = "SN-NEW";
                 });
                 App.WithDialogs(menu.MenuItems[0].PerformClick);
                 DataRow[] rows = Rows("Ctserial");
@@ -179,7 +178,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job12_CtrlF2OnTheLinesEditsTheirLots()
+        public void CtrlF2OnTheLinesEditsTheirLots()
         {
             Keeping("PXA0000000001", () => App.Run(frm =>
             {

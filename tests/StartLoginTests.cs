@@ -9,11 +9,11 @@ using vl = voucherlib.voucherlib;
 
 namespace Tests
 {
-    /// <summary>Job 1 (start and log in) through MainApp.Main, and the rules it rests on.</summary>
-    public class JobTests
+    /// <summary>Start and log in through MainApp.Main, and the rules it rests on.</summary>
+    public class StartLoginTests
     {
         [Fact]
-        public void Job01_StartShowsTheNewestVouchersOfTheUnit_OrTheOneGiven()
+        public void StartShowsTheNewestVouchersOfTheUnit_OrTheOneGiven()
         {
             Public.CreateConnetion();
             object count = Sql.SQLExecuteScalar(Public.syscn, "SELECT m_sl_ct0 FROM dmct WHERE ma_ct = 'PXA'");

@@ -1,4 +1,4 @@
--- Demo receipts the issue takes lines from (job 18: code 10 from receipts of code 10, code 9 from subcontract receipts, ng_yn = 1).
+-- Demo receipts the issue takes lines from (code 10 from receipts of code 10, code 9 from subcontract receipts, ng_yn = 1).
 INSERT INTO ph74 (stt_rec, so_ct, ngay_ct, ma_dvcs, ma_kh, ma_gd, ng_yn, ma_nt, ty_gia, dien_giai, status) VALUES
   ('PND0000000001', 'PN2405', '2024-05-25', 'CTY', 'KH01', 10, 0, 'VND', 1, 'Nhập hàng mượn của KH01', '2'),
   ('PND0000000002', 'PN2406', '2024-06-05', 'CTY', 'KH02', 1, 1, 'VND', 1, 'Nhập gia công từ xưởng Phú Lợi', '2');

@@ -14,8 +14,8 @@ using vl = voucherlib.voucherlib;
 
 namespace Tests
 {
-    /// <summary>Jobs 17-22 through MainApp.Main: stocktake and receipt imports, Excel, the suite's programs.</summary>
-    public class OtherJobsTests
+    /// <summary>Stocktake and receipt imports, Excel and the suite's programs through MainApp.Main.</summary>
+    public class StocktakeReceiptExcelProgramsTests
     {
         static string Text(Form f)
         {
@@ -24,7 +24,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job17_LinesFromAStocktake()
+        public void LinesFromAStocktake()
         {
             string id = null, msg = null, items = null, ticked = null, cleared = null;
             App.Conversion("NUT01", "hop", false);
@@ -97,7 +97,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job18_LinesFromReceipts_Code10AndSubcontractCode9()
+        public void LinesFromReceipts_Code10AndSubcontractCode9()
         {
             string id = null, msg = null, lines9 = null;
             App.Conversion("NUT01", "hop", false);
@@ -152,7 +152,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job20_21_TheSuitesProgramsStartWithTheVouchersArguments()
+        public void TheSuitesProgramsStartWithTheVouchersArguments()
         {
             string[] got = new string[4];
             App.Run(frm =>
@@ -186,7 +186,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job22_ExportWritesTheGridAsAnExcelFile()
+        public void ExportWritesTheGridAsAnExcelFile()
         {
             string file = Path.Combine(Path.GetTempPath(), "export_" + Guid.NewGuid().ToString("N") + ".xls"), done = null;
             try
@@ -214,7 +214,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Job19_LinesFromAnExcelSheet()
+        public void LinesFromAnExcelSheet()
         {
             string file = Path.Combine(Path.GetTempPath(), "excel_import_" + Guid.NewGuid().ToString("N") + ".xlsx"), sheets = null, lines = null;
             object[][] cells = {
