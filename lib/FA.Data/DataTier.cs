@@ -19,7 +19,7 @@ namespace FA.Data
         public Exception Exception;
         public int AffectedRecords;
         readonly List<string> relations = new List<string>();
-        string alias;
+        string localAlias;
 
         protected DataTier(string tablename)
         {
@@ -29,14 +29,14 @@ namespace FA.Data
         public void SetDataRelation(string fields, string asFields, string alias, string keys, string table, string localKeys,
             string localAlias, string filter, string unused, bool sysTable)
         {
-            this.alias = localAlias;
+            this.localAlias = localAlias;
             string[] key_names = keys.Split(',');
             string[] local_keys = localKeys.Split(',');
             string[] field_names = fields.Split(',');
             string[] as_fields = asFields.Split(',');
             string on_condition = "";
             for (int i = 0; i < key_names.Length; i++)
-                on_condition += (i > 0 ? " AND " : "") + alias + "." + key_names[i].Trim() + " = " + this.alias + "." + local_keys[i].Trim();
+                on_condition += (i > 0 ? " AND " : "") + alias + "." + key_names[i].Trim() + " = " + localAlias + "." + local_keys[i].Trim();
             if (!string.IsNullOrEmpty(filter)) on_condition += " AND (" + filter + ")";
             for (int i = 0; i < field_names.Length; i++)
                 relations.Add("(SELECT " + alias + "." + field_names[i].Trim() + " FROM " + table + " " + alias
@@ -45,10 +45,10 @@ namespace FA.Data
 
         protected virtual void ConstructDataAdapter()
         {
-            string sql = "SELECT " + (alias == null ? TableName : alias) + ".*";
+            string sql = "SELECT " + (localAlias == null ? TableName : localAlias) + ".*";
             foreach (string relation in relations)
                 sql += ", " + relation;
-            sql += " FROM " + TableName + (alias == null ? "" : " " + alias);
+            sql += " FROM " + TableName + (localAlias == null ? "" : " " + localAlias);
             if (!string.IsNullOrEmpty(Where)) sql += " WHERE " + Where;
             if (!string.IsNullOrEmpty(Order)) sql += " ORDER BY " + Order;
             if (First >= 0) sql += " LIMIT " + First;
